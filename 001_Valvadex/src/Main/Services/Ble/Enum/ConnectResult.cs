@@ -1,0 +1,11 @@
+namespace Valvadex.Services.Ble.Enum
+{
+    public enum ConnectResult
+    {
+        NoNearbyDevice,
+        ConnectingTimeout,
+        ErrorOccured,
+        AdapterDisabled,
+        Success,
+    }
+}

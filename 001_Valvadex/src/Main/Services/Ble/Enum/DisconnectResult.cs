@@ -1,0 +1,9 @@
+namespace Valvadex.Services.Ble.Enum
+{
+    public enum DisconnectResult
+    {
+        Explicit,
+        FromRemote,
+        ErrorOccured,
+    }
+}

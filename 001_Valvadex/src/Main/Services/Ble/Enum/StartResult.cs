@@ -1,0 +1,8 @@
+namespace Valvadex.Services.Ble.Enum
+{
+    public enum StartResult
+    {
+        Success,
+        Failed,
+    }
+}

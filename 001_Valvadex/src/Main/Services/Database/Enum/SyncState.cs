@@ -1,0 +1,10 @@
+namespace Valvadex.Services.Database.Enum
+{
+    public enum SyncState
+    {
+        Idle,
+        Synchronizing,
+        Completed,
+        Cancelled,
+    }
+}

@@ -1,0 +1,10 @@
+namespace Valvadex.Services.Monitor.Enum
+{
+    public enum LocationInitResult
+    {
+        Success,
+        ModuleDisabled,
+        Timeout,
+        NoPermission,
+    }
+}

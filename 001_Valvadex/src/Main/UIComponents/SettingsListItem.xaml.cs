@@ -1,0 +1,11 @@
+namespace Valvadex.UIComponents
+{
+    public enum SettingsItemType
+    {
+        Normal,
+        Error,
+        Confirm,
+        Hyperlink,
+        Disabled,
+    }
+}

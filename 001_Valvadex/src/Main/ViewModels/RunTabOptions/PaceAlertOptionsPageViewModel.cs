@@ -1,0 +1,8 @@
+namespace Valvadex.ViewModels.RunTabOptions
+{
+    public enum PaceAlertType
+    {
+        Slowest,
+        Fastest
+    };
+}

@@ -1,0 +1,4 @@
+namespace Valvadex.ViewModels
+{
+    public delegate double ValueConverter(double original);
+}

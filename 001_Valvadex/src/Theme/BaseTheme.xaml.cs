@@ -1,0 +1,10 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Valvadex.Theme
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class BaseTheme : ResourceDictionary
+    {
+    }
+}

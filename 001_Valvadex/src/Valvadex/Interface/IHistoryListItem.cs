@@ -1,0 +1,9 @@
+using System;
+namespace Valvadex.Interface
+{
+    public interface IHistoryListItem
+    {
+        DateTime StartDateTime { get; set; }
+        double Distance { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Valvadex.Ipc
+{
+    public enum CommandResult
+    {
+        Success, InvalidState, Failed
+    }
+}

@@ -1,0 +1,12 @@
+namespace Valvadex.Ipc
+{
+    public enum MonitorState
+    {
+        Created,
+        Ready,
+        Running,
+        Paused,
+        ConnectionLost,
+        Finishing
+    }
+}

@@ -1,0 +1,8 @@
+namespace Valvadex.Models.History
+{
+    public enum HistoryGroupType
+    {
+        Month,
+        Total
+    }
+}

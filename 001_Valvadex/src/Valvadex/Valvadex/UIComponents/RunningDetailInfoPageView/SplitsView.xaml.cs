@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Valvadex.UIComponents.RunningDetailInfoPageView
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SplitsView : ContentView
+    {
+        public SplitsView()
+        {
+            InitializeComponent();
+        }
+    }
+}

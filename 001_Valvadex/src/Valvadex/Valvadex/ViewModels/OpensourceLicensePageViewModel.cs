@@ -1,0 +1,9 @@
+namespace Valvadex.ViewModels
+{
+    /// <summary>
+    /// オープンソースライセンスページのViewModel
+    /// </summary>
+    public class OpensourceLicensePageViewModel
+    {
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+using System.CodeDom.Compiler;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Valvadex.Views
+{
+    public partial class SignUpFacebookPage : ContentPage
+    {
+        public SignUpFacebookPage() 
+        {
+        InitializeComponent ();
+        
+        EmailEntry.Placeholder += "*";
+        FirstNameEntry.Placeholder += "*";
+        CountryOfResidenceLabel.Text += "*";
+        }
+
+        private void InvokeCountryPicker(object sender, EventArgs tapEventArgs)
+        {
+        if (!CountryPicker.IsFocused)
+        {
+        CountryPicker.Unfocus();
+        }
+        
+        CountryPicker.Focus();
+        }
+    }
+}

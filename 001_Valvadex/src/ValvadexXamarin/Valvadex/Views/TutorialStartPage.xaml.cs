@@ -1,0 +1,14 @@
+using System.CodeDom.Compiler;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Valvadex.Views
+{
+    public partial class TutorialStartPage : ContentPage
+    {
+        public TutorialStartPage() 
+        {
+        InitializeComponent ();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using Xamarin.Forms.Xaml;
+
+namespace Valvadex.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class NoticePage
+    {
+        public NoticePage()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Valvadex.UserControls
+{
+    using Xamarin.Forms;
+
+    public class ExtendedEntry : Entry
+    {
+        public ExtendedEntry()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Valvadex.Core.UserControl {
+
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class RunningHistoryCard : Xamarin.Forms.ContentView {
+
+		public RunningHistoryCard() {
+
+			InitializeComponent();
+		}
+	}
+}

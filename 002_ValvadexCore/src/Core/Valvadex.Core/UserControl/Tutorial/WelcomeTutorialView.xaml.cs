@@ -1,0 +1,16 @@
+using Valvadex.Core.Support;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Valvadex.Core.UserControl.Tutorial {
+    [XamlCompilation (XamlCompilationOptions.Compile)]
+    public partial class WelcomeTutorialView : ContentView {
+        public WelcomeTutorialView () {
+            InitializeComponent ();
+            if (Settings.IsFirstLogin) {
+                CloseButtonLayout.IsVisible = false;
+            }
+            earphone.InvalidateLayoutAfterLoaded = true;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Valvadex.Core.Ipc
+{
+    public enum CommandResult
+    {
+        Success, InvalidState, Failed
+    }
+}

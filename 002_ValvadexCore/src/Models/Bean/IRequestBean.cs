@@ -1,0 +1,7 @@
+namespace Valvadex.Core.Models.Bean
+{
+    internal interface IRequestBean
+    {
+        string ToJsonString();
+    }
+}

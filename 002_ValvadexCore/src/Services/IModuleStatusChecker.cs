@@ -1,0 +1,10 @@
+using Valvadex.Core.Services.Beans;
+
+namespace Valvadex.Core.Services
+{
+    public interface IModuleStatusChecker
+    {
+        GpsModuleStatus GetGpsModuleStatus();
+        bool IsPowerSavingMode();
+    }
+}

@@ -1,0 +1,8 @@
+namespace Valvadex.Core.Services
+{
+    public interface ISoundEffector
+    {
+        void PlayAlertOnBeep();
+        void PlayAlertFinishedBeep();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Valvadex.Core.Services.Ble
+{
+    public enum DisconnectResult
+    {
+        Explicit, FromRemote, ErrorOccured
+    }
+}

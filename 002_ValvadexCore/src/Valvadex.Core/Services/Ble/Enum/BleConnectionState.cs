@@ -1,0 +1,10 @@
+namespace Valvadex.Core.Services.Ble.Enum
+{
+    public enum BleConnectionState
+    {
+        Disconnected,
+        Connecting,
+        Connected,
+        Disconnecting
+    }
+}

@@ -1,0 +1,8 @@
+namespace Valvadex.Core.Services
+{
+    public interface IThresholdChecker
+    {
+        bool Check(double value);
+        double GetCurrentWeight();
+    }
+}

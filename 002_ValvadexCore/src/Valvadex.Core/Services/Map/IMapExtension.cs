@@ -1,0 +1,7 @@
+namespace Valvadex.Core.Services.Map
+{
+    public interface IMapExtension
+    {
+        SupportedMapType GetMapType();
+    }
+}

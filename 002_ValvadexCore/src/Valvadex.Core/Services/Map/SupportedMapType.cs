@@ -1,0 +1,8 @@
+namespace Valvadex.Core.Services.Map
+{
+    public enum SupportedMapType
+    {
+        Baidu,
+        Google,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Valvadex.Core.Services.Tts
+{
+    public enum SpeakingState
+    {
+        None, Speaking
+    }
+}

@@ -1,0 +1,9 @@
+namespace Valvadex.Core.UserControl
+{
+	public class NoEffectListView : Xamarin.Forms.ListView
+	{
+		public NoEffectListView()
+		{
+		}
+	}
+}

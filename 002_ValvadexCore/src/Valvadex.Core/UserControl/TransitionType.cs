@@ -1,0 +1,7 @@
+namespace Valvadex.Core.UserControl
+{
+    public enum TransitionType
+    {
+        None, Fade, SlideFromLeft, SlideFromRight, SlideFromTop, SlideFromBottom
+    }
+}

@@ -1,0 +1,12 @@
+using Valvadex.Core.UserControl;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Valvadex.Core.Views {
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class AccountSettingPage : BaseContentPage {
+		public AccountSettingPage() {
+			InitializeComponent();
+		}
+	}
+}

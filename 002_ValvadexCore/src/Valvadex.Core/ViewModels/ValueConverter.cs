@@ -1,0 +1,4 @@
+namespace Valvadex.Core.ViewModels
+{
+    public delegate double ValueConverter(double original);
+}

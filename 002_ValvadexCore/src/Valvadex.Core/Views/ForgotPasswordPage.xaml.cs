@@ -1,0 +1,14 @@
+using Valvadex.Core.UserControl;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Valvadex.Core.Views {
+
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ForgotPasswordPage : BaseContentPage {
+
+        public ForgotPasswordPage() {
+            InitializeComponent();
+        }
+    }
+}

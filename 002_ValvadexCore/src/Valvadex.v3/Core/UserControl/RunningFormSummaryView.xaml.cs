@@ -1,0 +1,10 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Valvadex.Core.UserControl 
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class RunningFormSummaryView : ContentView
+    {
+    }
+}

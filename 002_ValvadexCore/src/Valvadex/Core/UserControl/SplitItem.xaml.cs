@@ -1,0 +1,13 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Valvadex.Core.UserControl {
+    
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SplitItem : ContentView {
+        
+        public SplitItem() {
+            InitializeComponent();
+        }
+    }
+}

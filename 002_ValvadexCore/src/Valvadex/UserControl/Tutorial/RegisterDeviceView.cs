@@ -1,0 +1,21 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+using Valvadex.Core.Support;
+
+namespace Valvadex.Core.UserControl.Tutorial
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class RegisterDeviceView : ContentView
+    {
+        public RegisterDeviceView()
+        {
+            InitializeComponent();
+
+            if (Settings.IsFirstLogin)
+            {
+                CloseButtonLayout.IsVisible = false;
+            }
+        }
+    }
+}

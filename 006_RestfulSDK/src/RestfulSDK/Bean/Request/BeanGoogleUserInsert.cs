@@ -1,0 +1,51 @@
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using System;
+
+namespace BranoLia.Bean.Request
+{
+    [JsonObject(MemberSerialization.OptIn)]
+    public class BeanGoogleUserInsert : IRequestBean
+    {
+        [JsonProperty("id")]
+        public string Id { get; set; }
+
+        [JsonProperty("googleId")]
+        public string GoogleId { get; set; }
+
+        [JsonProperty("googleAccessToken")]
+        public string GoogleAccessToken { get; set; }
+
+        [JsonProperty("googleRefreshToken")]
+        public string GoogleRefreshToken { get; set; }
+
+        [JsonProperty("firstName")]
+        public string FirstName { get; set; }
+
+        [JsonProperty("lastName")]
+        public string LastName { get; set; }
+
+        [JsonProperty("type")]
+        public string Type { get; set; }
+
+        [JsonProperty("dateOfBirth")]
+        public string DateOfBirth { get; set; }
+
+        [JsonProperty("height")]
+        public float? Height { get; set; }
+
+        [JsonProperty("weight")]
+        public float? Weight { get; set; }
+
+        [JsonProperty("gender")]
+        public bool? Gender { get; set; }
+
+        [JsonProperty("country")]
+        public string Country { get; set; }
+
+        public string ToJsonString()
+        {
+            return JObject.FromObject(this).ToString();
+        }
+    }
+}
