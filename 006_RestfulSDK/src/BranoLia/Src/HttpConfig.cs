@@ -5,7 +5,7 @@ namespace BranoLia
 {
     public class HttpConfig
     {
-        public static readonly string ProductAuthHost = "https://auth.example";
+        public static readonly string ProductAuthHost = System.Environment.GetEnvironmentVariable("VALVADEX_AUTH_HOST") ?? "https://auth.example";
         public static readonly string DevAuthHost = "http://dev.auth.example";
 
         public static readonly CultureInfo SystemDefaultCultureInfo = CultureInfo.CurrentCulture;

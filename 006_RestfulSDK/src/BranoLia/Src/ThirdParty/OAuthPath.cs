@@ -5,7 +5,7 @@ namespace BranoLia.ThirdParty
 {
     public static class OAuthPath
     {
-        public static readonly string OAuthGlobalHost = "https://auth.example";
+        public static readonly string OAuthGlobalHost = HttpConfig.ProductAuthHost;
 
         
         public static string GetGooglePath(AppCode appCode)

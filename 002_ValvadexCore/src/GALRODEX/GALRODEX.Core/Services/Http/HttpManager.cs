@@ -1,5 +1,6 @@
 using Valvadex.Core.Database;
 using Valvadex.Core.Models.Bean;
+using BranoLia.Bean;
 using Valvadex.Core.Models.Bean.Response;
 using Valvadex.Core.Models.Domains;
 using Valvadex.Core.Models.Exception;

@@ -1,7 +1,0 @@
-namespace Valvadex.Core.Models.Bean
-{
-    internal interface IRequestBean
-    {
-        string ToJsonString();
-    }
-}

@@ -1,0 +1,7 @@
+namespace BranoLia.Bean
+{
+    public interface IRequestBean
+    {
+        string ToJsonString();
+    }
+}

@@ -1,0 +1,8 @@
+namespace BranoLia.Support
+{
+    public enum PlatformCode
+    {
+        Android,
+        iOS
+    }
+}

@@ -1,0 +1,74 @@
+using System;
+using System.Text;
+using System.Threading.Tasks;
+using BranoLia;
+using BranoLia.Bean;
+using BranoLia.Bean.Request;
+using BranoLia.Support;
+using Newtonsoft.Json;
+using Xunit;
+
+namespace Valvadex.Tests
+{
+    public class AccountTests : IClassFixture<ServerFixture>
+    {
+        private readonly ServerFixture _server;
+
+        public AccountTests(ServerFixture server)
+        {
+            _server = server;
+        }
+
+        private async Task<(HttpManager Http, string Email)> SignUp(string password = "secret-1")
+        {
+            var email = Guid.NewGuid().ToString("N") + "@mail.example";
+            var http = _server.NewHttpManager();
+            await http.SignUp(new BeanUserInsert { Id = email, Password = password, FirstName = "Ada", LastName = "Runner", Type = AuthType.EMAIL, Country = "KR" });
+            return (http, email);
+        }
+
+        [Fact]
+        public async Task SignUpWithEmailThenSignIn()
+        {
+            var (_, email) = await SignUp();
+
+            var http = _server.NewHttpManager();
+            var access = await http.SignIn(email, "secret-1");
+            var user = await http.GetUser();
+
+            // The app reads the uuid out of the token with a plain base64 decoder.
+            var payload = JsonConvert.DeserializeObject<JwtPayload>(Encoding.UTF8.GetString(Convert.FromBase64String(access.Token.Split('.')[1])));
+            Assert.Equal(access.UUID, payload.UUID);
+            Assert.False(access.IsTempSigned);
+            Assert.Equal(email, user.Email);
+            Assert.Equal("Ada", user.FirstName);
+        }
+
+        [Fact]
+        public async Task SignInWithWrongPasswordIsRefused()
+        {
+            var (_, email) = await SignUp();
+
+            var e = await Assert.ThrowsAsync<ApiException>(() => _server.NewHttpManager().SignIn(email, "wrong"));
+            Assert.Equal(ErrorCode.IncorrectUsernameOrPassword, e.ErrorCode);
+        }
+
+        [Fact]
+        public async Task TokenCheckAcceptsAnIssuedToken()
+        {
+            var (http, _) = await SignUp();
+
+            Assert.True(await http.CheckToken());
+        }
+
+        [Fact]
+        public async Task PasswordChangeWithWrongOldPasswordIsRefused()
+        {
+            var (http, email) = await SignUp();
+
+            var e = await Assert.ThrowsAsync<ApiException>(() => http.UpdateUser(new BeanUserPasswordUpdate { Password = "wrong", NewPassword = "secret-2", AuthType = AuthType.EMAIL }));
+            Assert.Equal(ErrorCode.EC_1001_AUTHENTICATION_FAILED, e.ErrorCode);
+            await _server.NewHttpManager().SignIn(email, "secret-1");
+        }
+    }
+}
