@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+
+namespace Valvadex.Views
+{
+    public partial class SettingTabPage : ContentPage
+    {
+        public SettingTabPage()
+        {
+            InitializeComponent();
+        }
+    }
+}
