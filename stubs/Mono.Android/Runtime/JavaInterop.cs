@@ -228,6 +228,16 @@ namespace Android.Runtime
             return Invoke(jobject, jmethod, parms);
         }
 
+        public static void CallVoidMethod(IntPtr jobject, IntPtr jmethod)
+        {
+            Invoke(jobject, jmethod, null);
+        }
+
+        public static void CallNonvirtualVoidMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod)
+        {
+            Invoke(jobject, jmethod, null);
+        }
+
         public static void CallStaticVoidMethod(IntPtr jclass, IntPtr jmethod, JValue* parms)
         {
             Invoke(IntPtr.Zero, jmethod, parms);
