@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Valvadex.Theme
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class BaseTheme : ResourceDictionary
     {
     }

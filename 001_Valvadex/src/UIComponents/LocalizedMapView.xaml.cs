@@ -129,7 +129,7 @@ namespace Valvadex.UIComponents
             if (PointList != null && PointList.Count > 1 && PolylineWidth != 0 && !PolylineColor.Equals(null))
             {
                 var positionPointList = PointList.Select(point => new Position(point.X, point.Y));
-                Bounds bounds = Bounds.FromPositions(positionPointList);
+                Bounds bounds = Xamarin.Forms.GoogleMaps.Bounds.FromPositions(positionPointList);
                 var assembly = typeof(LocalizedMapView).GetTypeInfo().Assembly;
                 var startImageName = isSoul ? "Valvadex.RawResources.Image.Soul.startingpoint.png" : "Valvadex.RawResources.Image.Valvadex.startingpoint.png";
                 var endImageName = isSoul ? "Valvadex.RawResources.Image.Soul.endingpoint.png" : "Valvadex.RawResources.Image.Valvadex.endingpoint.png";

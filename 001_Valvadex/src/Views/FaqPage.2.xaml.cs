@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Valvadex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class FaqPage : ContentPage
     {
         private DataTemplate DeviceAndConnectionContent3Template =>
@@ -30,17 +29,6 @@ namespace Valvadex.Views
 
             layout.Children.Add(label);
             return layout;
-        }
-
-        private Style FindStyle(string key)
-        {
-            if (Resources != null && Resources.TryGetValue(key, out var value))
-                return value as Style;
-
-            if (Application.Current?.Resources != null && Application.Current.Resources.TryGetValue(key, out value))
-                return value as Style;
-
-            return null;
         }
     }
 }

@@ -6,9 +6,10 @@ using Xamarin.Forms.Xaml;
 
 namespace Valvadex.Views
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class MyDevicePage : ContentPage
 	{
+		private ExtendedImage DeviceImage;
+
 		public MyDevicePage()
 		{
 			InitializeComponent();

@@ -1,5 +1,4 @@
 using Valvadex.Helpers;
-using Valvadex.ViewModels.Tabs;
 using Xamarin.Forms;
 
 namespace Valvadex.Views

@@ -7,5 +7,7 @@ namespace Valvadex.UIComponents
         Confirm,
         Hyperlink,
         Disabled,
+        Profile,
+        Accent,
     }
 }

@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using Xamarin.Essentials;
 using Realms;
-using Valvadex.Helpers.Common;
-using Valvadex.Core.Models.Domains.AbstractClasses;
 namespace Valvadex.Services.Database
 {
     public static class RealmExtension

@@ -2,10 +2,13 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace Valvadex.Theme {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ValvadexTheme : ResourceDictionary {
         public ValvadexTheme() {
             InitializeComponent();
+        }
+
+        private void __InitComponentRuntime() {
+            this.LoadFromXaml(typeof(ValvadexTheme));
         }
     }
 }

@@ -16,7 +16,7 @@ namespace Valvadex.UIComponents
     }
 
     public static readonly BindableProperty IsChartButtonVisibleProperty =
-      BindableProperty.Create(nameof(IsChartButtonVisible), typeof(bool), typeof(MetricView), false, BindingMode.TwoWay);
+      BindableProperty.Create(nameof(IsChartButtonVisible), typeof(bool), typeof(MetricImageView), false, BindingMode.TwoWay);
 
     public bool IsChartButtonVisible
     {

@@ -1,5 +1,4 @@
 using System;
-using Valvadex.Core.OpenAPIs;
 using Valvadex.Services.Alert.Configs;
 using Valvadex.Services.Preferences;
 using Valvadex.Support.Math;
@@ -379,7 +378,7 @@ namespace Valvadex.ViewModels
 
         private async void NavigateToPaceAlertPage()
         {
-            var result = await _navigationService.NavigateAsync(nameof(Views.PaceAlertPage));
+            var result = await _navigationService.NavigateAsync(nameof(Views.RunTabOptions.PaceAlertPage));
             if (!result.Success)
             {
             }

@@ -17,7 +17,7 @@ using Valvadex.Support.Extensions;
 using Valvadex.Support.Math;
 using Valvadex.TextResources;
 using Realms;
-using ChartTypeEnum = Valvadex.Core.Models.Domains.ChartTypeEnum;
+using ChartTypeEnum = Valvadex.ViewModels.ChartTypeEnum;
 
 namespace Valvadex.ViewModels
 {
@@ -283,7 +283,6 @@ namespace Valvadex.ViewModels
                         LineJoin = LineJoin.Round,
                         BrokenLineColor = dataColor.ToOxyColor(),
                         StrokeThickness = 3,
-                        Smooth = false,
                         Color = dataColor.ToOxyColor(),
                     };
                     break;

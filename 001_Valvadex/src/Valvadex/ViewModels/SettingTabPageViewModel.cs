@@ -5,6 +5,7 @@ using Valvadex.Services.Review;
 using Valvadex.TextResources;
 using Valvadex.UIComponents;
 using Valvadex.Models;
+using Prism;
 using Prism.Commands;
 using Prism.Mvvm;
 using Prism.Navigation;

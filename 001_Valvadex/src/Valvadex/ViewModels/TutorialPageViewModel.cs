@@ -23,7 +23,6 @@ using Prism.Mvvm;
 using Prism.Navigation;
 using Prism.Services;
 using Realms;
-using TouchEffect.Forms;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Essentials;
 using Xamarin.Forms;

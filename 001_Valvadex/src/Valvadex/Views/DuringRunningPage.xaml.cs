@@ -1,9 +1,5 @@
 using System.Reactive.Subjects;
 using System.Timers;
-using Valvadex.Common;
-using Valvadex.DependencyInterface;
-using Valvadex.Helper;
-using Valvadex.Model;
 using Valvadex.ViewModels;
 using FFImageLoading.Forms;
 using Microsoft.AppCenter.Analytics;

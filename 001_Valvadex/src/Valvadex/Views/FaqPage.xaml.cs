@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Valvadex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class FaqPage : ContentPage
     {
         private DataTemplate OthersContent1Template
@@ -32,17 +31,6 @@ namespace Valvadex.Views
 
             layout.Children.Add(label);
             return layout;
-        }
-
-        private Style FindStyle(string key)
-        {
-            object value;
-            if (Resources != null && Resources.TryGetValue(key, out value))
-                return (Style)value;
-            if (Application.Current != null && Application.Current.Resources != null
-                && Application.Current.Resources.TryGetValue(key, out value))
-                return (Style)value;
-            return null;
         }
     }
 }

@@ -192,7 +192,7 @@ namespace Valvadex.Views {
                 Title = Translate("Common_FirmwareUpdate")
             };
             firmwareItem.SetBinding(Commands.TapProperty, "OpenFirmwareUpdatePageCommand");
-            firmwareItem.SetValue(TouchEffect.ColorProperty, GetResource<Color>("Color.Background.Overlay"));
+            firmwareItem.SetValue(XamEffects.TouchEffect.ColorProperty, GetResource<Color>("Color.Background.Overlay"));
             firmwareItem.SetBinding(VisualElement.IsEnabledProperty, new Binding("RegisteredDevice.HardwareInfo.IsUpToDate", converter: negateBooleanConverter) { FallbackValue = "False" });
             firmwareItem.SetValue(SettingsItem.TextProperty, "");
             firmwareItem.SetValue(SettingsItem.TitleTypeProperty, SettingsItemType.Disabled);
@@ -227,7 +227,7 @@ namespace Valvadex.Views {
                 Title = Translate("SettingsTabPage_LabelCalibration")
             };
             calibrationItem.SetBinding(Commands.TapProperty, "OpenCalibrationPageCommand");
-            calibrationItem.SetValue(TouchEffect.ColorProperty, GetResource<Color>("Color.Background.Overlay"));
+            calibrationItem.SetValue(XamEffects.TouchEffect.ColorProperty, GetResource<Color>("Color.Background.Overlay"));
             calibrationItem.SetBinding(VisualElement.IsEnabledProperty, "IsCalibrationEnabled");
             calibrationItem.SetValue(SettingsItem.TextProperty, "");
             calibrationItem.SetValue(SettingsItem.TitleTypeProperty, SettingsItemType.Normal);
@@ -275,7 +275,7 @@ namespace Valvadex.Views {
                 Title = Translate("TtsTestPage_Title")
             };
             ttsItem.SetBinding(Commands.TapProperty, "OpenTtsTestPageCommand");
-            ttsItem.SetValue(TouchEffect.ColorProperty, GetResource<Color>("Color.Background.Overlay"));
+            ttsItem.SetValue(XamEffects.TouchEffect.ColorProperty, GetResource<Color>("Color.Background.Overlay"));
             ttsItem.SetBinding(VisualElement.IsEnabledProperty, "HasRegisteredDevice");
             ttsItem.SetValue(SettingsItem.TextProperty, "");
             ttsItem.SetValue(SettingsItem.TitleTypeProperty, SettingsItemType.Normal);
@@ -307,7 +307,7 @@ namespace Valvadex.Views {
                 Title = Translate("SettingsTabPage_LabelLedSettings")
             };
             ledItem.SetBinding(Commands.TapProperty, "OpenLedSettingPageCommand");
-            ledItem.SetValue(TouchEffect.ColorProperty, GetResource<Color>("Color.Background.Overlay"));
+            ledItem.SetValue(XamEffects.TouchEffect.ColorProperty, GetResource<Color>("Color.Background.Overlay"));
             ledItem.SetBinding(VisualElement.IsEnabledProperty, "IsShowingLedSetting");
             ledItem.SetValue(SettingsItem.TitleTypeProperty, SettingsItemType.Normal);
             ledLayout.Children.Add(ledItem);

@@ -1,8 +1,8 @@
 using System;
 using Valvadex.Services.Ble.Enum;
-using Battery.Types;
-using Behavior.Types;
-using Calibration.Types;
+using BatteryStatus = Valvadex.Services.Ble.Battery.Types.BatteryStatus;
+using RunningMetric = Valvadex.Services.Ble.Behavior.Types.RunningMetric;
+using Response = Valvadex.Services.Ble.Calibration.Types.Response;
 
 namespace Valvadex.Services.Ble
 {

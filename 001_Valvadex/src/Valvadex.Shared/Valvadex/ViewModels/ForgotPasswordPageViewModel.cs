@@ -1,8 +1,5 @@
 using BranoLia;
-using BranoLia.Models;
 using BranoLia.Support;
-using Valvadex.Base;
-using Valvadex.Services.Navigation;
 using Valvadex.Support.Extensions;
 using Valvadex.TextResources;
 using Valvadex.UIComponents.PopupPages;

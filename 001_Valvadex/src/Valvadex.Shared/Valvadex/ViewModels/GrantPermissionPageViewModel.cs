@@ -1,4 +1,3 @@
-using Valvadex.Services.Navigation;
 using Valvadex.Services.Permissions;
 using Valvadex.Services.Preferences;
 using Valvadex.TextResources;
@@ -38,7 +37,7 @@ namespace Valvadex.ViewModels
             locationRequester.SetDisabledAlertMessage(TextResource.Common_DialogTurnOnLocationServiceTitle, TextResource.Common_DialogTurnOnLocationServiceContent);
             var storageRequester = new PermissionRequester(Permission.Storage, _dialogService);
 
-            await locationRequester.RequestPermissionAsync(isBeginning: true);
+            await locationRequester.RequestPermissionAsync(showExplanationDialog: true);
             await storageRequester.RequestPermissionAsync();
 
             var notificationPermission = await _notificationPermissionService.RequestAuthorization();

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using Valvadex.Base;
-using Valvadex.Base.Application;
 using Valvadex.Core.Models.Domains;
 using Valvadex.Models.History;
 using Valvadex.Services.Database;
@@ -11,6 +9,7 @@ using Valvadex.Services.Database.Enum;
 using Valvadex.Support.Extensions;
 using Valvadex.UIComponentsViewModels;
 using nexus.core;
+using Prism;
 using Prism.Mvvm;
 using Realms;
 using Xamarin.Essentials;
@@ -19,12 +18,10 @@ using System.Reactive.Subjects;
 using System.Reactive.Linq;
 
 using System.Reactive.Disposables;
-using Valvadex.Extensions;
 using Acr.UserDialogs;
 using Prism.Commands;
 using Prism.Navigation;
 using Xamarin.Forms;
-using Valvadex.Services.Navigation;
 
 namespace Valvadex.ViewModels
 {

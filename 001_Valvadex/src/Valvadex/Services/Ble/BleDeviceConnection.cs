@@ -7,7 +7,6 @@ using System.Reactive.Linq;
 
 using Realms;
 
-using nexus.core.logging;
 using nexus.protocols.ble;
 using nexus.protocols.ble.scan;
 

@@ -11,7 +11,7 @@ namespace Valvadex.Support.Extensions
             return (long) (time.Subtract(Origin)).TotalMilliseconds;
         }
 
-        public static DateTime FromPosixMill(long timeInMills)
+        public static DateTime FromPosixMill(this long timeInMills)
         {
             return Origin.AddMilliseconds(timeInMills);
         }

@@ -6,7 +6,6 @@ using BranoLia;
 using Valvadex.Services.Database;
 using Valvadex.Services.Ble;
 using Valvadex.Services.Preferences;
-using Valvadex.Services.ApiConnection;
 using Valvadex.Services.Permissions;
 using Valvadex.Services.Helpers;
 using Valvadex.Helpers;
@@ -20,18 +19,18 @@ using System.Reactive.Linq;
 using nexus.protocols.ble;
 using Valvadex.Core.Models.Domains;
 using System.Linq;
-using Valvadex.Core.Models.Valvadex;
 
 using Realms;
 using Prism.AppModel;
-using Valvadex.Core.Models.Application;
-using static Valvadex.Services.ValvadexConf;
 using Newtonsoft.Json;
 using BranoLia.Bean;
 using Device = Xamarin.Forms.Device;
 using nexus.core;
 using System.Text;
 using Valvadex.Support.Extensions;
+using Valvadex.Views;
+using BranoLia.Bean.Response;
+using BranoLia.Bean.Pair;
 using FFImageLoading;
 
 namespace Valvadex.ViewModels

@@ -1,5 +1,4 @@
 using System;
-using System.Platform;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
 using Valvadex.TextResources;
@@ -10,8 +9,7 @@ using Prism.Services;
 using Valvadex.Services.Database;
 using Valvadex.Services.Ble;
 using Valvadex.Services.Ble.Enum;
-using Valvadex.Services.Ble.Led.Types;
-using Nexus.Extensions;
+using static Valvadex.Services.Ble.Led.Types;
 using nexus.protocols.ble;
 using Xamarin.Essentials;
 using System.Timers;
@@ -136,7 +134,7 @@ namespace Valvadex.ViewModels
             }
         }
 
-        private void OnLedState(object sender, Setting e)
+        private void OnLedState(object sender, Led.Types.Setting e)
         {
             switch (e.Mode)
             {

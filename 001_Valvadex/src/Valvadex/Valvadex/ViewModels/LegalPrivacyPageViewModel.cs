@@ -4,22 +4,15 @@ using BranoLia;
 using BranoLia.Bean.Request;
 using Valvadex.Models;
 using Valvadex.TextResources;
-using Valvadex.Core.Models.Valvadex;
 using Realms;
 using Valvadex.Core.Models.Domains;
 using Prism.Mvvm;
 using Prism.Navigation;
 using Valvadex.Support.Extensions;
-using Nexus.Linq;
 using Xamarin.Essentials;
-using System.Platform.ConstantEnums;
 using Valvadex.Services.Database;
-using Valvadex.Services.Logging;
-using Valvadex.Services.ApiConnection;
 using Valvadex.Services.Preferences;
-using Valvadex.ViewModels.Helpers;
 using Newtonsoft.Json;
-using static System.Platform.ConstantEnums.ContentType;
 using DryIoc;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -27,9 +20,9 @@ using BranoLia.Bean.Response;
 using Prism.AppModel;
 using Valvadex.Services.Ble;
 using Prism.Commands;
-using Valvadex.Services.Logging.DataModels;
 using BranoLia.Bean.Pair;
 using Xamarin.Forms;
+using Valvadex.Views;
 
 namespace Valvadex.ViewModels
 {

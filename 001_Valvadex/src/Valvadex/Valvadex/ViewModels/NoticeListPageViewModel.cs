@@ -1,5 +1,4 @@
 using Acr.UserDialogs;
-using Valvadex.Core.Extensions;
 using Valvadex.Core.Models.Domains;
 using BranoLia.Bean.Response;
 using Prism.Commands;

@@ -1,5 +1,3 @@
-using Valvadex.LocalSettings;
-using Valvadex.Support.AppCenter;
 using BranoLia;
 using BranoLia.Bean;
 using Prism.Commands;

@@ -15,11 +15,9 @@ using Realms;
 using Xamarin.Essentials;
 using Valvadex.Services;
 using Valvadex.Support.Extensions;
-using Valvadex.Services.Bluetooth;
 using Valvadex.Services.Preferences;
 using Valvadex.Services.Status;
 using Valvadex.TextResources;
-using Valvadex.Views.Statuses.Calibration;
 
 using Xamarin.Forms.GoogleMaps;
 

@@ -1,5 +1,4 @@
 using Acr.UserDialogs;
-using Valvadex.AppCenterSupport;
 using Valvadex.Services.Database;
 using Valvadex.Services.OAuth.Client;
 using Valvadex.Services.Preferences;

@@ -11,7 +11,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using Valvadex.AppCenterSupport;
 using Valvadex.Services.Database;
 using Valvadex.Services.Preferences;
 using Valvadex.Support.Extensions;

@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Valvadex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class FaqPage : ContentPage
     {
         private DataTemplate CreateVoiceCoachingAndSoundContent5Template()
@@ -35,16 +34,6 @@ namespace Valvadex.Views
             };
             layout.Children.Add(label);
             return layout;
-        }
-
-        private Style FindStyle(string key)
-        {
-            if (Resources != null && Resources.TryGetValue(key, out var value))
-            {
-                return (Style)value;
-            }
-
-            return (Style)Application.Current.Resources[key];
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using Valvadex.Gaits.Alerts;
 using Valvadex.ViewModels;
 using Valvadex.Views;
 using FFImageLoading.Forms;
@@ -7,7 +6,6 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using MR.Gestures;
-using Valvadex.Enums;
 
 namespace Valvadex.Views
 {

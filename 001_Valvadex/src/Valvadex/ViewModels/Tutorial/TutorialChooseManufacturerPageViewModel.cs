@@ -2,7 +2,6 @@ using Prism.Commands;
 using Prism.Mvvm;
 using Prism.Navigation;
 using Prism.Services;
-using TouchEffect.Forms;
 using Xamarin.Forms;
 using Valvadex.TextResources;
 using Valvadex.Support.Extensions;

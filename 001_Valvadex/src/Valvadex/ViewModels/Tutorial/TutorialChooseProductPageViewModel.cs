@@ -4,7 +4,6 @@ using Prism.Navigation;
 using Prism.Services;
 using Valvadex.TextResources;
 using Valvadex.Support.Extensions;
-using TouchEffect.Forms;
 using Xamarin.Forms;
 
 namespace Valvadex.ViewModels.Tutorial

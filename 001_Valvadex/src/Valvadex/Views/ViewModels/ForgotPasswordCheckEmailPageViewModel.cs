@@ -48,7 +48,7 @@ namespace Valvadex.ViewModels
             {
                 using (var http = new HttpManager())
                 {
-                    await http.ReqPasswordResetMail(_email);
+                    await http.ReqPasswordResetMail(_email, BranoLia.Support.AppCode.ANS);
                 }
             }
 

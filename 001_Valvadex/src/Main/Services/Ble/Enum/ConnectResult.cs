@@ -7,5 +7,6 @@ namespace Valvadex.Services.Ble.Enum
         ErrorOccured,
         AdapterDisabled,
         Success,
+        DeviceConnectionFailed,
     }
 }

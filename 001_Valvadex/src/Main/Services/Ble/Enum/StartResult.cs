@@ -4,5 +4,6 @@ namespace Valvadex.Services.Ble.Enum
     {
         Success,
         Failed,
+        DeviceConnectionFailed,
     }
 }

@@ -2,9 +2,8 @@ using Prism.Mvvm;
 using Prism.Navigation;
 using Prism.Commands;
 using Acr.UserDialogs;
-using Valvadex.Constants;
 using Xamarin.Forms;
-using Valvadex.Pages;
+using Valvadex.Views;
 
 namespace Valvadex.ViewModels
 {

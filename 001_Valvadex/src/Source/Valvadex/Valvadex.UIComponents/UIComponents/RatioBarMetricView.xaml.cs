@@ -58,7 +58,7 @@ namespace Valvadex.UIComponents
                         view.LeftHandle,
                         new FlexBasis(
                                 (float)newvalue,
-                                absolute: true)
+                                isRelative: true)
                     );
         }
         #endregion

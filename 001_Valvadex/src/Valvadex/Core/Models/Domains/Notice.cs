@@ -1,6 +1,5 @@
 using Realms;
 using System;
-using Valvadex.Core.Models.Enums;
 
 namespace Valvadex.Core.Models.Domains {
     /// <summary>

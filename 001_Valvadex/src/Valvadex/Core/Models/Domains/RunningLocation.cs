@@ -9,6 +9,11 @@ namespace Valvadex.Core.Models.Domains {
         public const int TypeVirtual  = 1;
         public const int TypePause    = 2;
         public const int TypeResume   = 3;
+        public const int TypeRealGeoPoint = TypeReal;
+
+        public static class LocationType {
+            public const int Gps = TypeReal;
+        }
 
         public RunningLocation() { }
 

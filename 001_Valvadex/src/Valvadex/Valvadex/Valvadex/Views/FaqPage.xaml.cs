@@ -33,15 +33,5 @@ namespace Valvadex.Views {
             stackLayout.Children.Add(htmlLabel);
             return stackLayout;
         }
-
-        private Style FindStyle(string key)
-        {
-            object value;
-            if (Resources != null && Resources.TryGetValue(key, out value))
-                return value as Style;
-            if (Application.Current != null && Application.Current.Resources != null && Application.Current.Resources.TryGetValue(key, out value))
-                return value as Style;
-            return null;
-        }
     }
 }

@@ -37,15 +37,5 @@ namespace Valvadex.Views
                 return container;
             });
         }
-
-        private Style FindStyle(string key)
-        {
-            if (Resources != null && Resources.TryGetValue(key, out var pageValue))
-            {
-                return (Style)pageValue;
-            }
-
-            return (Style)Application.Current.Resources[key];
-        }
     }
 }

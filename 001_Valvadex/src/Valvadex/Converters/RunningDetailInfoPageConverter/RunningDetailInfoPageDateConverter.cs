@@ -1,0 +1,22 @@
+using System;
+using System.Globalization;
+using Xamarin.Forms;
+
+namespace Valvadex.Converters.RunningDetailInfoPageConverter
+{
+    /// <summary>
+    /// 러닝 상세 헤더의 날짜 문자열
+    /// </summary>
+    public class RunningDetailInfoPageDateConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return ((DateTime)value).ToString("D", culture);
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Valvadex.Interface
+{
+    public interface IHistoryListGroup
+    {
+    }
+}
