@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+
+namespace Valvadex.Views
+{
+    public partial class OpensourceLicensePage : ContentPage
+    {
+        public OpensourceLicensePage()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace Valvadex.Views
+{
+    public class RootNavigationPage : NavigationPage
+    {
+    }
+}
