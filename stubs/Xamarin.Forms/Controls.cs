@@ -1037,7 +1037,13 @@ namespace Xamarin.Forms
             RebuildItems();
         }
 
-        private void RebuildItems()
+        /// <summary>The items shown for a source; a grouping list shows the items of each group.</summary>
+        protected virtual IEnumerable<object> Items(IEnumerable source)
+        {
+            return source.Cast<object>();
+        }
+
+        protected void RebuildItems()
         {
             var old = _templatedItems.ToDictionary(v => v, v => v.BindingContext);
             var reuse = new Dictionary<object, TVisual>();
@@ -1060,7 +1066,7 @@ namespace Xamarin.Forms
             {
                 return;
             }
-            foreach (var item in ItemsSource.Cast<object>().ToList())
+            foreach (var item in Items(ItemsSource).ToList())
             {
                 if (item == null || !reuse.TryGetValue(item, out var visual))
                 {
@@ -1086,6 +1092,8 @@ namespace Xamarin.Forms
         public static readonly BindableProperty SelectedItemProperty = BindableProperty.Create(nameof(SelectedItem), typeof(object), typeof(ListView), null, BindingMode.OneWayToSource,
             propertyChanged: (b, o, n) => ((ListView)b).ItemSelected?.Invoke(b, new SelectedItemChangedEventArgs(n, ((ListView)b).IndexOf(n))));
         public static readonly BindableProperty SelectionModeProperty = BindableProperty.Create(nameof(SelectionMode), typeof(ListViewSelectionMode), typeof(ListView), ListViewSelectionMode.Single);
+        public static readonly BindableProperty IsGroupingEnabledProperty = BindableProperty.Create(nameof(IsGroupingEnabled), typeof(bool), typeof(ListView), false,
+            propertyChanged: (b, o, n) => ((ListView)b).RebuildItems());
         public static readonly BindableProperty HasUnevenRowsProperty = BindableProperty.Create(nameof(HasUnevenRows), typeof(bool), typeof(ListView), false);
         public static readonly BindableProperty RowHeightProperty = BindableProperty.Create(nameof(RowHeight), typeof(int), typeof(ListView), -1);
         public static readonly BindableProperty SeparatorVisibilityProperty = BindableProperty.Create(nameof(SeparatorVisibility), typeof(SeparatorVisibility), typeof(ListView), SeparatorVisibility.Default);
@@ -1107,6 +1115,17 @@ namespace Xamarin.Forms
             });
 
         public event EventHandler<ItemTappedEventArgs> ItemTapped;
+
+        public bool IsGroupingEnabled
+        {
+            get { return (bool)GetValue(IsGroupingEnabledProperty); }
+            set { SetValue(IsGroupingEnabledProperty, value); }
+        }
+
+        protected override IEnumerable<object> Items(IEnumerable source)
+        {
+            return IsGroupingEnabled ? source.Cast<IEnumerable>().SelectMany(group => group.Cast<object>()) : base.Items(source);
+        }
 
         public event EventHandler<SelectedItemChangedEventArgs> ItemSelected;
 

@@ -265,14 +265,20 @@ namespace Xamarin.Forms.Internals
         private static readonly List<Item> _items = new List<Item>();
         private static long _order;
         private static int _mainThreadId = -1;
-        private static readonly QueueContext _context = new QueueContext();
+        private static QueueContext _context = new QueueContext();
 
         public static bool IsMainThread => Thread.CurrentThread.ManagedThreadId == _mainThreadId;
 
-        /// <summary>Makes the calling thread the main thread, with a SynchronizationContext that posts into this queue.</summary>
+        /// <summary>Makes the calling thread the main thread, with a SynchronizationContext that posts into this queue.
+        /// A new install starts an empty queue; continuations of work begun before it are dropped.</summary>
         public static void Install()
         {
             _mainThreadId = Thread.CurrentThread.ManagedThreadId;
+            lock (_items)
+            {
+                _items.Clear();
+            }
+            _context = new QueueContext();
             SynchronizationContext.SetSynchronizationContext(_context);
         }
 
@@ -388,7 +394,10 @@ namespace Xamarin.Forms.Internals
         {
             public override void Post(SendOrPostCallback d, object state)
             {
-                MainQueue.Post(() => d(state));
+                if (this == _context)
+                {
+                    MainQueue.Post(() => d(state));
+                }
             }
 
             public override void Send(SendOrPostCallback d, object state)

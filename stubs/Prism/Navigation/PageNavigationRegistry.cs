@@ -7,7 +7,7 @@ using Xamarin.Forms;
 
 namespace Prism.Navigation
 {
-    internal static class PageNavigationRegistry
+    public static class PageNavigationRegistry
     {
         private static readonly Dictionary<string, Type> _pages = new Dictionary<string, Type>();
 
@@ -15,6 +15,8 @@ namespace Prism.Navigation
         {
             _pages[name] = pageType;
         }
+
+        public static IEnumerable<string> Names => _pages.Keys;
 
         public static bool IsRegistered(string name)
         {

@@ -525,7 +525,8 @@ namespace Xamarin.Forms.Xaml
                 return instance;
             }
             Populate(instance, element);
-            return instance;
+            // A markup extension written as an element gives its value, as in attribute syntax.
+            return instance is IMarkupExtension extension ? extension.ProvideValue(new XamlServiceProvider(this, element, null, null)) : instance;
         }
 
         private void SetTemplate(ElementTemplate template, XElement element)

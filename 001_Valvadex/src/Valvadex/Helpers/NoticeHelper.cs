@@ -17,26 +17,33 @@ namespace Valvadex.Helpers
         /// </summary>
         public static async Task UpdateNotices()
         {
-            using (var http = new HttpManager())
+            // Offline, or not signed in yet: the stored notices stay as they are.
+            try
             {
-                var platformCode = DeviceInfo.Platform == DevicePlatform.iOS ? PlatformCode.iOS : PlatformCode.Android;
-                var notices = await http.GetNotices(HttpConfig.DefaultConfig.AppCode ?? AppCode.SOUL_FIT, platformCode);
-
-                using (var realm = Realm.GetInstance())
+                using (var http = new HttpManager())
                 {
-                    realm.Write(() =>
-                    {
-                        foreach (var beanNotice in notices)
-                        {
-                            if (realm.Find<Notice>(beanNotice.Id) == null)
-                            {
-                                PreferencesHelper.IsNewNoticeExist = true;
-                            }
+                    var platformCode = DeviceInfo.Platform == DevicePlatform.iOS ? PlatformCode.iOS : PlatformCode.Android;
+                    var notices = await http.GetNotices(HttpConfig.DefaultConfig.AppCode ?? AppCode.SOUL_FIT, platformCode);
 
-                            realm.Add(beanNotice.ToNotice(), true);
-                        }
-                    });
+                    using (var realm = Realm.GetInstance())
+                    {
+                        realm.Write(() =>
+                        {
+                            foreach (var beanNotice in notices)
+                            {
+                                if (realm.Find<Notice>(beanNotice.Id) == null)
+                                {
+                                    PreferencesHelper.IsNewNoticeExist = true;
+                                }
+
+                                realm.Add(beanNotice.ToNotice(), true);
+                            }
+                        });
+                    }
                 }
+            }
+            catch (System.Exception)
+            {
             }
         }
     }

@@ -42,7 +42,7 @@ namespace Valvadex.ViewModels
         #endregion
 
         public List<RegionInfo> RegionPickerOptions =>
-            CultureInfo.GetCultures(CultureTypes.SpecificCultures).Select(x => new RegionInfo(x.LCID))
+            CultureInfo.GetCultures(CultureTypes.SpecificCultures).Select(x => new RegionInfo(x.Name))
                 .Distinct().OrderBy(x => x.DisplayName).ToList();
 
         private bool _isOnNavigating = false;

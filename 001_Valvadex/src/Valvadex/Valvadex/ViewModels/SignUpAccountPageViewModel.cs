@@ -63,7 +63,7 @@ namespace Valvadex.ViewModels
         public RegionInfo SelectedRegion { get => _selectedRegion; set => SetProperty(ref _selectedRegion, value); }
         private bool _isChina;
         public bool IsChina { get => _isChina; set => SetProperty(ref _isChina, value); }
-        public List<RegionInfo> RegionPickerOptions => CultureInfo.GetCultures(CultureTypes.SpecificCultures).Select(x => new RegionInfo(x.LCID)).Distinct().OrderBy(x => x.DisplayName).ToList();
+        public List<RegionInfo> RegionPickerOptions => CultureInfo.GetCultures(CultureTypes.SpecificCultures).Select(x => new RegionInfo(x.Name)).Distinct().OrderBy(x => x.DisplayName).ToList();
         public bool IsLoading { get => _isLoading; set => SetProperty(ref _isLoading, value); }
         private readonly GoogleOAuthClient _googleOAuthClient;
         private readonly FacebookOAuthClient _facebookOAuthClient;

@@ -47,7 +47,7 @@ namespace Valvadex.ViewModels
         public bool IsEmailChangeable { get => _isEmailChangeable; set => SetProperty(ref _isEmailChangeable, value); }
         public int SelectedIndex { get => _selectedIndex; set => SetProperty(ref _selectedIndex, value); }
         public RegionInfo SelectedRegion { get => _selectedRegion; set => SetProperty(ref _selectedRegion, value); }
-        public List<RegionInfo> RegionPickerOptions => CultureInfo.GetCultures(CultureTypes.SpecificCultures).Select(x => new RegionInfo(x.LCID)).Distinct().OrderBy(x => x.DisplayName).ToList();
+        public List<RegionInfo> RegionPickerOptions => CultureInfo.GetCultures(CultureTypes.SpecificCultures).Select(x => new RegionInfo(x.Name)).Distinct().OrderBy(x => x.DisplayName).ToList();
 
         public DelegateCommand ShowTermsAndConditionCommand { get; set; }
         public DelegateCommand ShowPrivacyPolicyCommand { get; set; }

@@ -83,7 +83,7 @@ namespace Valvadex.ViewModels
         public List<RegionInfo> RegionPickerOptions
         {
             get => CultureInfo.GetCultures(CultureTypes.SpecificCultures)
-                .Select(x => new RegionInfo(x.LCID))
+                .Select(x => new RegionInfo(x.Name))
                 .Distinct()
                 .OrderBy(x => x.DisplayName)
                 .ToList();

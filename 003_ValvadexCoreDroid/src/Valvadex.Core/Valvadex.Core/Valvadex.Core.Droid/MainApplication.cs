@@ -5,15 +5,14 @@ using Android.OS;
 using nexus.protocols.ble;
 
 using Xamarin.Forms;
-using Valvadex.Core.Ipc;
+using Valvadex.Ipc;
 
 using Plugin.CurrentActivity;
 
 using Activity = Android.App.Activity;
-using Valvadex.Core.Droid.Native;
+using Valvadex.Droid.Native;
 using Android.Content;
-using Valvadex.Core.UserControl;
-using Valvadex.Core.Pages;
+using BaseActivity = Valvadex.Droid.MainActivity;
 
 namespace Valvadex.Core.Droid
 {
@@ -102,7 +101,7 @@ namespace Valvadex.Core.Droid
 
         public void OnRequestBackgroundServiceStart(IBackgroundServiceRequester backgroundServiceResponser)
         {
-            if (RunningMonitorService.BackgroundState == BackgroundServiceConsts.State.Stopped)
+            if (RunningMonitorService.BackgroundState == BackgroundServiceConsts.State.StateOff)
             {
                 var baseActivity = (BaseActivity)Plugin.CurrentActivity.CrossCurrentActivity.Current.Activity;
                 var runningMonitorService = new Intent(Android.App.Application.Context, baseActivity.TypeOfRunMonitor);
@@ -116,7 +115,7 @@ namespace Valvadex.Core.Droid
 
         public void OnRequestBackgroundServiceFinish(IBackgroundServiceRequester backgroundServiceResponser)
         {
-            if (RunningMonitorService.BackgroundState == BackgroundServiceConsts.State.Running)
+            if (RunningMonitorService.BackgroundState == BackgroundServiceConsts.State.StateOn)
             {
                 var baseActivity = (BaseActivity)Plugin.CurrentActivity.CrossCurrentActivity.Current.Activity;
                 var runningMonitorService = new Intent(Android.App.Application.Context, baseActivity.TypeOfRunMonitor);

@@ -12,8 +12,8 @@ using Valvadex.Ipc;
 using Valvadex.Models.Beans;
 using Valvadex.Services.Alert;
 using Valvadex.Services.Ble;
-using Valvadex.Services.Ble.Battery.Types;
-using Valvadex.Services.Ble.Behavior.Types;
+using BatteryStatus = Valvadex.Services.Ble.Battery.Types.BatteryStatus;
+using RunningMetric = Valvadex.Services.Ble.Behavior.Types.RunningMetric;
 using Valvadex.Services.Ble.Enum;
 using Valvadex.Services.Database;
 using Valvadex.Services.Monitor;
@@ -60,7 +60,7 @@ namespace Valvadex.Droid.Native
         private float? _headAngleAdjustment;
 
         public MonitorState State { get; protected set; }
-        public static BackgroundServiceConsts.State BackgroundState { get; private set; } = BackgroundServiceConsts.State.Destroyed;
+        public static BackgroundServiceConsts.State BackgroundState { get; private set; } = BackgroundServiceConsts.State.StateOff;
 
         public float AdjustedHeadAngle(float headAngle)
         {
@@ -122,7 +122,7 @@ namespace Valvadex.Droid.Native
             // notification background service started
             if (Application is MainApplication mainApplication)
             {
-                BackgroundState = BackgroundServiceConsts.State.Created;
+                BackgroundState = BackgroundServiceConsts.State.StateOn;
                 mainApplication.ResponseBackgroundServiceStarted();
             }
 
@@ -161,7 +161,7 @@ namespace Valvadex.Droid.Native
             // send notification that background service destroyed
             if (Application is MainApplication mainApplication)
             {
-                BackgroundState = BackgroundServiceConsts.State.Destroyed;
+                BackgroundState = BackgroundServiceConsts.State.StateOff;
                 mainApplication.ResponseBackgroundServiceFinished();
             }
         }
@@ -202,32 +202,32 @@ namespace Valvadex.Droid.Native
         #region Register
         public void RegisterRunningMonitorRequestListener()
         {
-            MessagingCenter.Subscribe<IRunningMonitorRequester, BleConnectSetting>(this, nameof(IRunningMonitorRequester.BleConnectRunningMonitor), OnRequestRunningMonitorBleConnect);
-            MessagingCenter.Subscribe<IRunningMonitorRequester, bool>(this, nameof(IRunningMonitorRequester.GpsInitializeRunningMonitor), OnRequestRunningMonitorGpsInitialize);
-            MessagingCenter.Subscribe<IRunningMonitorRequester>(this, nameof(IRunningMonitorRequester.TtsInitializeRunningMonitor), OnRequestRunningMonitorTtsInitialize);
-            MessagingCenter.Subscribe<IRunningMonitorRequester>(this, nameof(IRunningMonitorRequester.CancelRunningMonitor), OnRequestRunningMonitorCancel);
-            MessagingCenter.Subscribe<IRunningMonitorRequester>(this, nameof(IRunningMonitorRequester.StartRunningMonitor), OnRequestRunningMonitorStart);
-            MessagingCenter.Subscribe<IRunningMonitorRequester>(this, nameof(IRunningMonitorRequester.RestartRunningMonitor), OnRequestRunningMonitorRestart);
-            MessagingCenter.Subscribe<IRunningMonitorRequester>(this, nameof(IRunningMonitorRequester.PauseRunningMonitor), OnRequestRunningMonitorPause);
-            MessagingCenter.Subscribe<IRunningMonitorRequester>(this, nameof(IRunningMonitorRequester.ResumeRunningMonitor), OnRequestRunningMonitorResume);
-            MessagingCenter.Subscribe<IRunningMonitorRequester>(this, nameof(IRunningMonitorRequester.FinishRunningMonitor), OnRequestRunningMonitorFinish);
-            MessagingCenter.Subscribe<IRunningMonitorRequester>(this, nameof(IRunningMonitorRequester.StateRunningMonitor), OnRequestRunningMonitorState);
-            MessagingCenter.Subscribe<IRunningMonitorRequester>(this, nameof(IRunningMonitorRequester.BriefRunningMonitor), OnRequestRunningMonitorBrief);
+            MessagingCenter.Subscribe<IRunningMonitorRequester, BleConnectSetting>(this, RunningMonitorConsts.KeyBleConnect, OnRequestRunningMonitorBleConnect);
+            MessagingCenter.Subscribe<IRunningMonitorRequester, bool>(this, RunningMonitorConsts.KeyGpsInitialize, OnRequestRunningMonitorGpsInitialize);
+            MessagingCenter.Subscribe<IRunningMonitorRequester>(this, RunningMonitorConsts.KeyTtsInitialize, OnRequestRunningMonitorTtsInitialize);
+            MessagingCenter.Subscribe<IRunningMonitorRequester>(this, RunningMonitorConsts.KeyCancel, OnRequestRunningMonitorCancel);
+            MessagingCenter.Subscribe<IRunningMonitorRequester>(this, RunningMonitorConsts.KeyStart, OnRequestRunningMonitorStart);
+            MessagingCenter.Subscribe<IRunningMonitorRequester>(this, RunningMonitorConsts.KeyRestart, OnRequestRunningMonitorRestart);
+            MessagingCenter.Subscribe<IRunningMonitorRequester>(this, RunningMonitorConsts.KeyPause, OnRequestRunningMonitorPause);
+            MessagingCenter.Subscribe<IRunningMonitorRequester>(this, RunningMonitorConsts.KeyResume, OnRequestRunningMonitorResume);
+            MessagingCenter.Subscribe<IRunningMonitorRequester>(this, RunningMonitorConsts.KeyFinish, OnRequestRunningMonitorFinish);
+            MessagingCenter.Subscribe<IRunningMonitorRequester>(this, RunningMonitorConsts.KeyState, OnRequestRunningMonitorState);
+            MessagingCenter.Subscribe<IRunningMonitorRequester>(this, RunningMonitorConsts.KeyBrief, OnRequestRunningMonitorBrief);
         }
 
         public void UnRegisterRunningMonitorRequestListener()
         {
-            MessagingCenter.Unsubscribe<IRunningMonitorRequester, BleConnectSetting>(this, nameof(IRunningMonitorRequester.BleConnectRunningMonitor));
-            MessagingCenter.Unsubscribe<IRunningMonitorRequester, bool>(this, nameof(IRunningMonitorRequester.GpsInitializeRunningMonitor));
-            MessagingCenter.Unsubscribe<IRunningMonitorRequester>(this, nameof(IRunningMonitorRequester.TtsInitializeRunningMonitor));
-            MessagingCenter.Unsubscribe<IRunningMonitorRequester>(this, nameof(IRunningMonitorRequester.CancelRunningMonitor));
-            MessagingCenter.Unsubscribe<IRunningMonitorRequester>(this, nameof(IRunningMonitorRequester.StartRunningMonitor));
-            MessagingCenter.Unsubscribe<IRunningMonitorRequester>(this, nameof(IRunningMonitorRequester.RestartRunningMonitor));
-            MessagingCenter.Unsubscribe<IRunningMonitorRequester>(this, nameof(IRunningMonitorRequester.PauseRunningMonitor));
-            MessagingCenter.Unsubscribe<IRunningMonitorRequester>(this, nameof(IRunningMonitorRequester.ResumeRunningMonitor));
-            MessagingCenter.Unsubscribe<IRunningMonitorRequester>(this, nameof(IRunningMonitorRequester.FinishRunningMonitor));
-            MessagingCenter.Unsubscribe<IRunningMonitorRequester>(this, nameof(IRunningMonitorRequester.StateRunningMonitor));
-            MessagingCenter.Unsubscribe<IRunningMonitorRequester>(this, nameof(IRunningMonitorRequester.BriefRunningMonitor));
+            MessagingCenter.Unsubscribe<IRunningMonitorRequester, BleConnectSetting>(this, RunningMonitorConsts.KeyBleConnect);
+            MessagingCenter.Unsubscribe<IRunningMonitorRequester, bool>(this, RunningMonitorConsts.KeyGpsInitialize);
+            MessagingCenter.Unsubscribe<IRunningMonitorRequester>(this, RunningMonitorConsts.KeyTtsInitialize);
+            MessagingCenter.Unsubscribe<IRunningMonitorRequester>(this, RunningMonitorConsts.KeyCancel);
+            MessagingCenter.Unsubscribe<IRunningMonitorRequester>(this, RunningMonitorConsts.KeyStart);
+            MessagingCenter.Unsubscribe<IRunningMonitorRequester>(this, RunningMonitorConsts.KeyRestart);
+            MessagingCenter.Unsubscribe<IRunningMonitorRequester>(this, RunningMonitorConsts.KeyPause);
+            MessagingCenter.Unsubscribe<IRunningMonitorRequester>(this, RunningMonitorConsts.KeyResume);
+            MessagingCenter.Unsubscribe<IRunningMonitorRequester>(this, RunningMonitorConsts.KeyFinish);
+            MessagingCenter.Unsubscribe<IRunningMonitorRequester>(this, RunningMonitorConsts.KeyState);
+            MessagingCenter.Unsubscribe<IRunningMonitorRequester>(this, RunningMonitorConsts.KeyBrief);
         }
         #endregion
 
@@ -273,10 +273,10 @@ namespace Valvadex.Droid.Native
                 {
                     switch (state)
                     {
-                        case SpeakingState.Meet:
+                        case SpeakingState.None:
                             _alertManager.IsSpeaking = false;
                             break;
-                        case SpeakingState.Start:
+                        case SpeakingState.Speaking:
                             _alertManager.IsSpeaking = true;
                             break;
                     }
@@ -301,7 +301,7 @@ namespace Valvadex.Droid.Native
             }
             catch (Exception)
             {
-                ResponseRunningMonitorCancelled(CommandResult.Error);
+                ResponseRunningMonitorCancelled(CommandResult.Failed);
             }
             finally
             {
@@ -327,7 +327,7 @@ namespace Valvadex.Droid.Native
             var connection = _deviceConnection;
             if (connection.State != BleConnectionState.Connected)
             {
-                _mainThreadHandler.Post(() => ResponseRunningMonitorStarted(CommandResult.BleNotConnected));
+                _mainThreadHandler.Post(() => ResponseRunningMonitorStarted(CommandResult.InvalidState));
             }
             else
             {
@@ -337,7 +337,7 @@ namespace Valvadex.Droid.Native
 
         public void OnRequestRunningMonitorRestart(IRunningMonitorRequester requester)
         {
-            if ((State == MonitorState.Paused || State == MonitorState.Finished) && _deviceConnection?.State == BleConnectionState.Connected)
+            if ((State == MonitorState.Paused || State == MonitorState.Finishing) && _deviceConnection?.State == BleConnectionState.Connected)
             {
                 _deviceConnection?.SendStartMessage();
             }
@@ -345,14 +345,14 @@ namespace Valvadex.Droid.Native
 
         public void OnRequestRunningMonitorFinish(IRunningMonitorRequester requester)
         {
-            if (State != MonitorState.Running && State != MonitorState.Paused || State == MonitorState.Stopping)
+            if (State != MonitorState.Running && State != MonitorState.Paused || State == MonitorState.Finishing)
             {
                 ResponseRunningMonitorFinished(-1);
                 StopSelf();
                 return;
             }
 
-            State = MonitorState.Stopping;
+            State = MonitorState.Finishing;
 
             BleDeviceConnection? connection = Interlocked.Exchange(ref _deviceConnection, null);
             if (connection?.State == BleConnectionState.Connected)
@@ -382,7 +382,7 @@ namespace Valvadex.Droid.Native
         {
             if (State != MonitorState.Running)
             {
-                ResponseRunningMonitorPaused(CommandResult.BleNotConnected);
+                ResponseRunningMonitorPaused(CommandResult.InvalidState);
                 return;
             }
 
@@ -407,7 +407,7 @@ namespace Valvadex.Droid.Native
         {
             if (State != MonitorState.Paused)
             {
-                ResponseRunningMonitorResumed(CommandResult.BleNotConnected);
+                ResponseRunningMonitorResumed(CommandResult.InvalidState);
                 return;
             }
 
@@ -451,43 +451,43 @@ namespace Valvadex.Droid.Native
         #endregion
 
         #region Respond
-        public void ResponseRunningMonitorCreated() => MessagingCenter.Send((IRunningMonitorResponser) this, nameof(IRunningMonitorResponser.CreatedRunningMonitor));
+        public void ResponseRunningMonitorCreated() => MessagingCenter.Send((IRunningMonitorResponser) this, RunningMonitorConsts.KeyCreated);
 
-        public void ResponseRunningMonitorBleConnected(CommandResult commandResult) => MessagingCenter.Send((IRunningMonitorResponser) this, nameof(IRunningMonitorResponser.BleConnectedRunningMonitor), commandResult);
+        public void ResponseRunningMonitorBleConnected(CommandResult commandResult) => MessagingCenter.Send((IRunningMonitorResponser) this, RunningMonitorConsts.KeyBleConnected, commandResult);
 
-        public void ResponseRunningMonitorGpsInitialized(CommandResult commandResult) => MessagingCenter.Send((IRunningMonitorResponser) this, nameof(IRunningMonitorResponser.GpsInitializedRunningMonitor), commandResult);
+        public void ResponseRunningMonitorGpsInitialized(CommandResult commandResult) => MessagingCenter.Send((IRunningMonitorResponser) this, RunningMonitorConsts.KeyGpsInitialized, commandResult);
 
-        public void ResponseRunningMonitorTtsInitialized(CommandResult commandResult) => MessagingCenter.Send((IRunningMonitorResponser) this, nameof(IRunningMonitorResponser.TtsInitializedRunningMonitor), commandResult);
+        public void ResponseRunningMonitorTtsInitialized(CommandResult commandResult) => MessagingCenter.Send((IRunningMonitorResponser) this, RunningMonitorConsts.KeyTtsInitialized, commandResult);
 
-        public void ResponseRunningMonitorCancelled(CommandResult commandResult) => MessagingCenter.Send((IRunningMonitorResponser) this, nameof(IRunningMonitorResponser.CancelledRunningMonitor), commandResult);
+        public void ResponseRunningMonitorCancelled(CommandResult commandResult) => MessagingCenter.Send((IRunningMonitorResponser) this, RunningMonitorConsts.KeyCancelled, commandResult);
 
-        public void ResponseRunningMonitorStarted(CommandResult commandResult) => MessagingCenter.Send((IRunningMonitorResponser) this, nameof(IRunningMonitorResponser.StartedRunningMonitor), commandResult);
+        public void ResponseRunningMonitorStarted(CommandResult commandResult) => MessagingCenter.Send((IRunningMonitorResponser) this, RunningMonitorConsts.KeyStarted, commandResult);
 
-        public void ResponseRunningMonitorPaused(CommandResult commandResult) => MessagingCenter.Send((IRunningMonitorResponser) this, nameof(IRunningMonitorResponser.PausedRunningMonitor), commandResult);
+        public void ResponseRunningMonitorPaused(CommandResult commandResult) => MessagingCenter.Send((IRunningMonitorResponser) this, RunningMonitorConsts.KeyPaused, commandResult);
 
-        public void ResponseRunningMonitorResumed(CommandResult commandResult) => MessagingCenter.Send((IRunningMonitorResponser) this, nameof(IRunningMonitorResponser.ResumedRunningMonitor), commandResult);
+        public void ResponseRunningMonitorResumed(CommandResult commandResult) => MessagingCenter.Send((IRunningMonitorResponser) this, RunningMonitorConsts.KeyResumed, commandResult);
 
-        public void ResponseRunningMonitorFinished(long tempRunningRecordIndex) => MessagingCenter.Send((IRunningMonitorResponser) this, nameof(IRunningMonitorResponser.FinishedRunningMonitor), tempRunningRecordIndex);
+        public void ResponseRunningMonitorFinished(long tempRunningRecordIndex) => MessagingCenter.Send((IRunningMonitorResponser) this, RunningMonitorConsts.KeyFinished, tempRunningRecordIndex);
 
-        public void ResponseRunningMonitorStated(MonitorState state) => MessagingCenter.Send((IRunningMonitorResponser) this, nameof(IRunningMonitorResponser.StatedRunningMonitor), state);
+        public void ResponseRunningMonitorStated(MonitorState state) => MessagingCenter.Send((IRunningMonitorResponser) this, RunningMonitorConsts.KeyStated, state);
 
-        public void ResponseRunningMonitorBriefed(Briefing briefing) => MessagingCenter.Send((IRunningMonitorResponser) this, nameof(IRunningMonitorResponser.BriefedRunningMonitor), briefing);
+        public void ResponseRunningMonitorBriefed(Briefing briefing) => MessagingCenter.Send((IRunningMonitorResponser) this, RunningMonitorConsts.KeyBrifed, briefing);
 
-        public void ResponseRunningMonitorConnectionLost() => MessagingCenter.Send((IRunningMonitorResponser) this, nameof(IRunningMonitorResponser.ConnectionLostRunningMonitor));
+        public void ResponseRunningMonitorConnectionLost() => MessagingCenter.Send((IRunningMonitorResponser) this, RunningMonitorConsts.KeyConnectionLost);
 
-        public void ResponseRunningMonitorGpsDisabled() => MessagingCenter.Send((IRunningMonitorResponser) this, nameof(IRunningMonitorResponser.GpsDisabledRunningMonitor));
+        public void ResponseRunningMonitorGpsDisabled() => MessagingCenter.Send((IRunningMonitorResponser) this, RunningMonitorConsts.KeyGpsDisabled);
 
-        public void ResponseRunningMonitorGpsEnabled() => MessagingCenter.Send((IRunningMonitorResponser) this, nameof(IRunningMonitorResponser.GpsEnabledRunningMonitor));
+        public void ResponseRunningMonitorGpsEnabled() => MessagingCenter.Send((IRunningMonitorResponser) this, RunningMonitorConsts.KeyGpsEnabled);
         #endregion
 
         #region BleDeviceConnection Event
         private async void OnBleDisconnectedEvent(object sender, DisconnectResult disconnectResult)
         {
-            if (disconnectResult == DisconnectResult.Success || disconnectResult == DisconnectResult.ServiceDisconnected)
+            if (disconnectResult == DisconnectResult.Explicit || disconnectResult == DisconnectResult.FromRemote)
             {
                 await Task.Delay(300).ContinueWith(task =>
                 {
-                    if (State == MonitorState.Stopping || State == MonitorState.Stopped)
+                    if (State == MonitorState.Finishing || State == MonitorState.Ready)
                     {
                         return;
                     }
@@ -679,7 +679,7 @@ namespace Valvadex.Droid.Native
             var notificationManager = GetSystemService(NotificationService) as NotificationManager;
             notificationManager?.Cancel(DisconnectNotificationId);
 
-            ResponseRunningMonitorBleConnected(connectResult == ConnectResult.Success ? CommandResult.Success : CommandResult.Error);
+            ResponseRunningMonitorBleConnected(connectResult == ConnectResult.Success ? CommandResult.Success : CommandResult.Failed);
         }
 
         private void OnBleStartEvent(object sender, StartResult startResult)
@@ -692,12 +692,12 @@ namespace Valvadex.Droid.Native
                 _tts?.PushTts(new TtsRunningStartedBean());
             }
 
-            ResponseRunningMonitorStarted(startResult == StartResult.Success ? CommandResult.Success : CommandResult.Error);
+            ResponseRunningMonitorStarted(startResult == StartResult.Success ? CommandResult.Success : CommandResult.Failed);
         }
         #endregion
 
         #region Location Monitor Event
-        private void OnLocationMonitorInitialized(object sender, LocationInitResult locationInitResult) => ResponseRunningMonitorGpsInitialized(locationInitResult == LocationInitResult.Success ? CommandResult.Success : CommandResult.Error);
+        private void OnLocationMonitorInitialized(object sender, LocationInitResult locationInitResult) => ResponseRunningMonitorGpsInitialized(locationInitResult == LocationInitResult.Success ? CommandResult.Success : CommandResult.Failed);
 
         private void OnGeoPointEvent(object sender, GeoPoint geoPoint)
         {
@@ -726,17 +726,17 @@ namespace Valvadex.Droid.Native
         #region Alert
         private void TryTtsBriefing(Distance oldDistance, Distance newDistance)
         {
-            if (PreferencesHelper.MilestoneType == MilestoneType.None)
+            if (PreferencesHelper.MilestoneType == (int) MilestoneType.None)
             {
                 return;
             }
 
-            bool unitMeasureMetric = PreferencesHelper.MilestoneType == MilestoneType.Metric;
+            bool unitMeasureMetric = PreferencesHelper.MilestoneType == (int) MilestoneType.Kilometer;
 
             int currentRange = unitMeasureMetric ? (int) newDistance.ToKiloMeter() : (int) newDistance.ToMiles();
             int prevRange = unitMeasureMetric ? (int) oldDistance.ToKiloMeter() : (int) oldDistance.ToMiles();
 
-            if (PreferencesHelper.MilestoneValue == MilestoneValue.HalfKmOrMile || PreferencesHelper.MilestoneValue == MilestoneValue.Extra)
+            if (PreferencesHelper.MilestoneValue == (int) MilestoneValue.HalfUnit || PreferencesHelper.MilestoneValue == (int) MilestoneValue.HalfUnitLiveCoaching)
             {
                 currentRange = unitMeasureMetric ? (int) newDistance.ToMeter() / 500 : (int) newDistance.ToFeets() / 2640;
                 prevRange = unitMeasureMetric ? (int) oldDistance.ToMeter() / 500 : (int) oldDistance.ToFeets() / 2640;

@@ -20,8 +20,8 @@ namespace Valvadex.Droid.Services.Status
             var locationManager = (LocationManager)applicationContext.GetSystemService(Context.LocationService);
             var isGpsEnabled = locationManager.IsProviderEnabled(LocationManager.GpsProvider);
             return isGpsEnabled
-                ? GpsModuleStatus.Enabled
-                : GpsModuleStatus.DisabledButUsable;
+                ? GpsModuleStatus.Available
+                : GpsModuleStatus.Disabled;
         }
         
         public bool IsPowerSavingMode()

@@ -53,7 +53,7 @@ namespace Valvadex.Droid.Services.Tts
                     else
                         this.AbandonAudio();
                     
-                    SpeakingStateEvent?.Invoke(this,_isSpeaking ? SpeakingState.Started : SpeakingState.Stopped);
+                    SpeakingStateEvent?.Invoke(this,_isSpeaking ? SpeakingState.Speaking : SpeakingState.None);
                 }
             }
         }
