@@ -6,6 +6,8 @@ using System.Reflection;
 using System.Threading.Tasks;
 using Prism;
 using Prism.Navigation;
+using Realms;
+using Valvadex.Core.Models.Domains;
 using Rg.Plugins.Popup.Services;
 using Valvadex.Services.Preferences;
 using Valvadex.ViewModels;
@@ -38,18 +40,40 @@ namespace Valvadex.Tests
         [Fact]
         public void EveryRegisteredPageOpens()
         {
+            // These keep the user while they talk to the device, so each opens on a phone of its own.
+            var holding = new[] { nameof(LedSettingPage), nameof(FirmwareProgressPage) };
+            var failures = new List<string>();
+            OpenPages(names => names.Except(holding), failures);
+            foreach (var name in holding)
+            {
+                OpenPages(names => new[] { name }, failures);
+            }
+            Assert.True(failures.Count == 0, string.Join(Environment.NewLine, failures));
+        }
+
+        private static void OpenPages(Func<IEnumerable<string>, IEnumerable<string>> choose, List<string> failures)
+        {
             using var phone = new Phone(() => PreferencesHelper.RegionInfo = new RegionInfo("KR"));
             Assert.True(phone.RunUntil(() => phone.CurrentPage is StartPage));
             var navigation = (INavigationService)typeof(PrismApplicationBase)
                 .GetProperty("NavigationService", BindingFlags.Instance | BindingFlags.NonPublic)
                 .GetValue(PrismApplicationBase.Current);
 
-            // These open only with a connected device or a saved run, which their callers always have.
-            var needDeviceOrRun = new[] { "CalibrationOverlayPage", "FirmwareProgressPage", "LedSettingPage", "DuringRunningPage", "MetricChartPage" };
-            var failures = new List<string>();
-            foreach (var name in PageNavigationRegistry.Names.Except(needDeviceOrRun).Where(n => n != nameof(RootNavigationPage) && n != nameof(InitializingPage)).ToList())
+            var parameters = new NavigationParameters { { "RunningRecordIndex", 1L }, { "UnitType", MetricChartTypeEnum.Cadence } };
+
+            foreach (var name in choose(PageNavigationRegistry.Names.Where(n => n != nameof(RootNavigationPage) && n != nameof(InitializingPage))).ToList())
             {
-                var navigated = navigation.NavigateAsync("/RootNavigationPage/StartPage/" + name);
+                // A registered device (out of range) and a saved run, as the device and history pages find them
+                // (pages met before, such as account deletion, may have cleared them).
+                using (var realm = Realm.GetInstance())
+                {
+                    realm.Write(() =>
+                    {
+                        realm.Add(new Preference { DeviceGuid = Guid.NewGuid().ToString(), DeviceName = "SOUL", ModelNo = 100, FirmwareVersion = 'C' }, true);
+                        realm.Add(new RunningRecord { LocalIndex = 1, Title = "Morning Run", RegisteredTime = 1_700_000_000_000, RecordingTime = 1_800_000, Height = 1.7f, Weight = 65, Finished = true, UuidBytes = Guid.NewGuid().ToByteArray() }, true);
+                    });
+                }
+                var navigated = navigation.NavigateAsync("/RootNavigationPage/StartPage/" + name, parameters);
                 try
                 {
                     phone.RunUntil(() => navigated.IsCompleted);
@@ -70,7 +94,6 @@ namespace Valvadex.Tests
                     failures.Add($"{name}: shows {page.GetType().Name} bound to {page.BindingContext?.GetType().Name}");
                 }
             }
-            Assert.True(failures.Count == 0, string.Join(Environment.NewLine, failures));
         }
     }
 }
