@@ -70,5 +70,26 @@ namespace Valvadex.Tests
             Assert.Equal(ErrorCode.EC_1001_AUTHENTICATION_FAILED, e.ErrorCode);
             await _server.NewHttpManager().SignIn(email, "secret-1");
         }
+
+        [Fact]
+        public async Task SignUpWithATakenEmailIsRefused()
+        {
+            var (_, email) = await SignUp();
+
+            var e = await Assert.ThrowsAsync<ApiException>(() => _server.NewHttpManager().SignUp(new BeanUserInsert { Id = email, Password = "other-1", Type = AuthType.EMAIL }));
+            Assert.Equal(ErrorCode.AlreadyExistsIDError, e.ErrorCode);
+        }
+
+        [Fact]
+        public async Task TokenCheckRefusesAnAlteredTokenAndForgetsIt()
+        {
+            var config = new HttpConfig { AuthHost = _server.Url, Language = new System.Globalization.CultureInfo("en-US") };
+            var http = new HttpManager(config);
+            await http.SignUp(new BeanUserInsert { Id = Guid.NewGuid().ToString("N") + "@mail.example", Password = "secret-1", Type = AuthType.EMAIL });
+            config.Token += "x";
+
+            await Assert.ThrowsAsync<ApiException>(() => http.CheckToken());
+            Assert.Null(config.Token);
+        }
     }
 }

@@ -81,15 +81,6 @@ namespace Prism.Mvvm
             var suffix = viewType.Name.EndsWith("View", StringComparison.Ordinal) ? "Model" : "ViewModel";
             var name = viewType.FullName.Replace(".Views.", ".ViewModels.") + suffix;
             var viewModelType = viewType.Assembly.GetType(name);
-            if (viewModelType == null)
-            {
-                var candidates = viewType.Assembly.GetTypes()
-                    .Where(t => t.Name == viewType.Name + suffix && t.IsClass && !t.IsAbstract)
-                    .Take(2)
-                    .ToList();
-                viewModelType = candidates.Count == 1 ? candidates[0] : null;
-            }
-
             return _registered.GetOrAdd(viewType, viewModelType);
         }
     }
