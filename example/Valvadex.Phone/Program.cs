@@ -188,7 +188,7 @@ namespace Valvadex.Phone
             var dialog = Dialogs.Open.LastOrDefault();
             if (dialog != null)
             {
-                dialog.Answer(dialog.Buttons.First(b => Same(b, text)));
+                dialog.Answer(dialog.Buttons.FirstOrDefault(b => Same(b, text)) ?? throw new InvalidOperationException($"the open dialog has no button '{text}'"));
                 return;
             }
             var page = CurrentPage();
@@ -234,6 +234,11 @@ namespace Valvadex.Phone
 
         private static void Back()
         {
+            if (Dialogs.Open.LastOrDefault() is DialogRequest dialog)
+            {
+                dialog.Cancel();
+                return;
+            }
             var popup = PopupNavigation.Instance.PopupStack.LastOrDefault();
             if (popup != null)
             {
