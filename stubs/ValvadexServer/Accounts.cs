@@ -1,10 +1,11 @@
-// Stand-in for the Valvadex backend (not available here): accounts, hashed passwords and JWT tokens.
+// Stand-in for the Valvadex backend (not available here): accounts, hashed passwords, JWT tokens and device records.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
+using System.Text.Json.Nodes;
 
 namespace ValvadexServer
 {
@@ -19,6 +20,7 @@ namespace ValvadexServer
         public string FacebookId;
         public string AppleId;
         public bool EmailVerified;
+        public string VerificationCode;
         public string FirstName;
         public string LastName;
         public string DateOfBirth;
@@ -30,6 +32,7 @@ namespace ValvadexServer
         public string City;
         public long RegisteredTime = Accounts.NowMillis();
         public long UpdatedTime = Accounts.NowMillis();
+        public readonly Dictionary<string, JsonObject> Devices = new Dictionary<string, JsonObject>();
     }
 
     public class Accounts

@@ -1,9 +1,13 @@
-// Stand-in for the Valvadex backend (not available here): the account endpoints the BranoLia SDK calls,
-// answered as the SDK parses them (compact JSON bodies, errors as {"errorCode": name}, booleans as text).
+// Stand-in for the Valvadex backend (not available here): the account, e-mail verification, device and notice endpoints
+// the BranoLia SDK calls, answered as the SDK parses them (compact JSON bodies, errors as {"errorCode": name}, booleans
+// as text).
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Text.Json;
+using System.Text.Json.Nodes;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
@@ -26,7 +30,9 @@ namespace ValvadexServer
             var builder = WebApplication.CreateBuilder(args);
             builder.Logging.SetMinimumLevel(LogLevel.Warning).AddFilter("Microsoft.Hosting.Lifetime", LogLevel.Information);
             var app = builder.Build();
-            MapAccounts(app, new Accounts());
+            var accounts = new Accounts();
+            MapAccounts(app, accounts);
+            MapDevicesAndNotices(app, accounts);
             return app;
         }
 
@@ -165,6 +171,40 @@ namespace ValvadexServer
                 Console.WriteLine($"mail to {account.Email} ({form["appCode"]}): your temporary password is {temporary}");
                 await ctx.Response.WriteAsync("true");
             });
+            app.MapPost("/v1/verification", async ctx =>
+            {
+                var form = await ctx.Request.ReadFormAsync();
+                var account = await Authorized(ctx, accounts, form["uuid"]);
+                if (account == null)
+                {
+                    return;
+                }
+                account.VerificationCode = Convert.ToHexString(RandomNumberGenerator.GetBytes(16)).ToLowerInvariant();
+                Console.WriteLine($"mail to {account.Email} ({form["appCode"]}): confirm your e-mail address at {ctx.Request.Scheme}://{ctx.Request.Host}/v1/verification/{account.VerificationCode}");
+                await ctx.Response.WriteAsync("true");
+            });
+            app.MapGet("/v1/verification/{code}", async (HttpContext ctx, string code) =>
+            {
+                var account = accounts.Find(a => a.VerificationCode == code);
+                if (account == null)
+                {
+                    ctx.Response.StatusCode = 404;
+                    await ctx.Response.WriteAsync("This link is not valid.");
+                    return;
+                }
+                account.EmailVerified = true;
+                account.VerificationCode = null;
+                account.UpdatedTime = Accounts.NowMillis();
+                await ctx.Response.WriteAsync($"{account.Email} is verified.");
+            });
+            app.MapGet("/v1/users/{uuid}/verification", async (HttpContext ctx, string uuid) =>
+            {
+                var account = await Authorized(ctx, accounts, uuid);
+                if (account != null)
+                {
+                    await ctx.Response.WriteAsync(account.EmailVerified ? "true" : "false");
+                }
+            });
             app.MapDelete("/v2/users/{uuid}", async (HttpContext ctx, string uuid) =>
             {
                 var account = Caller(ctx, accounts, uuid);
@@ -187,6 +227,84 @@ namespace ValvadexServer
                 }
                 await ctx.Response.WriteAsync($"<h1>{titles[page - 1]}</h1><p>{appCode} {titles[page - 1]}, served by the local Valvadex server.</p>");
             });
+        }
+
+        private static void MapDevicesAndNotices(WebApplication app, Accounts accounts)
+        {
+            app.MapGet("/v1/users/{uuid}/devices", async (HttpContext ctx, string uuid) =>
+            {
+                var account = await Authorized(ctx, accounts, uuid);
+                if (account != null)
+                {
+                    await Json(ctx, Locked(account.Devices, () => account.Devices.Values.Select(d => d.DeepClone()).ToList()));
+                }
+            });
+            app.MapPost("/v1/users/{uuid}/devices", async (HttpContext ctx, string uuid) =>
+            {
+                var account = await Authorized(ctx, accounts, uuid);
+                var device = account == null ? null : (await JsonNode.ParseAsync(ctx.Request.Body)).AsObject();
+                if (device != null && (string)device["uuid"] == null)
+                {
+                    await Error(ctx, "BadParameter");
+                }
+                else if (device != null)
+                {
+                    await Json(ctx, Locked(account.Devices, () => (account.Devices[(string)device["uuid"]] = device).DeepClone()));
+                }
+            });
+            app.MapGet("/v1/users/{uuid}/devices/{deviceUuid}", (HttpContext ctx, string uuid, string deviceUuid) => ChangeDevice(ctx, accounts, uuid, deviceUuid, null));
+            app.MapPut("/v1/users/{uuid}/devices/{deviceUuid}", async (HttpContext ctx, string uuid, string deviceUuid) =>
+            {
+                var changes = await JsonNode.ParseAsync(ctx.Request.Body);
+                await ChangeDevice(ctx, accounts, uuid, deviceUuid, changes.AsObject());
+            });
+
+            // The notices the operators post: a JSON file named by VALVADEX_NOTICES holding BeanNotice objects, each with the
+            // "appCode" and "platformCode" it is meant for; read on every request.
+            app.MapGet("/v1/notices", async (HttpContext ctx, string appCode, string platformCode) =>
+            {
+                var path = Environment.GetEnvironmentVariable("VALVADEX_NOTICES");
+                if (await Authorized(ctx, accounts, null) == null)
+                {
+                    return;
+                }
+                var notices = path == null || !File.Exists(path) ? new JsonArray() : JsonNode.Parse(File.ReadAllText(path)).AsArray();
+                await Json(ctx, notices.Where(n => (string)n["appCode"] == appCode && (string)n["platformCode"] == platformCode).ToList());
+            });
+        }
+
+        // Reads (changes == null) or updates a device record: the fields sent non-null replace the stored ones.
+        private static async Task ChangeDevice(HttpContext ctx, Accounts accounts, string uuid, string deviceUuid, JsonObject changes)
+        {
+            var account = await Authorized(ctx, accounts, uuid);
+            if (account == null)
+            {
+                return;
+            }
+            var device = Locked(account.Devices, () =>
+            {
+                if (!account.Devices.TryGetValue(deviceUuid, out var stored))
+                {
+                    return null;
+                }
+                foreach (var change in changes ?? new JsonObject())
+                {
+                    if (change.Value != null && change.Key != "uuid")
+                    {
+                        stored[change.Key] = change.Value.DeepClone();
+                    }
+                }
+                return stored.DeepClone();
+            });
+            await (device == null ? Error(ctx, "BadParameter", 404) : Json(ctx, device));
+        }
+
+        internal static T Locked<T>(object gate, Func<T> work)
+        {
+            lock (gate)
+            {
+                return work();
+            }
         }
 
         private static async Task SignUpSocial(HttpContext ctx, Accounts accounts, string type, string idName, string duplicateError)
@@ -243,10 +361,21 @@ namespace ValvadexServer
             };
         }
 
-        private static Account Caller(HttpContext ctx, Accounts accounts, string uuid)
+        internal static Account Caller(HttpContext ctx, Accounts accounts, string uuid)
         {
             var account = accounts.Authenticate(ctx.Request.Headers["x-auth-token"]);
             return account != null && (uuid == null || account.Uuid == uuid) ? account : null;
+        }
+
+        // The caller for a user-scoped route; when the token is not that user's, the refusal is answered and null returned.
+        internal static async Task<Account> Authorized(HttpContext ctx, Accounts accounts, string uuid)
+        {
+            var account = Caller(ctx, accounts, uuid);
+            if (account == null)
+            {
+                await Error(ctx, "EC_1001_AUTHENTICATION_FAILED", 401);
+            }
+            return account;
         }
 
         private static bool SameEmail(string a, string b)
@@ -278,7 +407,7 @@ namespace ValvadexServer
             };
         }
 
-        private static async Task<JsonElement> JsonBody(HttpContext ctx)
+        internal static async Task<JsonElement> JsonBody(HttpContext ctx)
         {
             using var document = await JsonDocument.ParseAsync(ctx.Request.Body);
             return document.RootElement.Clone();
@@ -304,13 +433,13 @@ namespace ValvadexServer
             return body.TryGetProperty(name, out var v) && (v.ValueKind == JsonValueKind.True || v.ValueKind == JsonValueKind.False) ? v.GetBoolean() : null;
         }
 
-        private static Task Json(HttpContext ctx, object value)
+        internal static Task Json(HttpContext ctx, object value)
         {
             ctx.Response.ContentType = "application/json";
             return ctx.Response.WriteAsync(JsonSerializer.Serialize(value));
         }
 
-        private static Task Error(HttpContext ctx, string errorCode, int status = 400)
+        internal static Task Error(HttpContext ctx, string errorCode, int status = 400)
         {
             ctx.Response.StatusCode = status;
             return Json(ctx, new Dictionary<string, object>
