@@ -1,6 +1,6 @@
 // Stand-in for the Valvadex backend (not available here): the account, e-mail verification, device and notice endpoints
 // the BranoLia SDK calls, answered as the SDK parses them (compact JSON bodies, errors as {"errorCode": name}, booleans
-// as text).
+// as text). Runs are in Runs.cs.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -33,6 +33,7 @@ namespace ValvadexServer
             var accounts = new Accounts();
             MapAccounts(app, accounts);
             MapDevicesAndNotices(app, accounts);
+            Runs.Map(app, accounts);
             return app;
         }
 
