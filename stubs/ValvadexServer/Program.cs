@@ -1,6 +1,6 @@
 // Stand-in for the Valvadex backend (not available here): the account, e-mail verification, device and notice endpoints
 // the BranoLia SDK calls, answered as the SDK parses them (compact JSON bodies, errors as {"errorCode": name}, booleans
-// as text). Runs are in Runs.cs.
+// as text). Runs are in Runs.cs; Strava's own routes, kept apart, in Strava.cs.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -34,6 +34,7 @@ namespace ValvadexServer
             MapAccounts(app, accounts);
             MapDevicesAndNotices(app, accounts);
             Runs.Map(app, accounts);
+            Strava.Map(app);
             return app;
         }
 

@@ -13,7 +13,7 @@ namespace BranoLia.ThirdParty
     public class StravaManager : BaseHttpManager, IDisposable
     {
         private readonly string _accessToken;
-        private readonly string _host = "https://www.strava.com";
+        private readonly string _host = Environment.GetEnvironmentVariable("VALVADEX_STRAVA_HOST") ?? "https://www.strava.com";
         public StravaManager(string accessToken)
         {
             _accessToken = "Bearer " + accessToken;
