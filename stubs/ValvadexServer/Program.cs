@@ -265,11 +265,11 @@ namespace ValvadexServer
             // "appCode" and "platformCode" it is meant for; read on every request.
             app.MapGet("/v1/notices", async (HttpContext ctx, string appCode, string platformCode) =>
             {
-                var path = Environment.GetEnvironmentVariable("VALVADEX_NOTICES");
                 if (await Authorized(ctx, accounts, null) == null)
                 {
                     return;
                 }
+                var path = Environment.GetEnvironmentVariable("VALVADEX_NOTICES");
                 var notices = path == null || !File.Exists(path) ? new JsonArray() : JsonNode.Parse(File.ReadAllText(path)).AsArray();
                 await Json(ctx, notices.Where(n => (string)n["appCode"] == appCode && (string)n["platformCode"] == platformCode).ToList());
             });
