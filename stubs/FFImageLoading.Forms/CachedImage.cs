@@ -13,6 +13,8 @@ namespace FFImageLoading.Forms
             get { return (bool)GetValue(DownsampleToViewSizeProperty); }
             set { SetValue(DownsampleToViewSizeProperty, value); }
         }
+
+        public bool InvalidateLayoutAfterLoaded { get; set; }
     }
 }
 

@@ -17,6 +17,9 @@ namespace Prism.Behaviors
         public static readonly BindableProperty EventArgsConverterProperty =
             BindableProperty.Create(nameof(EventArgsConverter), typeof(IValueConverter), typeof(EventToCommandBehavior));
 
+        public static readonly BindableProperty CommandParameterProperty =
+            BindableProperty.Create(nameof(CommandParameter), typeof(object), typeof(EventToCommandBehavior));
+
         private VisualElement _associatedObject;
         private EventInfo _eventInfo;
         private Delegate _handler;
@@ -31,6 +34,12 @@ namespace Prism.Behaviors
         {
             get => (ICommand)GetValue(CommandProperty);
             set => SetValue(CommandProperty, value);
+        }
+
+        public object CommandParameter
+        {
+            get => GetValue(CommandParameterProperty);
+            set => SetValue(CommandParameterProperty, value);
         }
 
         public IValueConverter EventArgsConverter
@@ -101,9 +110,9 @@ namespace Prism.Behaviors
                 return;
             }
 
-            var parameter = EventArgsConverter == null
+            var parameter = CommandParameter ?? (EventArgsConverter == null
                 ? eventArgs
-                : EventArgsConverter.Convert(eventArgs, typeof(object), null, System.Globalization.CultureInfo.CurrentUICulture);
+                : EventArgsConverter.Convert(eventArgs, typeof(object), null, System.Globalization.CultureInfo.CurrentUICulture));
             if (command.CanExecute(parameter))
             {
                 command.Execute(parameter);

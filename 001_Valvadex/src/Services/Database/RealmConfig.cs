@@ -8,6 +8,7 @@ namespace Valvadex.Services.Database
 {
     public class RealmConfig
     {
+        public static RealmConfiguration Config { get; set; }
 
         public static byte[] GetKey()
         {

@@ -7,6 +7,7 @@ namespace Valvadex.Ipc
         Running,
         Paused,
         ConnectionLost,
-        Finishing
+        Finishing,
+        Stopped
     }
 }

@@ -76,6 +76,13 @@ namespace Valvadex.Core.Models.Domains
 
         public UserStrava Strava { get; set; }
 
+        // read and written by the older generation (002)
+        public long? Index { get; set; }
+        public string Id { get; set; }
+        public string Name { get; set; }
+        public bool? IsTempSigned { get; set; }
+        public string RememberMeToken { get; set; }
+
 
         public User()
         {

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
+using Valvadex.Core.Models.Bean.Response;
 using Valvadex.Core.Models.Domains;
 using Valvadex.Support.Extensions;
 using Valvadex.Support.Math;
@@ -41,6 +43,39 @@ namespace Valvadex.Services.Database
                     transaction.Rollback();
                 }
             }
+        }
+
+        /// <summary>
+        /// 서버에서 받은 기록 추가 (002 RealmSynchronizeSerivce)
+        /// </summary>
+        public static async Task<RunningRecord> AddRunningRecord(this Realm realm, V1RunningInsert runningInsert)
+        {
+            RunningRecord record = null;
+            var keyFactory = PrimaryKeyFactory.GetInstance();
+
+            await realm.WriteAsync(_realm =>
+            {
+                record = runningInsert.Record;
+                record.LocalIndex = keyFactory.NextKey(record, _realm);
+                record.Finished = true;
+                record.Uploaded = true;
+
+                _realm.Add(record);
+                foreach (var metric in runningInsert.Metrics)
+                {
+                    metric.Index = keyFactory.NextKey(metric, _realm);
+                    metric.RunningRecord = record;
+                    _realm.Add(metric);
+                }
+                foreach (var location in runningInsert.Locatoins)
+                {
+                    location.Index = keyFactory.NextKey(location, _realm);
+                    location.RunningRecord = record;
+                    _realm.Add(location);
+                }
+            });
+
+            return record;
         }
 
         #endregion

@@ -42,6 +42,22 @@ namespace Valvadex.Core.Models.Domains {
         /// 헤드각 조정
         /// </summary>
         public float? HeadAngleAdjustment { get; set; }
+
+        /// <summary>
+        /// 마지막으로 선택한 디바이스 저장 (002)
+        /// </summary>
+        public static bool SaveLastDevice(Realm realm, string deviceName, string deviceGuid, string deviceAddress)
+        {
+            using (var transaction = realm.BeginWrite())
+            {
+                var preference = realm.Find<Preference>(0) ?? realm.Add(new Preference { Index = 0 });
+                preference.DeviceName = deviceName;
+                preference.DeviceGuid = deviceGuid;
+                preference.DeviceAddress = deviceAddress;
+                transaction.Commit();
+                return true;
+            }
+        }
     }
 
 }
