@@ -1,5 +1,5 @@
-using Valvadex.Core.Ipc.Beans;
-using Valvadex.Core.Services.Beans;
+using Valvadex.Models.Beans;
+using Valvadex.Services.Monitor.Enum;
 using System;
 
 using Valvadex.Core.Models.Domains;

@@ -4,6 +4,10 @@ namespace Valvadex.Core.UserControl
 {
     public class ExtendedPage : BaseContentPage
     {
+        public ExtendedPage(Prism.Navigation.INavigationService navigationService = null)
+        {
+        }
+
         public static readonly BindableProperty StartColorProperty = BindableProperty.Create(
           propertyName: nameof(StartColor),
           returnType: typeof(Xamarin.Forms.Color),

@@ -7,7 +7,6 @@ namespace Valvadex.Core
 {
     public partial class App : PrismApplication
     {
-        public App(IPlatformInitializer initializer = null) : base(initializer) { }
 
         private ControlTemplate CreateBusyTemplate()
         {

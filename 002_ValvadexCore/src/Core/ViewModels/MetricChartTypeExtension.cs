@@ -1,7 +1,5 @@
 using System;
-using Valvadex.Core.Model.MetricRecord;
 using Valvadex.Core.Properties;
-using Valvadex.Core.View.Control;
 using Xamarin.Forms;
 using OxyPlot;
 using OxyPlot.Axes;

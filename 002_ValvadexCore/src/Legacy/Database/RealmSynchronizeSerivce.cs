@@ -1,7 +1,7 @@
 using Valvadex.Core.Models.Bean.Response;
 using Valvadex.Core.Models.Domains;
 using Valvadex.Core.Services.Http;
-using nexus.protocols.json;
+using Valvadex.Services.Database;
 using Realms;
 using System;
 using System.Collections.Generic;

@@ -7,6 +7,7 @@ using Valvadex.Core.Models;
 using Valvadex.Core.Models.Domains;
 using Valvadex.Core.Models.Bean;
 using Valvadex.Core.Support;
+using Valvadex.Support.Extensions;
 using Xamarin.Forms.Internals;
 
 namespace Valvadex.Core.Database

@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using Valvadex.Core.Database;
+using Valvadex.Services.Database;
 using Valvadex.Core.NavigationParams;
 using Valvadex.Core.Support;
 using Xamarin.Forms;
@@ -47,7 +48,7 @@ namespace Valvadex.Core
                 if (CrossConnectivity.Current.IsConnected)
                     RealmSynchronizeSerivce.GetInstance().Start();
             });
-            MapExtension.MapType = RegionInfo.CurrentRegion.TwoLetterISORegionName == "CN" ? SupportedMapType.Type1 : SupportedMapType.Type2;
+            MapExtension.MapType = RegionInfo.CurrentRegion.TwoLetterISORegionName == "CN" ? SupportedMapType.Baidu : SupportedMapType.Google;
 
             InitializeComponent();
         }

@@ -13,7 +13,8 @@ using Valvadex.Core.Properties;
 using Realms;
 using Plugin.Permissions;
 using Plugin.Permissions.Abstractions;
-using Valvadex.Core.Services.Beans;
+using Valvadex.Services.Status;
+using Settings = Valvadex.Services.Preferences.PreferencesHelper;
 using Valvadex.Core.Database;
 using Xamarin.Forms;
 

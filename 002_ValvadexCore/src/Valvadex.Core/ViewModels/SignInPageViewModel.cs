@@ -5,6 +5,7 @@ using Valvadex.Core.NavigationParams;
 using Valvadex.Core.Properties;
 using Valvadex.Core.Services.Http;
 using Valvadex.Core.Support;
+using Settings = Valvadex.Services.Preferences.PreferencesHelper;
 using Valvadex.Core.UserControl;
 using Prism.Commands;
 using Prism.Navigation;

@@ -10,6 +10,9 @@ namespace Valvadex.Core.Views
 {
     public partial class LedSettingPage : UserControl.BaseContentPage
     {
+        private Picker HiddenModePicker, HiddenEffectPicker;
+        private UserControl.ExtendedSlider BrightnessSlider, PeriodSlider;
+
         #region initialization methods
         /// <summary>初期化(Initialization)
         /// <para>ページを生成します。</para>
@@ -43,7 +46,7 @@ namespace Valvadex.Core.Views
 
             SetValue(Xamarin.Forms.PlatformConfiguration.iOSSpecific.Page.UseSafeAreaProperty, true);
             NavigationPage.SetHasNavigationBar(this, false);
-            SetBinding(IsBusyProperty, "IsBusy");
+            this.SetBinding(IsBusyProperty, "IsBusy");
             SetDynamicResource(BackgroundColorProperty, "SettingPageNavigationBarColor");
 
             var overlay = new ContentView

@@ -6,6 +6,8 @@ using Valvadex.Core.NavigationParams;
 using Valvadex.Core.Properties;
 using Valvadex.Core.Services.Http;
 using Valvadex.Core.Support;
+using Valvadex.Support.Extensions;
+using Valvadex.Services.Database;
 using Valvadex.Core.UserControl;
 using Plugin.Connectivity;
 using Prism.Commands;

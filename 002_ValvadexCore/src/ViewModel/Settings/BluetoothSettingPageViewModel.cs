@@ -2,7 +2,7 @@ using Valvadex.Core.Database;
 using Valvadex.Core.Models.Domains;
 using Valvadex.Core.NavigationParams;
 using Valvadex.Core.Properties;
-using Valvadex.Core.Services;
+using Valvadex.Services.Status;
 using Valvadex.Core.Support;
 using Plugin.Permissions;
 using Plugin.Permissions.Abstractions;

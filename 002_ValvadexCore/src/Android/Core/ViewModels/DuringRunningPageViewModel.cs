@@ -1,8 +1,8 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using Valvadex.Core.Ipc;
-using Valvadex.Core.Ipc.Beans;
+using Valvadex.Ipc;
+using Valvadex.Models.Beans;
 using Valvadex.Core.Models.Domains;
 using Valvadex.Core.NavigationParams;
 using Valvadex.Core.Properties;
@@ -364,7 +364,7 @@ namespace Valvadex.Core.ViewModels
 
         public void RegisterRunningMonitorResponseListener()
         {
-            MessagingCenter.Subscribe<IRunningMonitorResponser>(this, "CreatedRunningMonitor", OnReseponseRunningMonitorCreated);
+            MessagingCenter.Subscribe<IRunningMonitorResponser>(this, "CreatedRunningMonitor", OnResponseRunningMonitorCreated);
             MessagingCenter.Subscribe<IRunningMonitorResponser, CommandResult>(this, "BleConnectedRunningMonitor", OnResponseRunningMonitorBleConnected);
             MessagingCenter.Subscribe<IRunningMonitorResponser, CommandResult>(this, "GpsInitializedRunningMonitor", OnResponseRunningMonitorGpsInitialized);
             MessagingCenter.Subscribe<IRunningMonitorResponser, CommandResult>(this, "TtsInitializedRunningMonitor", OnResponseRunningMonitorTtsInitialized);
@@ -449,7 +449,7 @@ namespace Valvadex.Core.ViewModels
 
         #region IRunningMonitorResponser実装
 
-        public void OnReseponseRunningMonitorCreated(IRunningMonitorResponser responser)
+        public void OnResponseRunningMonitorCreated(IRunningMonitorResponser responser)
         {
             IsCreated = true;
             var setting = new BleConnectSetting(Guid.Empty, 1.7f, 80, false);

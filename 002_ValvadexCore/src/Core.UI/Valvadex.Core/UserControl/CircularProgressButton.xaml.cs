@@ -1,5 +1,6 @@
 using System;
 using Valvadex.Core.Support;
+using Valvadex.Support;
 using Valvadex.Core.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

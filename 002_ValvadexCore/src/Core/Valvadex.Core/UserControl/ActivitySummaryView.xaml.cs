@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Valvadex.Core.Models;
 using Valvadex.Core.Services.Map;
+using Valvadex.Core.Support;
 using Valvadex.Core.ViewModels;
 using Valvadex.Core.Views;
 using FFImageLoading.Forms;

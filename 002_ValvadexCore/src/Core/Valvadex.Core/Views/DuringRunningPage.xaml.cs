@@ -1,6 +1,5 @@
 using System.Runtime.CompilerServices;
 using Valvadex.Core.UserControl;
-using Valvadex.Protocol;
 using Google.Protobuf;
 using OxyPlot;
 using Prism.Events;
@@ -12,7 +11,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Valvadex.Core.Views
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class DuringRunningPage : ExtendedPage
 	{
 		public DuringRunningPage (INavigationService navigationService

@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Valvadex.Core.Support;
-using Valvadex.Core.ViewModels.SignUp;
 using Naxam.Controls.Forms;
 
 namespace Valvadex.Core.Views

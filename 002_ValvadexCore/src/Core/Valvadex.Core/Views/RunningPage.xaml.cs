@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Valvadex.Core.ViewModels.Pages;
 
 namespace Valvadex.Core.Views
 {

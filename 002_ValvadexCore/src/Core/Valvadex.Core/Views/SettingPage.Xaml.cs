@@ -10,5 +10,9 @@ namespace Valvadex.Core.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SettingPage : UserControl.BaseContentPage
     {
+        public SettingPage()
+        {
+            InitializeComponent();
+        }
     }
 }

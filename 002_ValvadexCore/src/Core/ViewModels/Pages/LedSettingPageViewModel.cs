@@ -1,10 +1,8 @@
-using Valvadex.Core.Models.Message.Led.Types;
+using static Valvadex.Services.Ble.Led.Types;
 using Valvadex.Core.NavigationParams;
-using Valvadex.Core.NavigationParams.Pages;
 using Valvadex.Core.Properties;
-using Valvadex.Core.Services.Ble;
+using Valvadex.Services.Ble.Enum;
 using Valvadex.Core.Services.Ble.Impl;
-using Valvadex.Core.Services.Ble.Params;
 using nexus.protocols.ble;
 using Prism.Commands;
 using Prism.Navigation;
@@ -15,7 +13,8 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Xamarin.Forms;
-using Mode = Valvadex.Core.Models.Message.Led.Types.Mode;
+using Mode = Valvadex.Services.Ble.Led.Types.Mode;
+using Effect = Valvadex.Services.Ble.Led.Types.Effect;
 
 namespace Valvadex.Core.ViewModels
 {
@@ -225,46 +224,46 @@ namespace Valvadex.Core.ViewModels
             connection?.Dispose();
         }
     
-        public Models.Message.Led.Types.Mode GetLedMode(int index)
+        public Mode GetLedMode(int index)
         {
             switch(index)
             {
                 case 0:
-                    return Models.Message.Led.Types.Mode.AlwaysOff;
+                    return Mode.AlwaysOff;
 
                 case 1:
-                    return Models.Message.Led.Types.Mode.AlwaysOn;
+                    return Mode.AlwaysOn;
 
                 case 2:
-                    return Models.Message.Led.Types.Mode.OnRunning;
+                    return Mode.OnRunning;
 
                 default:
-                    return Models.Message.Led.Types.Mode.OnRunning;
+                    return Mode.OnRunning;
             }
         }
 
-        public Models.Message.Led.Types.Effect GetLedEffect(int index)
+        public Effect GetLedEffect(int index)
         {
             switch(index)
             {
                 case 0:
-                    return Models.Message.Led.Types.Effect.None;
+                    return Effect.None;
 
                 case 1:
-                    return Models.Message.Led.Types.Effect.OnOff;
+                    return Effect.OnOff;
 
                 case 2:
-                    return Models.Message.Led.Types.Effect.Pulse;
+                    return Effect.Pulse;
 
                 case 3:
-                    return Models.Message.Led.Types.Effect.Breathing;
+                    return Effect.Breathing;
 
                 default:
-                    return Models.Message.Led.Types.Effect.None;
+                    return Effect.None;
             }
         }
 
-        public int GetLedModeIndex(Models.Message.Led.Types.Mode mode)
+        public int GetLedModeIndex(Mode mode)
         {
             switch(mode)
             {

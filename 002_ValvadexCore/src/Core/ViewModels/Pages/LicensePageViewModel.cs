@@ -1,5 +1,4 @@
 using Valvadex.Core.NavigationParams;
-using Valvadex.Core.NavigationParams.Pages;
 using Prism.Commands;
 using Prism.Navigation;
 using System.Threading.Tasks;

@@ -1,9 +1,7 @@
 using Valvadex.Core.Database;
 using Valvadex.Core.NavigationParams;
-using Valvadex.Core.NavigationParams.Pages;
 using Valvadex.Core.Properties;
 using Valvadex.Core.Services.Http;
-using Valvadex.Core.Services.Http.Params.Auth;
 using Plugin.Connectivity;
 using Plugin.Permissions;
 using Plugin.Permissions.Abstractions;

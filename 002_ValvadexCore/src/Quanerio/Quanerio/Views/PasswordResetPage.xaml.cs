@@ -1,7 +1,3 @@
-using Valvadex.Core.App;
-using Valvadex.Core.App.Valvadex;
-using Valvadex.Core.Helpers;
-using Valvadex.Core.Services.Navigation;
 using Valvadex.Core.UserControl;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Valvadex.Core.NavigationParams;
 using Valvadex.Core.Support;
+using Valvadex.Support;
 using Valvadex.Core.UserControlViewModels;
 using Prism.Navigation;
 using Xamarin.Forms;

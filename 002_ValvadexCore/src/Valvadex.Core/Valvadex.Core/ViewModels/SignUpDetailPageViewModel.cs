@@ -4,7 +4,6 @@ using Valvadex.Core.Database;
 using Valvadex.Core.Models.Bean;
 using Valvadex.Core.Models.Domains;
 using Valvadex.Core.NavigationParams;
-using Valvadex.Core.Resources;
 using Valvadex.Core.Services.Http;
 using Valvadex.Core.Support;
 using Valvadex.Core.UserControl;

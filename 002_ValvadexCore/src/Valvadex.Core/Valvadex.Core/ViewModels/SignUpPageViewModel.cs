@@ -7,11 +7,10 @@ using Valvadex.Core.NavigationParams;
 using Valvadex.Core.Properties;
 using Valvadex.Core.Services.Http;
 using Valvadex.Core.Support;
-using Protobuf.DataTransferProtocol;
 using Prism.Commands;
 using Prism.Navigation;
 using Realms;
-using Settings = Valvadex.Core.Support.Settings;
+using Settings = Valvadex.Services.Preferences.PreferencesHelper;
 
 namespace Valvadex.Core.ViewModels
 {

@@ -1,7 +1,6 @@
 using System;
 using Valvadex.Core.NavigationParams;
-using Valvadex.Core.Resources;
-using Valvadex.Core.Resources.Fonts;
+using Settings = Valvadex.Services.Preferences.PreferencesHelper;
 using Valvadex.Core.Services.Http;
 using Valvadex.Core.Support;
 using Prism.AppModel;

@@ -46,7 +46,7 @@ namespace Valvadex.Core.ViewModels
             using (var realm = Realm.GetInstance())
             {
                 RealmUserExtension.SaveUser(realm: realm
-                    , param: new V1UserUpdate
+                    , userUpdate: new V1UserUpdate
                     {
                         Weight = Weight
                     }

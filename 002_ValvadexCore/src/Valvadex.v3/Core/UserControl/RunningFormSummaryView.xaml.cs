@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Valvadex.Core.UserControl 
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class RunningFormSummaryView : ContentView
     {
     }

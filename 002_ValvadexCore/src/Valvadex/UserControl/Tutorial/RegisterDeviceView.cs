@@ -2,6 +2,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 using Valvadex.Core.Support;
+using Settings = Valvadex.Services.Preferences.PreferencesHelper;
 
 namespace Valvadex.Core.UserControl.Tutorial
 {

@@ -16,7 +16,7 @@ using Realms;
 
 using Valvadex.Core.Models.Domains;
 using Valvadex.Core.NavigationParams;
-using Valvadex.Core.Support.Math;
+using Valvadex.Support.Math;
 
 namespace Valvadex.Core.ViewModels
 {
@@ -219,7 +219,7 @@ namespace Valvadex.Core.ViewModels
             {
                 Background = OxyColors.Transparent,
                 StrokeThickness = 3,
-                Smooth = false,
+                InterpolationAlgorithm = null,
                 Color = PrimaryColor.ToOxyColor()
             };
 

@@ -3,7 +3,8 @@ using Prism.Commands;
 using Prism.Navigation;
 using Valvadex.Core.NavigationParams;
 using Valvadex.Core.Properties;
-using Valvadex.Core.Services.Nordic;
+using Valvadex.Services.Ble;
+using Valvadex.Services.Ble.Enum;
 using Xamarin.Forms;
 using System.Threading.Tasks;
 using Prism.Services;
@@ -136,7 +137,7 @@ namespace Valvadex.Core.ViewModels
 				return;
 
 			_uploading = true;
-			_dfuHandler.Start();
+			_dfuHandler.StartDfuUpdate();
 			Message = AppResources.LabelFirmwareInstallUploading;
 			Stage = 3;
 		}

@@ -55,7 +55,7 @@ namespace Valvadex.Core.ViewModels
 			using (Realm realm = Realm.GetInstance())
 			{
 				var preference = realm.All<Preference>().FirstOrDefault();
-				deviceAddr = preference?.DeviceAddres;
+				deviceAddr = preference?.DeviceAddress;
 			}
 
 			if (deviceAddr == null)

@@ -6,6 +6,7 @@ using Valvadex.Core.Models;
 using Valvadex.Core.Models.Domains;
 using Valvadex.Core.NavigationParams;
 using Valvadex.Core.Support;
+using Valvadex.Support.Extensions;
 using Valvadex.Core.UserControl;
 using Valvadex.Core.UserControlViewModels;
 using Prism.Commands;

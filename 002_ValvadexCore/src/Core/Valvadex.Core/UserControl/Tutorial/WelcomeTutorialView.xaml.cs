@@ -1,4 +1,4 @@
-using Valvadex.Core.Support;
+using Settings = Valvadex.Services.Preferences.PreferencesHelper;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

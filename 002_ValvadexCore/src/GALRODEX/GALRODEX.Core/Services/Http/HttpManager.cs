@@ -1,6 +1,7 @@
 using Valvadex.Core.Database;
 using Valvadex.Core.Models.Bean;
 using BranoLia.Bean;
+using HttpError = BranoLia.ApiException;
 using Valvadex.Core.Models.Bean.Response;
 using Valvadex.Core.Models.Domains;
 using Valvadex.Core.Models.Exception;

@@ -1,4 +1,3 @@
-using Valvadex.Core.Plugins;
 using Valvadex.Core.UserControl;
 using Valvadex.Core.ViewModels;
 using DryIoc;

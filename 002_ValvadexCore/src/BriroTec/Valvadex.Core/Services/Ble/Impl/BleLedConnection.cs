@@ -4,13 +4,10 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Valvadex.Core.Models.Domains;
-using Valvadex.Core.Models.Message;
-using Valvadex.Core.Models.Message.Classic;
-using Valvadex.Core.Models.Message.Led;
-using Valvadex.Core.Models.Message.Led.Types;
-using Valvadex.Core.Services.Ble.Enum;
-using Valvadex.Core.Services.Ble.Impl.Driver;
-using Valvadex.Core.Services.DataTransferObjects;
+using Valvadex.Services.Ble;
+using static Valvadex.Services.Ble.Led.Types;
+using Setting = Valvadex.Services.Ble.Led.Types.Setting;
+using Valvadex.Services.Ble.Enum;
 using Valvadex.Core.Support;
 using Google.Protobuf;
 using nexus.core;
@@ -99,7 +96,7 @@ namespace Valvadex.Core.Services.Ble.Impl
                     {
                         var preference = realm.All<Preference>().First();
                         if (preference == null) throw new Exception("No preference.");
-                        preference.DeviceAddres =
+                        preference.DeviceAddress =
                             connectionRequest.GattServer.Address.FormatMacAddress();
                         realm.Add(preference, true);
                         tran.Commit();
@@ -135,7 +132,7 @@ namespace Valvadex.Core.Services.Ble.Impl
             {
                 ConnectedEvent?.Invoke(this,
                     connectionRequest.ConnectionResult == ConnectionResult.TimedOut
-                        ? ConnectResult.Timeout
+                        ? ConnectResult.ConnectingTimeout
                         : ConnectResult.ErrorOccured);
                 State = BleConnectionState.Disconnected;
             }
@@ -218,20 +215,20 @@ namespace Valvadex.Core.Services.Ble.Impl
             {
                 LedRequest = new Request
                 {
-                    Type = Models.Message.Led.Types.Type.State
+                    Type = Led.Types.Type.State
                 }
             };
 
             SendMessage(message);
         }
 
-        public void SendLedWriteMessage(Models.Message.Led.Types.Mode mode, Models.Message.Led.Types.Effect effect, int brightness, float period)
+        public void SendLedWriteMessage(Led.Types.Mode mode, Led.Types.Effect effect, int brightness, float period)
         {
             var message = new Message
             {
                 LedRequest = new Request
                 {
-                    Type = Models.Message.Led.Types.Type.Write,
+                    Type = Led.Types.Type.Write,
                     Setting = new Setting
                     {
                         Brightness = brightness,
@@ -258,14 +255,14 @@ namespace Valvadex.Core.Services.Ble.Impl
                             var type = response.Type;
                             var setting = response.Setting;
                             LedStateEvent?.Invoke(this, setting);
-                            if (type == Models.Message.Led.Types.Type.Write)
+                            if (type == Led.Types.Type.Write)
                             {
                                 LedWriteEvent?.Invoke(this, true);
                             }
                         }
                         else
                         {
-                            if (response.Type == Models.Message.Led.Types.Type.Write)
+                            if (response.Type == Led.Types.Type.Write)
                             {
                                 LedWriteEvent?.Invoke(this, false);
                             }

@@ -7,12 +7,12 @@ namespace Valvadex.Core {
 
     public partial class App : global::Prism.DryIoc.PrismApplication {
         private void InitializeComponent() {
-            if ((global::Xamarin.Forms.Internals.ResourceLoader.ResourceProvider != null) && (global::Xamarin.Forms.Internals.ResourceLoader.ResourceProvider("Valvadex.Core.obj.Release.netstandard2._0.App.xaml") != null)) {
-                this.__InitComponentRuntime();
+            if ((global::Xamarin.Forms.Internals.ResourceLoader.ResourceProvider != null) && (global::Xamarin.Forms.Internals.ResourceLoader.ResourceProvider(typeof(App).Assembly.GetName(), "Valvadex.Core.obj.Release.netstandard2._0.App.xaml") != null)) {
+                global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(App));
                 return;
             }
             if ((global::Xamarin.Forms.Xaml.Internals.XamlLoader.XamlFileProvider != null) && (global::Xamarin.Forms.Xaml.Internals.XamlLoader.XamlFileProvider(this.GetType()) != null)) {
-                this.__InitComponentRuntime();
+                global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(App));
                 return;
             }
 
