@@ -2,6 +2,6 @@ namespace Valvadex.Core.UserControl
 {
     public enum TransitionType
     {
-        None, Fade, SlideFromLeft, SlideFromRight, SlideFromTop, SlideFromBottom
+        None, Fade, SlideFromLeft, SlideFromRight, SlideFromTop, SlideFromBottom, Push
     }
 }

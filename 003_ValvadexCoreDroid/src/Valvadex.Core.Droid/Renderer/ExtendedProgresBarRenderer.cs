@@ -41,7 +41,7 @@ namespace Valvadex.Core.Droid.Renderer
             gradient.SetColor(view.StartColor.ToAndroid().ToArgb());
             gradient.SetCornerRadius((float)view.BorderRadius);
 
-            if (view.Divider == DividerType.Horizontal)
+            if (view.Divider == DividerType.Clip)
             {
                 ClipDrawable clipDrawable2 = new ClipDrawable(gradient, GravityFlags.Start | GravityFlags.FillVertical, ClipDrawableOrientation.Horizontal);
                 clipDrawable2.SetLevel((int)((10000 * view.Progress)));

@@ -72,7 +72,7 @@ namespace Valvadex.Core.Droid
                 
                 if (uri.EncodedPath == "/password_reset")
                 {
-                    navigator = nameof(Valvadex.Core.Pages.PasswordResetPage);
+                    navigator = nameof(Valvadex.Core.Views.PasswordResetPage);
                     param = new NavigationParams.PasswordResetNavigationParam() { Token = uri.EncodedQuery.Replace("token=", "").Replace("=", "") };
                     param.Transition = UserControl.TransitionType.Push;
                 }

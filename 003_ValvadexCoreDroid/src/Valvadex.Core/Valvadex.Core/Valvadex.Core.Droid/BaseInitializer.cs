@@ -1,7 +1,7 @@
-using Valvadex.Core.Droid.Services;
-using Valvadex.Core.Droid.Services.Nordic;
-using Valvadex.Core.Services;
-using Valvadex.Core.Services.Nordic;
+using Valvadex.Droid.Services.Status;
+using Valvadex.Droid.Services.Nordic;
+using Valvadex.Services.Status;
+using Valvadex.Services.Ble;
 using DryIoc;
 using nexus.protocols.ble;
 using Plugin.Permissions;
