@@ -22,6 +22,11 @@ namespace Valvadex.Support.Math
 
         public static Distance FromInches(double inches) => new Distance(inches * MetersPerInch);
 
+        /// <summary>
+        /// 미터 값 (피커 표시 바인딩용)
+        /// </summary>
+        public double Meter => _meters;
+
         public double ToMeter() => _meters;
 
         public double ToKiloMeter() => _meters / 1000.0;
@@ -42,5 +47,10 @@ namespace Valvadex.Support.Math
             var totalInches = (int) System.Math.Round(ToInches());
             return $"{totalInches / 12}'{totalInches % 12}\"";
         }
+
+        /// <summary>
+        /// 미터 값, 현재 문화권 형식 (float.Parse 로 되읽는다)
+        /// </summary>
+        public override string ToString() => _meters.ToString();
     }
 }

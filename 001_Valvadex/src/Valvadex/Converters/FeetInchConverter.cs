@@ -21,7 +21,7 @@ namespace Valvadex.Converters
                 return distance.ToFeetInchString();
             }
             else if (parameterString == "Centimeter")
-                return ((int)(val * 100)).ToString();
+                return ((int)Math.Round((double)val * 100)).ToString();
             else
                 return ((int)val).ToString();
         }

@@ -68,6 +68,7 @@ namespace Valvadex.ViewModels
             {
                 SetProperty(ref _userHeight, value);
                 RaisePropertyChanged(nameof(SelectedHeightMetricIndex));
+                RaisePropertyChanged(nameof(SelectedHeightImperialIndex));
             }
         }
 
@@ -76,6 +77,7 @@ namespace Valvadex.ViewModels
             get => _isMetric;
             set => SetProperty(ref _isMetric, value, delegate
             {
+                RaisePropertyChanged(IsMetric ? nameof(MetricHeightPickerOptions) : nameof(ImperialHeightPickerOptions)); // items shown in the unit now chosen
                 if (IsMetric)
                 {
                     RaisePropertyChanged(nameof(SelectedHeightMetricIndex));

@@ -54,6 +54,7 @@ namespace Valvadex.ViewModels
             {
                 SetProperty(ref _userWeight, value);
                 _userWeightPound = (int) Math.Round(_userWeight * 2.204623);
+                RaisePropertyChanged(nameof(UserWeightPound));
             }
         }
 
@@ -74,6 +75,7 @@ namespace Valvadex.ViewModels
             {
                 SetProperty(ref _userHeight, value);
                 RaisePropertyChanged(nameof(SelectedHeightMetricIndex));
+                RaisePropertyChanged(nameof(SelectedHeightImperialIndex));
             }
         }
 
@@ -82,6 +84,7 @@ namespace Valvadex.ViewModels
             get => _isMetric;
             set => SetProperty(ref _isMetric, value, () =>
             {
+                RaisePropertyChanged(IsMetric ? nameof(MetricHeightPickerOptions) : nameof(ImperialHeightPickerOptions)); // items shown in the unit now chosen
                 if (IsMetric)
                 {
                     RaisePropertyChanged(nameof(SelectedHeightMetricIndex));
