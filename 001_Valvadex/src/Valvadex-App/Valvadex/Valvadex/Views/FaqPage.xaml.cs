@@ -12,14 +12,8 @@ using LabelHtml.Forms.Plugin.Abstractions;
 
 namespace Valvadex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class FaqPage : ContentPage
     {
-        public FaqPage ()
-		{
-			InitializeComponent ();
-		}
-
         private DataTemplate DeviceAndConnectionContent1Template =>
             CreateHtmlContentTemplate("FaqPage_LabelDeviceAndConnectionContent1");
 
