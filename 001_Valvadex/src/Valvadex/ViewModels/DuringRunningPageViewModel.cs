@@ -242,7 +242,7 @@ namespace Valvadex.ViewModels
             MonitorState = RunningMonitorState.Connecting;
 
             var isBleDisconnected = ConnectionState == BleConnectionState.Disconnected;
-            var isGpsNotInitialized = LocationState == LocationMonitorState.Failed || LocationState == LocationMonitorState.NotUsed;
+            var isGpsNotInitialized = LocationState != LocationMonitorState.Ready; // 실외는 생성자에서 Initializing 으로 시작
 
             // 문제 상황이 아니면 바로 연결됨으로 넘어가기
             if (!isBleDisconnected && !isGpsNotInitialized)
