@@ -22,6 +22,7 @@ namespace Valvadex.Phone
             Handler.MainThreadPoster = MainQueue.Post;
             MainQueue.Install();
             NordicDfuDevice.Install();
+            BiomechEngine.Sensor.FromSetting();
             var head = typeof(Valvadex.Droid.SplashScreenActivity).Assembly;
             AndroidHost.CreateApplication(head);
             AndroidHost.LaunchMainActivity(head);

@@ -33,6 +33,15 @@ namespace nexus.protocols.ble.simulation
             peripheral.Disconnect();
         }
 
+        /// <summary>The registered peripheral with the given address, connected or not; null when none is in range.</summary>
+        public static SimulatedPeripheral InRange(byte[] address)
+        {
+            lock (_peripherals)
+            {
+                return _peripherals.FirstOrDefault(p => p.Address.SequenceEqual(address));
+            }
+        }
+
         internal static IReadOnlyList<SimulatedPeripheral> Advertising()
         {
             lock (_peripherals)
@@ -104,6 +113,12 @@ namespace nexus.protocols.ble.simulation
 
         protected virtual void OnDisconnected()
         {
+        }
+
+        /// <summary>Takes a firmware package through the device's bootloader (a DFU); false when it refuses it. By default a device takes none.</summary>
+        public virtual bool InstallFirmware(byte[] package)
+        {
+            return false;
         }
 
         /// <summary>Handles a write from the central; returns the value the write reports back.</summary>

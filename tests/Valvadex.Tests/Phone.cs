@@ -22,6 +22,7 @@ namespace Valvadex.Tests
             Handler.MainThreadPoster = MainQueue.Post;
             MainQueue.Install();
             NordicDfuDevice.Install();
+            BiomechEngine.Sensor.FromSetting();
             beforeStart?.Invoke();
             var head = typeof(Valvadex.Droid.SplashScreenActivity).Assembly;
             AndroidHost.CreateApplication(head);
