@@ -1,11 +1,15 @@
-// Stand-in for the Nordic DFU library's Java side and the sensor's bootloader (not served here): answers the binding's JNI calls, reports an update's progress and then the new firmware.
+// Stand-in for the Nordic DFU library's Java side and the sensor's bootloader (not served here): answers the binding's JNI calls,
+// sends the package (a raw resource of the app) to the simulated peripheral at the address and reports the update's progress.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Android.OS;
 using Android.Runtime;
 using NO.Nordicsemi.Android.Dfu;
+using nexus.protocols.ble.simulation;
 
 namespace NordicDfu.Device
 {
@@ -13,10 +17,8 @@ namespace NordicDfu.Device
     {
         private static readonly List<IDfuProgressListener> _listeners = new List<IDfuProgressListener>();
         private static readonly Dictionary<Java.Lang.Object, string> _addresses = new Dictionary<Java.Lang.Object, string>();
+        private static readonly Dictionary<Java.Lang.Object, int> _packages = new Dictionary<Java.Lang.Object, int>();
         private static CancellationTokenSource _update;
-
-        // Raised (on the main thread) with the device address once an update has written the new firmware.
-        public static event EventHandler<string> FirmwareUpdated;
 
         // Time between two progress reports.
         public static TimeSpan Step { get; set; } = TimeSpan.FromMilliseconds(100);
@@ -44,15 +46,23 @@ namespace NordicDfu.Device
                     return null;
                 case "createDfuNotificationChannel":
                     return null;
+                case "setZip" when call.Arguments.Length == 1 && call.Arguments[0] is int resource:
+                    lock (_addresses)
+                    {
+                        _packages[call.Target] = resource;
+                    }
+                    return call.Target;
                 case "start":
                     string address;
+                    int package;
                     lock (_addresses)
                     {
                         _addresses.TryGetValue(call.Target, out address);
+                        _packages.TryGetValue(call.Target, out package);
                     }
                     var update = new CancellationTokenSource();
                     Interlocked.Exchange(ref _update, update)?.Cancel();
-                    Task.Run(() => Run(address, update.Token));
+                    Task.Run(() => Run(address, RawResource(package), update.Token));
                     return new Java.Lang.Object();
                 default:
                     // The builder's setters return the initiator itself.
@@ -74,11 +84,23 @@ namespace NordicDfu.Device
             return null;
         }
 
-        private static async Task Run(string address, CancellationToken aborted)
+        private static async Task Run(string address, byte[] package, CancellationToken aborted)
         {
             if (string.IsNullOrEmpty(address))
             {
                 Report(l => l.OnError(address, 4100, "No device address"));
+                return;
+            }
+            if (package == null)
+            {
+                Report(l => l.OnError(address, 4101, "No firmware package"));
+                return;
+            }
+            var device = SimulatedPeripherals.InRange(address.Split(':').Select(b => Convert.ToByte(b, 16)).ToArray());
+            if (device == null)
+            {
+                Report(l => l.OnDeviceConnecting(address));
+                Report(l => l.OnError(address, 4102, "Device not found"));
                 return;
             }
 
@@ -111,8 +133,35 @@ namespace NordicDfu.Device
                 Report(step);
             }
 
+            if (!device.InstallFirmware(package))
+            {
+                Report(l => l.OnError(address, 4103, "Firmware refused by the device"));
+                return;
+            }
             Report(l => l.OnDfuCompleted(address));
-            new Handler().Post(() => FirmwareUpdated?.Invoke(null, address));
+        }
+
+        // The app's raw resource: the head's Resource.Raw constant with that id names it, the app's assemblies carry it as "<name>.zip".
+        private static byte[] RawResource(int id)
+        {
+            var assemblies = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).ToList();
+            var name = assemblies.SelectMany(a => a.GetExportedTypes())
+                .Where(t => t.Name == "Raw" && t.DeclaringType?.Name == "Resource")
+                .SelectMany(t => t.GetFields())
+                .FirstOrDefault(f => f.IsLiteral && f.GetRawConstantValue() is int value && value == id)?.Name;
+            foreach (var assembly in assemblies)
+            {
+                var resource = name == null ? null : assembly.GetManifestResourceNames().FirstOrDefault(r => r.EndsWith("." + name + ".zip"));
+                if (resource != null)
+                {
+                    using (var stream = new MemoryStream())
+                    {
+                        assembly.GetManifestResourceStream(resource).CopyTo(stream);
+                        return stream.ToArray();
+                    }
+                }
+            }
+            return null;
         }
 
         private static void Report(Action<IDfuProgressListener> report)

@@ -1,3 +1,8 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using Newtonsoft.Json.Linq;
+
 namespace Valvadex.Models
 {
     /// <summary>
@@ -6,9 +11,9 @@ namespace Valvadex.Models
     public class HardwareInfo
     {
         /// <summary>
-        /// 모델마다 배포된 최신 펌웨어 버전
+        /// 앱에 포함된 최신 펌웨어 패키지 (RawResources/firmware.zip): manifest.json 의 버전 문자, 설명, 이미지 크기
         /// </summary>
-        private const char LatestFirmware = 'C';
+        private static readonly Lazy<(char Code, string Description, long Size)> LatestFirmware = new Lazy<(char, string, long)>(ReadLatestFirmware);
 
         /// <summary>
         /// 100: SOUL RFP BIO, 101: JVC HA-ET870BV
@@ -20,9 +25,15 @@ namespace Valvadex.Models
         /// </summary>
         public char FirmwareCode { get; set; }
 
-        public char LatestFirmwareCode => LatestFirmware;
+        public char LatestFirmwareCode => LatestFirmware.Value.Code;
 
         public string FirmwareName => FirmwareCode.ToString();
+
+        public string LatestFirmwareName => LatestFirmwareCode.ToString();
+
+        public string LatestFirmwareSize => $"{LatestFirmware.Value.Size / 1024.0:0.#} KB";
+
+        public string LatestFirmwareDescription => LatestFirmware.Value.Description;
 
         public bool IsUpToDate => FirmwareCode >= LatestFirmwareCode;
 
@@ -41,6 +52,16 @@ namespace Valvadex.Models
                 ModelNo = data[0],
                 FirmwareCode = (char) data[1]
             };
+        }
+
+        private static (char, string, long) ReadLatestFirmware()
+        {
+            using (var package = new ZipArchive(typeof(HardwareInfo).Assembly.GetManifestResourceStream("Valvadex.RawResources.firmware.zip")))
+            using (var reader = new StreamReader(package.GetEntry("manifest.json").Open()))
+            {
+                var manifest = JObject.Parse(reader.ReadToEnd());
+                return (((string) manifest["firmware"])[0], (string) manifest["description"], package.GetEntry((string) manifest["image"]).Length);
+            }
         }
     }
 }
