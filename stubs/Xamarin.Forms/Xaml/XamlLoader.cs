@@ -406,9 +406,17 @@ namespace Xamarin.Forms.Xaml
             }
         }
 
+        // A template's names, then those of the page holding it (as x:Reference from a DataTemplate finds the page's).
         public object FindByName(string name)
         {
-            return Context.NameScope.TryGetValue(name, out var value) ? value : null;
+            for (var context = Context; context != null; context = context.Outer)
+            {
+                if (context.NameScope.TryGetValue(name, out var value))
+                {
+                    return value;
+                }
+            }
+            return null;
         }
     }
 
@@ -429,6 +437,8 @@ namespace Xamarin.Forms.Xaml
         public object Root { get; }
 
         public Dictionary<string, object> NameScope { get; private set; } = new Dictionary<string, object>();
+
+        public LoadContext Outer { get; private set; }
 
         private XamlParseException Error(IXmlLineInfo info, string message, Exception inner = null)
         {
@@ -539,7 +549,7 @@ namespace Xamarin.Forms.Xaml
             var ancestors = _ancestors.ToList();
             template.LoadTemplate = () =>
             {
-                var inner = new LoadContext(_assembly, _resourceName, Root);
+                var inner = new LoadContext(_assembly, _resourceName, Root) { Outer = this };
                 inner._ancestors.AddRange(ancestors);
                 var result = inner.Create(content);
                 if (result is Element e)
