@@ -406,9 +406,17 @@ namespace Xamarin.Forms.Xaml
             }
         }
 
+        // A template's references also reach the names of the XAML that holds it, as the page's names.
         public object FindByName(string name)
         {
-            return Context.NameScope.TryGetValue(name, out var value) ? value : null;
+            for (var context = Context; context != null; context = context.Outer)
+            {
+                if (context.NameScope.TryGetValue(name, out var value))
+                {
+                    return value;
+                }
+            }
+            return null;
         }
     }
 
@@ -427,6 +435,8 @@ namespace Xamarin.Forms.Xaml
         }
 
         public object Root { get; }
+
+        public LoadContext Outer { get; private set; }
 
         public Dictionary<string, object> NameScope { get; private set; } = new Dictionary<string, object>();
 
@@ -539,7 +549,7 @@ namespace Xamarin.Forms.Xaml
             var ancestors = _ancestors.ToList();
             template.LoadTemplate = () =>
             {
-                var inner = new LoadContext(_assembly, _resourceName, Root);
+                var inner = new LoadContext(_assembly, _resourceName, Root) { Outer = this };
                 inner._ancestors.AddRange(ancestors);
                 var result = inner.Create(content);
                 if (result is Element e)
