@@ -1114,6 +1114,8 @@ namespace Xamarin.Forms
                 ((ListView)b).AddContextChild(n as Element);
             });
 
+        private List<INotifyCollectionChanged> _groups = new List<INotifyCollectionChanged>();
+
         public event EventHandler<ItemTappedEventArgs> ItemTapped;
 
         public bool IsGroupingEnabled
@@ -1122,9 +1124,24 @@ namespace Xamarin.Forms
             set { SetValue(IsGroupingEnabledProperty, value); }
         }
 
+        // A grouping list also shows the changes inside each group.
         protected override IEnumerable<object> Items(IEnumerable source)
         {
+            foreach (var group in _groups)
+            {
+                group.CollectionChanged -= OnGroupChanged;
+            }
+            _groups = IsGroupingEnabled ? source.OfType<INotifyCollectionChanged>().ToList() : new List<INotifyCollectionChanged>();
+            foreach (var group in _groups)
+            {
+                group.CollectionChanged += OnGroupChanged;
+            }
             return IsGroupingEnabled ? source.Cast<IEnumerable>().SelectMany(group => group.Cast<object>()) : base.Items(source);
+        }
+
+        private void OnGroupChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            RebuildItems();
         }
 
         public event EventHandler<SelectedItemChangedEventArgs> ItemSelected;
