@@ -327,12 +327,9 @@ namespace Xamarin.Forms
 
         public Page()
         {
+            // A removed item keeps its page as parent, so that it can be added back.
             _toolbarItems.CollectionChanged += (s, e) =>
             {
-                foreach (ToolbarItem item in e.OldItems ?? new ToolbarItem[0])
-                {
-                    RemoveContextChild(item);
-                }
                 foreach (ToolbarItem item in e.NewItems ?? new ToolbarItem[0])
                 {
                     AddContextChild(item);
