@@ -48,6 +48,8 @@ namespace Valvadex.Tests
 
         public void Dispose()
         {
+            // work the app still has in hand (a throttled reload, for one) ends on this phone, not on the next one
+            MainQueue.RunFor(TimeSpan.FromSeconds(1));
             AndroidHost.Reset();
             Directory.Delete(_dataFolder, true);
         }
