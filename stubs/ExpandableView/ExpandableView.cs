@@ -1,4 +1,5 @@
-// Stand-in for ExpandableView (not served here): a stack whose secondary view is made from its template while expanded.
+// Stand-in for ExpandableView (not served here): a stack showing its primary view, and below it the secondary view made from
+// its template while expanded.
 using System;
 using Xamarin.Forms;
 
@@ -24,6 +25,10 @@ namespace Expandable
 
     public class ExpandableView : StackLayout
     {
+        public static readonly BindableProperty PrimaryViewProperty =
+            BindableProperty.Create(nameof(PrimaryView), typeof(View), typeof(ExpandableView), null,
+                propertyChanged: (bindable, oldValue, newValue) => ((ExpandableView)bindable).SetPrimaryView((View)oldValue, (View)newValue));
+
         public static readonly BindableProperty SecondaryViewTemplateProperty =
             BindableProperty.Create(nameof(SecondaryViewTemplate), typeof(DataTemplate), typeof(ExpandableView), null);
 
@@ -35,6 +40,12 @@ namespace Expandable
 
         public event EventHandler<StatusChangedEventArgs> StatusChanged;
 
+        public View PrimaryView
+        {
+            get { return (View)GetValue(PrimaryViewProperty); }
+            set { SetValue(PrimaryViewProperty, value); }
+        }
+
         public DataTemplate SecondaryViewTemplate
         {
             get { return (DataTemplate)GetValue(SecondaryViewTemplateProperty); }
@@ -45,6 +56,18 @@ namespace Expandable
         {
             get { return (bool)GetValue(IsExpandedProperty); }
             set { SetValue(IsExpandedProperty, value); }
+        }
+
+        private void SetPrimaryView(View oldView, View newView)
+        {
+            if (oldView != null)
+            {
+                Children.Remove(oldView);
+            }
+            if (newView != null)
+            {
+                Children.Insert(0, newView);
+            }
         }
 
         private void Toggle(bool expand)
