@@ -160,8 +160,11 @@ namespace Prism.Navigation
                 return Failure(new NavigationException("There is no page to go back to."));
             }
 
+            // The page returned to learns it first (INavigatingAware), then as in a forward navigation.
+            var previous = PageUtilities.GetCurrentPage(App);
+            PageUtilities.OnNavigatingTo(previous, navigationParameters);
             PageUtilities.OnNavigatedFrom(popped, navigationParameters);
-            PageUtilities.OnNavigatedTo(PageUtilities.GetCurrentPage(App), navigationParameters);
+            PageUtilities.OnNavigatedTo(previous, navigationParameters);
             PageUtilities.Destroy(popped);
             return Success();
         }

@@ -147,6 +147,14 @@ namespace Prism.Navigation
             }
         }
 
+        public static void OnNavigatingTo(Page page, INavigationParameters parameters)
+        {
+            foreach (var target in Current(page, true).SelectMany(Targets))
+            {
+                (target as INavigatingAware)?.OnNavigatingTo(parameters);
+            }
+        }
+
         public static void OnNavigatedFrom(Page page, INavigationParameters parameters)
         {
             foreach (var target in Current(page, true).SelectMany(Targets))
