@@ -1,6 +1,8 @@
 // Stand-in for the Android OS itself (not served here): the host that creates the Application and runs activities and services in-process.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -89,6 +91,15 @@ namespace Android.App
 
         public static Application CreateApplication(Type applicationType)
         {
+            // A phone always has a locale (the environment's, else en-US) and a pictures folder (inside the data folder).
+            if (CultureInfo.CurrentCulture.Name.Length == 0)
+            {
+                CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = new CultureInfo("en-US");
+                CultureInfo.CurrentCulture.ClearCachedData();
+            }
+
+            var data = Environment.GetEnvironmentVariable("VALVADEX_DATA_DIR");
+            Environment.SetEnvironmentVariable("XDG_PICTURES_DIR", Directory.CreateDirectory(Path.Combine(string.IsNullOrEmpty(data) ? ".valvadex-data" : data, "Pictures")).FullName);
             var withHandle = applicationType.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null,
                 new[] { typeof(IntPtr), typeof(JniHandleOwnership) }, null);
             var application = withHandle != null
@@ -110,6 +121,23 @@ namespace Android.App
             }
 
             return Launch(intent);
+        }
+
+        // Hands a link to the activity whose [IntentFilter] takes it (VIEW, scheme, host, path prefix), as the OS does when
+        // a web page redirects back; false when none does.
+        public static bool OpenUri(Assembly assembly, string uri)
+        {
+            var link = new System.Uri(uri);
+            var type = assembly.GetTypes().FirstOrDefault(t => t.GetCustomAttributes<IntentFilterAttribute>(false).Any(filter =>
+                filter.Actions.Contains(Intent.ActionView) && string.Equals(filter.DataScheme, link.Scheme, StringComparison.OrdinalIgnoreCase)
+                && (filter.DataHost == null || string.Equals(filter.DataHost, link.Host, StringComparison.OrdinalIgnoreCase))
+                && (filter.DataPathPrefix == null || link.AbsolutePath.StartsWith(filter.DataPathPrefix, StringComparison.Ordinal))));
+            if (type != null)
+            {
+                StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse(uri), null, type));
+            }
+
+            return type != null;
         }
 
         // Forgets every activity, service, system service and the Application, as a fresh process would.
