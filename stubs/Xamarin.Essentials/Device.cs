@@ -112,8 +112,14 @@ namespace Xamarin.Essentials
 
     public static class MainThread
     {
+        // On the main thread already, the action runs at once; else it is queued there.
         public static void BeginInvokeOnMainThread(Action action)
         {
+            if (Xamarin.Forms.Internals.MainQueue.IsMainThread)
+            {
+                action();
+                return;
+            }
             Xamarin.Forms.Internals.MainQueue.Post(action);
         }
     }
