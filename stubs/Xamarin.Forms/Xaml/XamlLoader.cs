@@ -406,7 +406,7 @@ namespace Xamarin.Forms.Xaml
             }
         }
 
-        // A template's names, then those of the page holding it (as x:Reference from a DataTemplate finds the page's).
+        // A template's references also reach the names of the XAML that holds it, as the page's names.
         public object FindByName(string name)
         {
             for (var context = Context; context != null; context = context.Outer)
@@ -436,9 +436,9 @@ namespace Xamarin.Forms.Xaml
 
         public object Root { get; }
 
-        public Dictionary<string, object> NameScope { get; private set; } = new Dictionary<string, object>();
-
         public LoadContext Outer { get; private set; }
+
+        public Dictionary<string, object> NameScope { get; private set; } = new Dictionary<string, object>();
 
         private XamlParseException Error(IXmlLineInfo info, string message, Exception inner = null)
         {
