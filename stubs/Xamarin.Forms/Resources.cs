@@ -406,8 +406,8 @@ namespace Xamarin.Forms
     [ContentProperty(nameof(Setters))]
     public abstract class TriggerBase : BindableObject
     {
-        private readonly Dictionary<BindableObject, List<KeyValuePair<BindableProperty, object>>> _active =
-            new Dictionary<BindableObject, List<KeyValuePair<BindableProperty, object>>>();
+        private readonly Dictionary<BindableObject, List<(BindableProperty Property, object Before, object Set)>> _active =
+            new Dictionary<BindableObject, List<(BindableProperty Property, object Before, object Set)>>();
 
         internal TriggerBase(Type targetType)
         {
@@ -443,7 +443,7 @@ namespace Xamarin.Forms
             var isTrue = ConditionList.Count > 0 && ConditionList.All(c => c.IsTrue(target));
             if (isTrue && !_active.ContainsKey(target))
             {
-                var saved = new List<KeyValuePair<BindableProperty, object>>();
+                var saved = new List<(BindableProperty Property, object Before, object Set)>();
                 _active[target] = saved;
                 foreach (var setter in Setters)
                 {
@@ -451,8 +451,9 @@ namespace Xamarin.Forms
                     {
                         continue;
                     }
-                    saved.Add(new KeyValuePair<BindableProperty, object>(setter.Property, target.HasLocalValue(setter.Property) ? target.GetValue(setter.Property) : Unset));
+                    var before = target.HasLocalValue(setter.Property) ? target.GetValue(setter.Property) : Unset;
                     setter.ApplyFromTrigger(target);
+                    saved.Add((setter.Property, before, target.GetValue(setter.Property)));
                 }
             }
             else if (!isTrue)
@@ -470,15 +471,16 @@ namespace Xamarin.Forms
                 return;
             }
             _active.Remove(target);
-            for (var i = saved.Count - 1; i >= 0; i--)
+            // a value another trigger set since (two triggers on one property taking turns) stays
+            foreach (var (property, before, set) in saved.Where(s => Equals(target.GetValue(s.Property), s.Set)).Reverse())
             {
-                if (saved[i].Value == Unset)
+                if (before == Unset)
                 {
-                    target.ClearValue(saved[i].Key);
+                    target.ClearValue(property);
                 }
                 else
                 {
-                    target.SetValueCore(saved[i].Key, saved[i].Value, ValueSource.Local);
+                    target.SetValueCore(property, before, ValueSource.Local);
                 }
             }
         }
