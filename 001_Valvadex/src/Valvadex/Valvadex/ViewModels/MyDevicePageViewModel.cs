@@ -56,7 +56,8 @@ namespace Valvadex.ViewModels
             get => _registeredDevice;
             set
             {
-                SetProperty(ref _registeredDevice, value);
+                _registeredDevice = value;
+                RaisePropertyChanged();
 
                 RaisePropertyChanged(nameof(HasRegisteredDevice));
                 RaisePropertyChanged(nameof(IsCalibrationEnabled));
