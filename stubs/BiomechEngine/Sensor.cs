@@ -1,6 +1,7 @@
 // Stand-in for the BIOMECH ENGINE (SOUL) running sensor (not available here): a simulated BLE peripheral that
 // advertises its model and firmware, speaks the app's protobuf protocol over the Nordic UART service, and computes
-// its running metrics, head-angle calibration and battery from a scenario file (see Scenario.cs and the README).
+// its running metrics, head-angle calibration and battery from a scenario file, beside which it keeps its firmware and
+// LED setting (see Scenario.cs and the README).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -40,6 +41,7 @@ namespace BiomechEngine
         private double _steps;
         private double _batterySeconds;
         private Led.Types.Setting _led;
+        private string _heldFile;
 
         public Sensor(Scenario scenario)
             : base(Setting(scenario, "name", "Biomech Engine (SOUL)"), Setting(scenario, "address", "C0:FF:EE:00:00:01").Split(':').Select(b => Convert.ToByte(b, 16)).ToArray())
@@ -72,9 +74,19 @@ namespace BiomechEngine
                 SimulatedPeripherals.Unregister(InRange);
             }
             var file = Environment.GetEnvironmentVariable("VALVADEX_SENSOR");
-            InRange = string.IsNullOrEmpty(file) ? null : new Sensor(Scenario.Load(file));
-            if (InRange != null)
+            InRange = null;
+            if (!string.IsNullOrEmpty(file))
             {
+                // what it holds (firmware, LED setting) it keeps across restarts, beside its scenario in the scenario's form
+                var scenario = Scenario.Load(file);
+                if (File.Exists(file + ".state"))
+                {
+                    foreach (var held in Scenario.Load(file + ".state").Settings)
+                    {
+                        scenario.Settings[held.Key] = held.Value;
+                    }
+                }
+                InRange = new Sensor(scenario) { _heldFile = file + ".state" };
                 SimulatedPeripherals.Register(InRange);
             }
             return InRange;
@@ -95,6 +107,7 @@ namespace BiomechEngine
                     }
                     Firmware = firmware[0];
                 }
+                Keep();
             }
             catch (Exception e) when (e is InvalidDataException || e is NullReferenceException || e is JsonException || e is KeyNotFoundException)
             {
@@ -194,6 +207,7 @@ namespace BiomechEngine
                     if (led.Type == Led.Types.Type.Write)
                     {
                         _led = led.Setting.Clone();
+                        Keep();
                     }
                     Send(new Message { LedResponse = new Led.Types.Response { Type = led.Type, Success = true, Setting = _led.Clone() } });
                     break;
@@ -293,6 +307,14 @@ namespace BiomechEngine
                 {
                     Notify(Uart, Rx, bytes.Skip(i).Take(NotificationSize).ToArray());
                 }
+            }
+        }
+
+        private void Keep()
+        {
+            if (_heldFile != null)
+            {
+                File.WriteAllText(_heldFile, $"firmware {Firmware}\nled {_led.Mode}\n");
             }
         }
 

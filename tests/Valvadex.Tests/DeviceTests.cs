@@ -22,8 +22,10 @@ using StartPage = Valvadex.Views.Soul.StartPage;
 namespace Valvadex.Tests
 {
     // The device jobs (J14-J17) with the sensor stand-in in range, as VALVADEX_SENSOR puts it there.
-    public class DeviceTests
+    public class DeviceTests : IDisposable
     {
+        private readonly string _scenario = Path.GetTempFileName();
+
         [Fact]
         public void ScanFindsTheSensorAndRegistersIt()
         {
@@ -99,11 +101,16 @@ namespace Valvadex.Tests
             Assert.True(phone.RunUntil(() => again != led && again.SelectedLedModeString == TextResource.LedSettingPage_LabelModeTypeOnRunning));
         }
 
-        private static Phone PhoneWithSensor(string scenario)
+        public void Dispose()
         {
-            var file = Path.GetTempFileName();
-            File.WriteAllText(file, scenario);
-            Environment.SetEnvironmentVariable("VALVADEX_SENSOR", file);
+            File.Delete(_scenario);
+            File.Delete(_scenario + ".state");
+        }
+
+        private Phone PhoneWithSensor(string scenario)
+        {
+            File.WriteAllText(_scenario, scenario);
+            Environment.SetEnvironmentVariable("VALVADEX_SENSOR", _scenario);
             try
             {
                 var phone = new Phone(() => PreferencesHelper.RegionInfo = new RegionInfo("KR"));
@@ -118,7 +125,6 @@ namespace Valvadex.Tests
             finally
             {
                 Environment.SetEnvironmentVariable("VALVADEX_SENSOR", null);
-                File.Delete(file);
             }
         }
 
