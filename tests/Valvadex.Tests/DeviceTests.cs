@@ -3,7 +3,11 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using BiomechEngine;
+using BranoLia;
+using BranoLia.Bean.Request;
+using BranoLia.Support;
 using nexus.protocols.ble.simulation;
 using Prism;
 using Prism.Navigation;
@@ -22,14 +26,25 @@ using StartPage = Valvadex.Views.Soul.StartPage;
 namespace Valvadex.Tests
 {
     // The device jobs (J14-J17) with the sensor stand-in in range, as VALVADEX_SENSOR puts it there.
-    public class DeviceTests : IDisposable
+    public class DeviceTests : IClassFixture<ServerFixture>, IDisposable
     {
         private readonly string _scenario = Path.GetTempFileName();
+        private readonly ServerFixture _server;
+
+        public DeviceTests(ServerFixture server)
+        {
+            _server = server;
+        }
 
         [Fact]
-        public void ScanFindsTheSensorAndRegistersIt()
+        public async Task ScanFindsTheSensorAndRegistersIt()
         {
             using var phone = PhoneWithSensor("firmware B");
+            // signed up, as SignUpAccountPage leaves the SDK's configuration
+            HttpConfig.DefaultConfig.AuthHost = _server.Url;
+            var signedUp = new HttpManager().SignUp(new BeanUserInsert { Id = Guid.NewGuid().ToString("N") + "@mail.example", Password = "secret-1", Type = AuthType.EMAIL });
+            Assert.True(phone.RunUntil(() => signedUp.IsCompleted));
+            await signedUp;
             Open<MyDevicePageViewModel>(phone, "MyDevicePage").OpenDeviceScanDialogCommand.Execute();
 
             Assert.True(phone.RunUntil(() => phone.CurrentPage?.BindingContext is DeviceScanDialogPageViewModel scan && scan.DiscoveredDevices.Any()));
@@ -40,6 +55,11 @@ namespace Valvadex.Tests
             Assert.Equal("C0:FF:EE:00:00:01", Device().DeviceAddress);
             Assert.Equal(Sensor.InRange.DeviceId.ToString(), Device().DeviceGuid);
             Assert.Equal('B', Device().FirmwareVersion);
+            Assert.True(phone.RunUntil(() => !dialog.IsRegistering));
+            var listed = new HttpManager().GetAllDevice();
+            Assert.True(phone.RunUntil(() => listed.IsCompleted));
+            var record = (await listed).Single();
+            Assert.Equal((Device().DeviceGuid, 100, "B", true), (record.UUID, record.Model, record.Firmware, record.Registered));
         }
 
         [Theory]
