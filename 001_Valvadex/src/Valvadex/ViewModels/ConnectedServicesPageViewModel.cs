@@ -67,7 +67,6 @@ namespace Valvadex.ViewModels
             _healthKitPermissionService = healthKitPermissionService;
 
             _stravaOAuthClient = StravaOAuthClient.GetInstance();
-            _stravaOAuthClient.Completed += OnStravaDataReceived;
 
             StravaCommand = new DelegateCommand(TapStrava);
             AppleHealthCommand = new DelegateCommand(ConnectAppleHealth);

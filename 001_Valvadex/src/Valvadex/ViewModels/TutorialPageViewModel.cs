@@ -137,7 +137,6 @@ namespace Valvadex.ViewModels
             _bleAdapter = bleAdapter;
             _healthKitPermissionService = healthKitPermissionService;
             _stravaOAuthClient = StravaOAuthClient.GetInstance();
-            _stravaOAuthClient.Completed += OnStravaDataReceived;
             _settingsService = settingsService;
             
             State = (int) TutorialState.Paring;
@@ -237,6 +236,8 @@ namespace Valvadex.ViewModels
 
             bool connect = await _pageDialogService.DisplayAlertAsync(TextResource.Common_DialogConnectStravaTitle, TextResource.Common_DialogConnectStravaContent, TextResource.Common_DialogConnect, TextResource.Common_Cancel);
             if (connect) {
+                _stravaOAuthClient.Completed -= OnStravaDataReceived;
+                _stravaOAuthClient.Completed += OnStravaDataReceived;
                 await _stravaOAuthClient.AuthorizeWithBrowser();
             }
         }
