@@ -229,6 +229,8 @@ namespace Valvadex.ViewModels
                         
                         await _stravaOAuthClient.Deauthorizate(accessToken);
                         realm.Write(() => realm.RemoveAll<UserStrava>());
+                        ConnectedStrava = false;
+                        ConnectStrava = true;
                     }
                     return;
                 }
