@@ -12,7 +12,7 @@ namespace Valvadex.Services.OAuth.Client
 {
     public class StravaOAuthClient : IOAuthenticator
     {
-        private static readonly string Host = Environment.GetEnvironmentVariable("VALVADEX_STRAVA_HOST") ?? "https://www.strava.com";
+        private static string Host => Environment.GetEnvironmentVariable("VALVADEX_STRAVA_HOST") ?? "https://www.strava.com";
         private const string ClientId = "STRAVA_CLIENT_ID";
         private const string ClientSecret = "STRAVA_CLIENT_SECRET";
         private const string RedirectUri = "runspect://oauth.example/oauth2/strava";
