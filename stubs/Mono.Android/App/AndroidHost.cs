@@ -140,9 +140,16 @@ namespace Android.App
             return type != null;
         }
 
-        // Forgets every activity, service, system service and the Application, as a fresh process would.
+        // Ends the running services and the Application (OnDestroy, OnTerminate, as in an emulated process) and forgets
+        // every activity, service and system service, as a fresh process would.
         public static void Reset()
         {
+            foreach (var service in RunningServices)
+            {
+                service.OnDestroy();
+            }
+
+            _application?.OnTerminate();
             lock (_activities)
             {
                 _activities.Clear();
