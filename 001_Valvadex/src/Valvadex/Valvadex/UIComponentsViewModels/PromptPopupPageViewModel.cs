@@ -109,7 +109,7 @@ namespace Valvadex.UIComponentsViewModels
                             else {
                                 record.UpdatedTime = DateTime.UtcNow.ToPosixMill();
                             }
-                            record.Title = Text;
+                            record.Title = record.Uploaded.Value ? RunningTitle : Text;
                             transaction.Commit();
                         }
                         catch (ApiException e)
