@@ -305,12 +305,7 @@ namespace Xamarin.Forms
             }
             if (_leafOwner == null)
             {
-                var source = ResolveSource();
-                TryEvaluate(source, Mode == BindingMode.TwoWay, out _);
-                if (_leafOwner == null)
-                {
-                    return;
-                }
+                return; // only to the source the binding was last applied to (a new context reaches it when its turn comes)
             }
             var memberType = GetMemberType(_leafOwner, _leafPart);
             if (memberType == null)
