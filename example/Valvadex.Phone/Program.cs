@@ -38,9 +38,24 @@ namespace Valvadex.Phone
             Settle(TimeSpan.FromSeconds(3));
             Console.WriteLine(Show());
 
-            string line;
-            while ((line = Console.ReadLine()) != null)
+            // the app goes on while the user reads the screen: the main queue runs until the next command comes in
+            var commands = new System.Collections.Concurrent.BlockingCollection<string>();
+            new Thread(() =>
             {
+                string read;
+                while ((read = Console.ReadLine()) != null)
+                {
+                    commands.Add(read);
+                }
+                commands.CompleteAdding();
+            }) { IsBackground = true }.Start();
+            while (!commands.IsCompleted)
+            {
+                if (!commands.TryTake(out var line, 20))
+                {
+                    MainQueue.Pump();
+                    continue;
+                }
                 var parts = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
                 if (parts.Length == 0)
                 {
