@@ -1,23 +1,17 @@
 using System;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Android.App;
 using BranoLia;
 using BranoLia.Bean.Request;
-using Prism;
-using Prism.Navigation;
 using Realms;
 using Valvadex.Services.Database;
-using Valvadex.Services.Preferences;
 using Valvadex.ViewModels;
 using Valvadex.Views;
 using Xunit;
-using StartPage = Valvadex.Views.Soul.StartPage;
 
 namespace Valvadex.Tests
 {
@@ -54,13 +48,13 @@ namespace Valvadex.Tests
         {
             using var phone = StartPhone();
             SignUp(phone);
-            Navigate(phone, "/RootNavigationPage/RootTabbedPage/AccountPage");
+            var account = phone.Open<AccountPageViewModel>("/RootNavigationPage/RootTabbedPage/AccountPage");
             var console = Console.Out;
             var mails = new StringWriter();
             Console.SetOut(mails);
             try
             {
-                ((AccountPageViewModel)phone.CurrentPage.BindingContext).EmailVerificationCommand.Execute();
+                account.EmailVerificationCommand.Execute();
                 Assert.True(phone.RunUntil(() => mails.ToString().Contains("/v1/verification/")));
             }
             finally
@@ -109,8 +103,7 @@ namespace Valvadex.Tests
         // A fresh install in Sweden on StartPage, the backend being the replacement server.
         private Phone StartPhone()
         {
-            var phone = new Phone(() => PreferencesHelper.RegionInfo = new RegionInfo("SE"));
-            Assert.True(phone.RunUntil(() => phone.CurrentPage is StartPage));
+            var phone = Phone.OnStartPage("SE");
             HttpConfig.DefaultConfig.AuthHost = _server.Url;
             return phone;
         }
@@ -127,15 +120,6 @@ namespace Valvadex.Tests
             account.SignUpCommand.Execute();
             Assert.True(phone.RunUntil(() => phone.CurrentPage is SignUpProfilePage));
             return account.Email;
-        }
-
-        private static void Navigate(Phone phone, string uri)
-        {
-            var navigation = (INavigationService)typeof(PrismApplicationBase)
-                .GetProperty("NavigationService", BindingFlags.Instance | BindingFlags.NonPublic)
-                .GetValue(PrismApplicationBase.Current);
-            var navigated = navigation.NavigateAsync(uri);
-            Assert.True(phone.RunUntil(() => navigated.IsCompleted) && navigated.Result.Success);
         }
     }
 }

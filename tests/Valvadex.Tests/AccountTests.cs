@@ -19,18 +19,10 @@ namespace Valvadex.Tests
             _server = server;
         }
 
-        private async Task<(HttpManager Http, string Email)> SignUp(string password = "secret-1")
-        {
-            var email = Guid.NewGuid().ToString("N") + "@mail.example";
-            var http = _server.NewHttpManager();
-            await http.SignUp(new BeanUserInsert { Id = email, Password = password, FirstName = "Ada", LastName = "Runner", Type = AuthType.EMAIL, Country = "KR" });
-            return (http, email);
-        }
-
         [Fact]
         public async Task SignUpWithEmailThenSignIn()
         {
-            var (_, email) = await SignUp();
+            var (_, _, email) = await _server.SignUp();
 
             var http = _server.NewHttpManager();
             var access = await http.SignIn(email, "secret-1");
@@ -47,7 +39,7 @@ namespace Valvadex.Tests
         [Fact]
         public async Task SignInWithWrongPasswordIsRefused()
         {
-            var (_, email) = await SignUp();
+            var (_, _, email) = await _server.SignUp();
 
             var e = await Assert.ThrowsAsync<ApiException>(() => _server.NewHttpManager().SignIn(email, "wrong"));
             Assert.Equal(ErrorCode.IncorrectUsernameOrPassword, e.ErrorCode);
@@ -56,7 +48,7 @@ namespace Valvadex.Tests
         [Fact]
         public async Task TokenCheckAcceptsAnIssuedToken()
         {
-            var (http, _) = await SignUp();
+            var (_, http, _) = await _server.SignUp();
 
             Assert.True(await http.CheckToken());
         }
@@ -64,7 +56,7 @@ namespace Valvadex.Tests
         [Fact]
         public async Task PasswordChangeWithWrongOldPasswordIsRefused()
         {
-            var (http, email) = await SignUp();
+            var (_, http, email) = await _server.SignUp();
 
             var e = await Assert.ThrowsAsync<ApiException>(() => http.UpdateUser(new BeanUserPasswordUpdate { Password = "wrong", NewPassword = "secret-2", AuthType = AuthType.EMAIL }));
             Assert.Equal(ErrorCode.EC_1001_AUTHENTICATION_FAILED, e.ErrorCode);
@@ -74,7 +66,7 @@ namespace Valvadex.Tests
         [Fact]
         public async Task SignUpWithATakenEmailIsRefused()
         {
-            var (_, email) = await SignUp();
+            var (_, _, email) = await _server.SignUp();
 
             var e = await Assert.ThrowsAsync<ApiException>(() => _server.NewHttpManager().SignUp(new BeanUserInsert { Id = email, Password = "other-1", Type = AuthType.EMAIL }));
             Assert.Equal(ErrorCode.AlreadyExistsIDError, e.ErrorCode);
@@ -83,9 +75,9 @@ namespace Valvadex.Tests
         [Fact]
         public async Task TokenCheckRefusesAnAlteredTokenAndForgetsIt()
         {
-            var config = new HttpConfig { AuthHost = _server.Url, Language = new System.Globalization.CultureInfo("en-US") };
+            var config = _server.NewConfig();
             var http = new HttpManager(config);
-            await http.SignUp(new BeanUserInsert { Id = Guid.NewGuid().ToString("N") + "@mail.example", Password = "secret-1", Type = AuthType.EMAIL });
+            await _server.SignUp(http);
             config.Token += "x";
 
             await Assert.ThrowsAsync<ApiException>(() => http.CheckToken());

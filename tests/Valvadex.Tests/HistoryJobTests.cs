@@ -5,9 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using BranoLia;
-using BranoLia.Bean.Request;
 using BranoLia.Bean.Response;
-using BranoLia.Support;
 using Realms;
 using Valvadex.Core.Models.Domains;
 using Valvadex.Services.Preferences;
@@ -34,7 +32,7 @@ namespace Valvadex.Tests
         [Fact]
         public async Task RunUploadedByOneInstallIsDownloadedByASecondAndListed()
         {
-            var (access, _) = await SignUp();
+            var (access, _, _) = await _server.SignUp();
             using (var a = SignedIn(access))
             {
                 // a finished run saved on install A is uploaded by the tabs' synchronizer
@@ -43,7 +41,7 @@ namespace Valvadex.Tests
             }
 
             using var b = SignedIn(access);
-            var list = Descendants(Tab<HistoryTabPage>()).OfType<ListView>().Single();
+            var list = Phone.Descendants(Tab<HistoryTabPage>()).OfType<ListView>().Single();
 
             Assert.True(b.RunUntil(() => Rows(list).Any(row => row.RunningTitle == "Harbour loop")));
         }
@@ -51,36 +49,35 @@ namespace Valvadex.Tests
         [Fact]
         public async Task RenameAndDeleteReachTheServer()
         {
-            var (access, http) = await SignUp();
+            var (access, http, _) = await _server.SignUp();
             using var phone = SignedIn(access);
             SaveRun("Harbour loop");
             Assert.True(phone.RunUntil(() => Run()?.Uploaded == true), "not uploaded");
             var runUuid = new Guid(Run().UuidBytes).ToString();
-            var list = Descendants(Tab<HistoryTabPage>()).OfType<ListView>().Single();
+            var list = Phone.Descendants(Tab<HistoryTabPage>()).OfType<ListView>().Single();
             Assert.True(phone.RunUntil(() => Rows(list).Any()));
             ((HistoryTabPageViewModel)list.BindingContext).NavigateToRunningDetailInfoPageCommand.Execute(Rows(list).Single());
-            var detail = Opened<RunningDetailInfoPageViewModel>(phone);
+            var detail = phone.Shown<RunningDetailInfoPageViewModel>();
 
             detail.EditCommand.Execute();
             Answer(phone, "actionsheet", TextResource.Common_EditTitle);
-            Assert.True(phone.RunUntil(() => phone.CurrentPage?.BindingContext is PromptPopupPageViewModel));
-            var prompt = (PromptPopupPageViewModel)phone.CurrentPage.BindingContext;
+            var prompt = phone.Shown<PromptPopupPageViewModel>();
             prompt.Text = new string('x', 70);
             prompt.SaveCommand.Execute();
             Assert.True(phone.RunUntil(() => Run().Title == new string('x', 64)));
-            Assert.Equal(new string('x', 64), Done(phone, http.GetRunningRecord(runUuid)).Title);
+            Assert.Equal(new string('x', 64), phone.Done(http.GetRunningRecord(runUuid)).Title);
 
             detail.EditCommand.Execute();
             Answer(phone, "actionsheet", TextResource.Common_Delete);
             Answer(phone, "alert", TextResource.Common_Delete);
             Assert.True(phone.RunUntil(() => Run() == null));
-            Assert.Throws<ApiException>(() => Done(phone, http.GetRunningRecord(runUuid)));
+            Assert.Throws<ApiException>(() => phone.Done(http.GetRunningRecord(runUuid)));
         }
 
         [Fact]
         public async Task PostedNoticeOpensOnArrivalAndShowsOnTheNoticeList()
         {
-            var (access, _) = await SignUp();
+            var (access, _, _) = await _server.SignUp();
             var file = Path.GetTempFileName();
             File.WriteAllText(file, "[{\"id\": \"0000-20240601-0000001\", \"title\": \"Maintenance\", \"content\": \"<p>Down at two</p>\", \"createdAt\": 1717200000000, \"type\": 0, \"appCode\": \"Vgd\", \"platformCode\": \"Android\"}]");
             Environment.SetEnvironmentVariable("VALVADEX_NOTICES", file);
@@ -92,7 +89,7 @@ namespace Valvadex.Tests
                 ((NoticePageViewModel)phone.CurrentPage.BindingContext).NavigateToBackCommand.Execute();
                 Assert.True(phone.RunUntil(() => phone.CurrentPage is RunTabPage));
                 ((SettingTabPageViewModel)Tab<SettingTabPage>().BindingContext).NoticeCommand.Execute();
-                var list = Opened<NoticeListPageViewModel>(phone);
+                var list = phone.Shown<NoticeListPageViewModel>();
                 Assert.Equal("0000-20240601-0000001", list.NoticeList.Single().Id);
             }
             finally
@@ -100,13 +97,6 @@ namespace Valvadex.Tests
                 Environment.SetEnvironmentVariable("VALVADEX_NOTICES", null);
                 File.Delete(file);
             }
-        }
-
-        private async Task<(BeanAccessInfo Access, HttpManager Http)> SignUp()
-        {
-            var http = _server.NewHttpManager();
-            var access = await http.SignUp(new BeanUserInsert { Id = Guid.NewGuid().ToString("N") + "@mail.example", Password = "secret-1", FirstName = "Ada", Type = AuthType.EMAIL, Country = "KR" });
-            return (access, http);
         }
 
         // An install signed in to the account, as sign-in leaves the preferences; it arrives at the tabs.
@@ -152,28 +142,10 @@ namespace Valvadex.Tests
             return list.TemplatedItems.Select(cell => cell.BindingContext).OfType<HistoryListItemCardViewModel>().ToList();
         }
 
-        private static T Opened<T>(Phone phone)
-        {
-            Assert.True(phone.RunUntil(() => phone.CurrentPage?.BindingContext is T), typeof(T).Name + " not opened");
-            return (T)phone.CurrentPage.BindingContext;
-        }
-
-        // A server call made while the phone runs: its answer comes back on the main queue.
-        private static T Done<T>(Phone phone, Task<T> call)
-        {
-            Assert.True(phone.RunUntil(() => call.IsCompleted));
-            return call.GetAwaiter().GetResult();
-        }
-
         private static void Answer(Phone phone, string kind, string button)
         {
             Assert.True(phone.RunUntil(() => Dialogs.Open.Any(d => d.Kind == kind)), "no " + kind);
             Dialogs.Open.Last(d => d.Kind == kind).Answer(button);
-        }
-
-        private static IEnumerable<Element> Descendants(Element element)
-        {
-            return element.LogicalChildren.SelectMany(child => new[] { child }.Concat(Descendants(child)));
         }
     }
 }

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
-using System.Threading.Tasks;
-using Prism;
 using Prism.Navigation;
 using Realms;
 using Valvadex.Core.Models.Domains;
@@ -53,11 +50,8 @@ namespace Valvadex.Tests
 
         private static void OpenPages(Func<IEnumerable<string>, IEnumerable<string>> choose, List<string> failures)
         {
-            using var phone = new Phone(() => PreferencesHelper.RegionInfo = new RegionInfo("KR"));
-            Assert.True(phone.RunUntil(() => phone.CurrentPage is StartPage));
-            var navigation = (INavigationService)typeof(PrismApplicationBase)
-                .GetProperty("NavigationService", BindingFlags.Instance | BindingFlags.NonPublic)
-                .GetValue(PrismApplicationBase.Current);
+            using var phone = Phone.OnStartPage("KR");
+            var navigation = phone.Navigation;
 
             var parameters = new NavigationParameters { { "RunningRecordIndex", 1L }, { "UnitType", MetricChartTypeEnum.Cadence } };
 

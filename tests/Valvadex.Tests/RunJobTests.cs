@@ -1,11 +1,7 @@
 using System;
-using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using BiomechEngine;
-using Prism;
-using Prism.Navigation;
 using Realms;
 using Valvadex.Core.Models.Domains;
 using Valvadex.Models.Beans;
@@ -13,7 +9,6 @@ using Valvadex.Services.Monitor.Enum;
 using Valvadex.Services.Preferences;
 using Valvadex.ViewModels;
 using Xunit;
-using StartPage = Valvadex.Views.Soul.StartPage;
 using TextToSpeech = Android.Speech.Tts.TextToSpeech;
 
 namespace Valvadex.Tests
@@ -39,7 +34,7 @@ namespace Valvadex.Tests
         public void BadFormSpeaksTheAlertsTheVoiceCoachLeavesOn()
         {
             using var phone = PhoneWithSensor("run 60 cadence=160 vo=0.08 head=-35", outdoor: false);
-            var coach = Open<FeedbackSensitivitySettingPageViewModel>(phone, "FeedbackSensitivitySettingPage");
+            var coach = phone.Open<FeedbackSensitivitySettingPageViewModel>("/RootNavigationPage/StartPage/FeedbackSensitivitySettingPage");
             coach.HeadAngleAlertEnabled = false;
             coach.SelectedCadenceIndex = 4; // >170
             var spoken = TextToSpeech.SpokenTexts.Count;
@@ -84,7 +79,7 @@ namespace Valvadex.Tests
         {
             using var phone = PhoneWithSensor("stand 1", outdoor: false);
             var spoken = TextToSpeech.SpokenTexts.Count;
-            Open<TtsTestPageViewModel>(phone, "TtsTestPage").TestTtsCommand.Execute();
+            phone.Open<TtsTestPageViewModel>("/RootNavigationPage/StartPage/TtsTestPage").TestTtsCommand.Execute();
 
             Assert.True(phone.RunUntil(() => TextToSpeech.SpokenTexts.Skip(spoken).Any(t => t == "Good form" || t == "Your running form looks good")));
         }
@@ -92,30 +87,15 @@ namespace Valvadex.Tests
         // A fresh install with a calibrated sensor registered, as the scan and the calibration leave it.
         private static Phone PhoneWithSensor(string scenario, bool outdoor)
         {
-            var file = Path.GetTempFileName();
-            File.WriteAllText(file, "stand 4 head=-5\n" + scenario);
-            Environment.SetEnvironmentVariable("VALVADEX_SENSOR", file);
-            try
-            {
-                var phone = new Phone(() => { PreferencesHelper.RegionInfo = new RegionInfo("KR"); PreferencesHelper.IsOutdoor = outdoor; });
-                Sensor.InRange.Interval = TimeSpan.FromMilliseconds(50);
-                Assert.True(phone.RunUntil(() => phone.CurrentPage is StartPage));
-                using var realm = Realm.GetInstance();
-                realm.Write(() => realm.Add(new Preference { DeviceGuid = Sensor.InRange.DeviceId.ToString(), DeviceName = Sensor.InRange.DeviceName,
-                    DeviceAddress = "C0:FF:EE:00:00:01", ModelNo = 100, FirmwareVersion = 'C', HeadAngleAdjustment = -5f }, true));
-                return phone;
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("VALVADEX_SENSOR", null);
-                File.Delete(file);
-            }
+            var phone = Phone.OnStartPage("KR", () => { PreferencesHelper.IsOutdoor = outdoor; Sensor.InRange.Interval = TimeSpan.FromMilliseconds(50); }, "stand 4 head=-5\n" + scenario);
+            phone.RegisterSensor('C', -5f);
+            return phone;
         }
 
         // The Run tab's Start run, then the running page's once the sensor (and GPS) are ready.
         private static DuringRunningPageViewModel StartRun(Phone phone)
         {
-            Open<RunTabPageViewModel>(phone, "RunTabPage").StartRunCommand.Execute();
+            phone.Open<RunTabPageViewModel>("/RootNavigationPage/StartPage/RunTabPage").StartRunCommand.Execute();
             Assert.True(phone.RunUntil(() => phone.CurrentPage?.BindingContext is DuringRunningPageViewModel ready && ready.MainButtonEnabled));
             var run = (DuringRunningPageViewModel)phone.CurrentPage.BindingContext;
             run.MainActionCommand.Execute();
@@ -129,8 +109,7 @@ namespace Valvadex.Tests
             run.PauseCommand.Execute();
             Assert.True(phone.RunUntil(() => run.MonitorState == RunningMonitorState.Paused));
             run.SecondaryActionCommand.Execute();
-            Assert.True(phone.RunUntil(() => phone.CurrentPage?.BindingContext is SaveRunningPageViewModel));
-            ((SaveRunningPageViewModel)phone.CurrentPage.BindingContext).SaveCommand.Execute();
+            phone.Shown<SaveRunningPageViewModel>().SaveCommand.Execute();
             using var realm = Realm.GetInstance();
             Assert.True(phone.RunUntil(() => realm.All<RunningRecord>().Any() && !realm.All<TempRunningRecord>().Any()));
             return realm.All<RunningRecord>().Single();
@@ -147,16 +126,6 @@ namespace Valvadex.Tests
         {
             using var realm = Realm.GetInstance();
             return realm.All<TempRunningMetric>().OrderBy(m => m.Index).Select(m => m.State).ToArray();
-        }
-
-        private static T Open<T>(Phone phone, string page)
-        {
-            var navigation = (INavigationService)typeof(PrismApplicationBase)
-                .GetProperty("NavigationService", BindingFlags.Instance | BindingFlags.NonPublic)
-                .GetValue(PrismApplicationBase.Current);
-            var navigated = navigation.NavigateAsync("/RootNavigationPage/StartPage/" + page);
-            Assert.True(phone.RunUntil(() => navigated.IsCompleted && phone.CurrentPage?.BindingContext is T));
-            return (T)phone.CurrentPage.BindingContext;
         }
     }
 }

@@ -1,17 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
-using System.Reflection;
-using Prism;
-using Prism.Navigation;
 using Realms;
 using Valvadex.Core.Models.Domains;
-using Valvadex.Services.Preferences;
+using Valvadex.ViewModels;
 using Valvadex.Views;
 using Xamarin.Forms;
 using Xunit;
-using StartPage = Valvadex.Views.Soul.StartPage;
 
 namespace Valvadex.Tests
 {
@@ -21,8 +16,7 @@ namespace Valvadex.Tests
         [Fact]
         public void HistoryOpensWithRunsOfTwoMonthsAndListsThem()
         {
-            using var phone = new Phone(() => PreferencesHelper.RegionInfo = new RegionInfo("KR"));
-            Assert.True(phone.RunUntil(() => phone.CurrentPage is StartPage));
+            using var phone = Phone.OnStartPage("KR");
             SaveRun(1, "March run", new DateTime(2024, 3, 15, 12, 0, 0, DateTimeKind.Utc));
             SaveRun(2, "May run", new DateTime(2024, 5, 15, 12, 0, 0, DateTimeKind.Utc));
 
@@ -37,8 +31,7 @@ namespace Valvadex.Tests
         [Fact]
         public void HistoryShowsARunSavedWhileItIsOpen()
         {
-            using var phone = new Phone(() => PreferencesHelper.RegionInfo = new RegionInfo("KR"));
-            Assert.True(phone.RunUntil(() => phone.CurrentPage is StartPage));
+            using var phone = Phone.OnStartPage("KR");
             var list = OpenHistory(phone);
 
             // the month's group is added first, the row into it afterwards
@@ -59,23 +52,14 @@ namespace Valvadex.Tests
 
         private static ListView OpenHistory(Phone phone)
         {
-            var navigation = (INavigationService)typeof(PrismApplicationBase)
-                .GetProperty("NavigationService", BindingFlags.Instance | BindingFlags.NonPublic)
-                .GetValue(PrismApplicationBase.Current);
-            var navigated = navigation.NavigateAsync("/RootNavigationPage/StartPage/" + nameof(HistoryTabPage));
-            Assert.True(phone.RunUntil(() => navigated.IsCompleted) && navigated.Result.Success, navigated.IsCompleted ? navigated.Result.Exception?.ToString() : "timed out");
-            return Descendants(Assert.IsType<HistoryTabPage>(phone.CurrentPage)).OfType<ListView>().Single();
+            phone.Open<HistoryTabPageViewModel>("/RootNavigationPage/StartPage/" + nameof(HistoryTabPage));
+            return Phone.Descendants(Assert.IsType<HistoryTabPage>(phone.CurrentPage)).OfType<ListView>().Single();
         }
 
         // the text each row of the list shows
         private static List<string> Rows(ListView list)
         {
-            return list.TemplatedItems.Select(cell => string.Join(" ", Descendants(cell).OfType<Label>().Select(label => label.Text))).ToList();
-        }
-
-        private static IEnumerable<Element> Descendants(Element element)
-        {
-            return element.LogicalChildren.SelectMany(child => new[] { child }.Concat(Descendants(child)));
+            return list.TemplatedItems.Select(cell => string.Join(" ", Phone.Descendants(cell).OfType<Label>().Select(label => label.Text))).ToList();
         }
     }
 }

@@ -1,25 +1,16 @@
 using System;
-using System.Globalization;
 using System.Linq;
 using System.Net.Http;
-using System.Reflection;
-using System.Threading.Tasks;
 using Android.App;
 using BranoLia;
-using BranoLia.Bean.Request;
-using BranoLia.Support;
-using Prism;
-using Prism.Navigation;
 using Realms;
 using Valvadex.Core.Models.Domains;
 using Valvadex.Services.Database;
-using Valvadex.Services.Preferences;
 using Valvadex.TextResources;
 using Valvadex.ViewModels;
 using Xamarin.Essentials;
 using Xamarin.Forms.Internals;
 using Xunit;
-using StartPage = Valvadex.Views.Soul.StartPage;
 
 namespace Valvadex.Tests
 {
@@ -34,19 +25,14 @@ namespace Valvadex.Tests
         }
 
         [Fact]
-        public async Task ConnectingStoresTheTokensAndASyncedRunGetsItsStravaLink()
+        public void ConnectingStoresTheTokensAndASyncedRunGetsItsStravaLink()
         {
             Environment.SetEnvironmentVariable("VALVADEX_STRAVA_HOST", _server.Url);
             try
             {
-                using var phone = new Phone(() => PreferencesHelper.RegionInfo = new RegionInfo("SE"));
-                Assert.True(phone.RunUntil(() => phone.CurrentPage is StartPage));
-                // signed up, as SignUpAccountPage leaves the SDK's configuration
-                HttpConfig.DefaultConfig.AuthHost = _server.Url;
-                var signedUp = new HttpManager().SignUp(new BeanUserInsert { Id = Guid.NewGuid().ToString("N") + "@mail.example", Password = "secret-1", Type = AuthType.EMAIL });
-                Assert.True(phone.RunUntil(() => signedUp.IsCompleted));
-                await signedUp;
-                var services = Open<ConnectedServicesPageViewModel>(phone, "/RootNavigationPage/RootTabbedPage/ConnectedServicesPage");
+                using var phone = Phone.OnStartPage("SE");
+                _server.SignUp(phone);
+                var services = phone.Open<ConnectedServicesPageViewModel>("/RootNavigationPage/RootTabbedPage/ConnectedServicesPage");
 
                 services.StravaCommand.Execute();
                 Assert.True(phone.RunUntil(() => Dialogs.Open.Any(d => d.Title == TextResource.Common_DialogConnectStravaTitle)));
@@ -54,8 +40,7 @@ namespace Valvadex.Tests
                 Assert.True(phone.RunUntil(() => HostRecord.Opened.Any(o => o.StartsWith("browser "))));
                 // the athlete approves; Strava redirects the browser back to the app
                 var authorize = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }).GetAsync(HostRecord.Opened.Last(o => o.StartsWith("browser ")).Substring(8));
-                Assert.True(phone.RunUntil(() => authorize.IsCompleted));
-                Assert.True(AndroidHost.OpenUri(typeof(Valvadex.Droid.SplashScreenActivity).Assembly, (await authorize).Headers.Location.ToString()));
+                Assert.True(AndroidHost.OpenUri(typeof(Valvadex.Droid.SplashScreenActivity).Assembly, phone.Done(authorize).Headers.Location.ToString()));
 
                 Assert.True(phone.RunUntil(() => services.StravaConnection == TextResource.ConnectedServicesPage_LabelConnected));
                 var strava = Realm.GetInstance().GetUserStrava();
@@ -72,24 +57,13 @@ namespace Valvadex.Tests
                     }));
                 }
                 Assert.True(phone.RunUntil(() => Realm.GetInstance().Find<RunningRecord>(1L)?.LinkedStrava != null, 20));
-                var onServer = new HttpManager().GetRunningRecord(uuid.ToString(), default);
-                Assert.True(phone.RunUntil(() => onServer.IsCompleted));
-                Assert.Equal(Realm.GetInstance().Find<RunningRecord>(1L).LinkedStrava.ActivityId, (await onServer).StravaActivityId);
+                var onServer = phone.Done(new HttpManager().GetRunningRecord(uuid.ToString(), default));
+                Assert.Equal(Realm.GetInstance().Find<RunningRecord>(1L).LinkedStrava.ActivityId, onServer.StravaActivityId);
             }
             finally
             {
                 Environment.SetEnvironmentVariable("VALVADEX_STRAVA_HOST", null);
             }
-        }
-
-        private static T Open<T>(Phone phone, string path)
-        {
-            var navigation = (INavigationService)typeof(PrismApplicationBase)
-                .GetProperty("NavigationService", BindingFlags.Instance | BindingFlags.NonPublic)
-                .GetValue(PrismApplicationBase.Current);
-            var navigated = navigation.NavigateAsync(path);
-            Assert.True(phone.RunUntil(() => navigated.IsCompleted) && navigated.Result.Success, navigated.IsCompleted ? navigated.Result.Exception?.ToString() : "timed out");
-            return Assert.IsType<T>(phone.CurrentPage.BindingContext);
         }
     }
 }
