@@ -29,6 +29,12 @@ namespace Valvadex.Views {
             deleteToolbarItem.Text = Translate("Common_Delete");
             ToolbarItems.Add(deleteToolbarItem);
 
+            var closeToolbarItem = new BindableToolbarItem();
+            closeToolbarItem.SetBinding(MenuItem.CommandProperty, "CloseModalCommand");
+            closeToolbarItem.SetBinding(BindableToolbarItem.IsVisibleProperty, "IsCloseMenuVisible");
+            closeToolbarItem.Text = Translate("Common_DialogClose");
+            ToolbarItems.Add(closeToolbarItem);
+
             var rootLayout = new StackLayout {
                 Margin = new Thickness(0),
                 Padding = new Thickness(0),

@@ -102,6 +102,20 @@ namespace Valvadex.ViewModels
         }
 
         /// <summary>
+        /// 閉じるメニューの表示状態
+        /// </summary>
+        private bool _isCloseMenuVisible;
+
+        /// <summary>
+        /// 閉じるメニューの表示状態を取得、または設定します。
+        /// </summary>
+        public bool IsCloseMenuVisible
+        {
+            get => _isCloseMenuVisible;
+            set => SetProperty(ref _isCloseMenuVisible, value);
+        }
+
+        /// <summary>
         /// ナビゲーションサービス
         /// </summary>
         private readonly INavigationService _navigationService;
@@ -146,6 +160,11 @@ namespace Valvadex.ViewModels
         /// </summary>
         public DelegateCommand OpenTtsTestPageCommand { get; }
 
+        /// <summary>
+        /// モーダルを閉じるコマンド
+        /// </summary>
+        public DelegateCommand CloseModalCommand { get; }
+
         #region Constructor of MyDevicePageViewModel
 
         /// <summary>
@@ -165,6 +184,7 @@ namespace Valvadex.ViewModels
             OpenCalibrationPageCommand = new DelegateCommand(OpenCalibrationPage);
             OpenLedSettingPageCommand = new DelegateCommand(OpenLedSettingPage);
             OpenTtsTestPageCommand = new DelegateCommand(OpenTtsTestPage);
+            CloseModalCommand = new DelegateCommand(CloseModal);
         }
 
         #endregion
@@ -402,6 +422,19 @@ namespace Valvadex.ViewModels
             }
         }
 
+        /// <summary>
+        /// モーダルを閉じます。
+        /// </summary>
+        private async void CloseModal()
+        {
+            if (_isBlocking)
+                return;
+
+            _isBlocking = true;
+            await _navigationService.GoBackAsync(null, true);
+            _isBlocking = false;
+        }
+
         #region Interface INavigationAware
 
         public void OnNavigatedFrom(INavigationParameters parameters)
@@ -441,6 +474,11 @@ namespace Valvadex.ViewModels
 
         public void OnNavigatedTo(INavigationParameters parameters)
         {
+            if (parameters.GetNavigationMode() == NavigationMode.New)
+            {
+                IsCloseMenuVisible = (parameters["IsCloseMenuVisible"] as bool?) ?? false;
+            }
+
             _isBlocking = false;
         }
 
