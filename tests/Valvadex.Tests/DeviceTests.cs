@@ -8,6 +8,7 @@ using Valvadex.Services.Ble;
 using Valvadex.TextResources;
 using Valvadex.ViewModels;
 using Valvadex.ViewModels.Popups;
+using Valvadex.ViewModels.Tutorial;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xunit;
@@ -101,6 +102,20 @@ namespace Valvadex.Tests
 
             var again = phone.Open<LedSettingPageViewModel>("/RootNavigationPage/StartPage/LedSettingPage");
             Assert.True(phone.RunUntil(() => again != led && again.SelectedLedModeString == TextResource.LedSettingPage_LabelModeTypeOnRunning));
+        }
+
+        [Fact]
+        public void TutorialGoesOnOnceMyDeviceOpenedByItIsClosed()
+        {
+            using var phone = PhoneWithSensor("firmware B");
+            phone.Open<TutorialRegisterBiomechEnginePageViewModel>("/RootNavigationPage/StartPage/TutorialRegisterBiomechEnginePage").ContinueCommand.Execute();
+            phone.Shown<MyDevicePageViewModel>();
+            phone.RegisterSensor('B');
+
+            // the tutorial opens My device modally, with a Close item
+            phone.CurrentPage.ToolbarItems.Single(item => item.Text == TextResource.Common_DialogClose).Activate();
+
+            phone.Shown<TutorialEndTutorialPageViewModel>();
         }
 
         private static Phone PhoneWithSensor(string scenario)
