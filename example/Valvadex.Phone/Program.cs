@@ -248,7 +248,7 @@ namespace Valvadex.Phone
                     {
                         var labels = new List<string>();
                         Describe(cell.View, labels, "");
-                        text.Add(indent + "- " + string.Join(" · ", labels));
+                        text.Add(indent + (list.IsGroupHeader(cell) ? "# " : "- ") + string.Join(" · ", labels));
                     }
                     return;
             }
@@ -317,7 +317,7 @@ namespace Valvadex.Phone
             }
             foreach (var list in All<ListView>(page))
             {
-                var cell = list.TemplatedItems.OfType<ViewCell>().FirstOrDefault(c => Texts(c.View).Any(t => Same(t, text)));
+                var cell = list.TemplatedItems.OfType<ViewCell>().FirstOrDefault(c => !list.IsGroupHeader(c) && Texts(c.View).Any(t => Same(t, text)));
                 if (cell != null)
                 {
                     list.NotifyItemTapped(cell.BindingContext);

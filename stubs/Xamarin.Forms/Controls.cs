@@ -1043,6 +1043,11 @@ namespace Xamarin.Forms
             return source.Cast<object>();
         }
 
+        protected virtual DataTemplate TemplateFor(object item)
+        {
+            return ItemTemplate;
+        }
+
         protected void RebuildItems()
         {
             var old = _templatedItems.ToDictionary(v => v, v => v.BindingContext);
@@ -1070,7 +1075,7 @@ namespace Xamarin.Forms
             {
                 if (item == null || !reuse.TryGetValue(item, out var visual))
                 {
-                    var template = ItemTemplate?.Select(item, this);
+                    var template = TemplateFor(item)?.Select(item, this);
                     visual = template?.CreateContent() as TVisual ?? CreateDefault(item);
                     visual.BindingContext = item;
                 }
@@ -1094,6 +1099,8 @@ namespace Xamarin.Forms
         public static readonly BindableProperty SelectionModeProperty = BindableProperty.Create(nameof(SelectionMode), typeof(ListViewSelectionMode), typeof(ListView), ListViewSelectionMode.Single);
         public static readonly BindableProperty IsGroupingEnabledProperty = BindableProperty.Create(nameof(IsGroupingEnabled), typeof(bool), typeof(ListView), false,
             propertyChanged: (b, o, n) => ((ListView)b).RebuildItems());
+        public static readonly BindableProperty GroupHeaderTemplateProperty = BindableProperty.Create(nameof(GroupHeaderTemplate), typeof(DataTemplate), typeof(ListView), null,
+            propertyChanged: (b, o, n) => ((ListView)b).RebuildItems());
         public static readonly BindableProperty HasUnevenRowsProperty = BindableProperty.Create(nameof(HasUnevenRows), typeof(bool), typeof(ListView), false);
         public static readonly BindableProperty RowHeightProperty = BindableProperty.Create(nameof(RowHeight), typeof(int), typeof(ListView), -1);
         public static readonly BindableProperty SeparatorVisibilityProperty = BindableProperty.Create(nameof(SeparatorVisibility), typeof(SeparatorVisibility), typeof(ListView), SeparatorVisibility.Default);
@@ -1114,7 +1121,7 @@ namespace Xamarin.Forms
                 ((ListView)b).AddContextChild(n as Element);
             });
 
-        private List<INotifyCollectionChanged> _groups = new List<INotifyCollectionChanged>();
+        private List<object> _groups = new List<object>();
 
         public event EventHandler<ItemTappedEventArgs> ItemTapped;
 
@@ -1124,19 +1131,38 @@ namespace Xamarin.Forms
             set { SetValue(IsGroupingEnabledProperty, value); }
         }
 
-        // A grouping list also shows the changes inside each group.
+        public DataTemplate GroupHeaderTemplate
+        {
+            get { return (DataTemplate)GetValue(GroupHeaderTemplateProperty); }
+            set { SetValue(GroupHeaderTemplateProperty, value); }
+        }
+
+        // A grouping list shows each group's header cell (when it has a GroupHeaderTemplate) before the group's rows, and the changes inside each group.
         protected override IEnumerable<object> Items(IEnumerable source)
         {
-            foreach (var group in _groups)
+            foreach (var group in _groups.OfType<INotifyCollectionChanged>())
             {
                 group.CollectionChanged -= OnGroupChanged;
             }
-            _groups = IsGroupingEnabled ? source.OfType<INotifyCollectionChanged>().ToList() : new List<INotifyCollectionChanged>();
-            foreach (var group in _groups)
+            _groups = IsGroupingEnabled ? source.Cast<object>().ToList() : new List<object>();
+            foreach (var group in _groups.OfType<INotifyCollectionChanged>())
             {
                 group.CollectionChanged += OnGroupChanged;
             }
-            return IsGroupingEnabled ? source.Cast<IEnumerable>().SelectMany(group => group.Cast<object>()) : base.Items(source);
+            return IsGroupingEnabled
+                ? _groups.SelectMany(group => (GroupHeaderTemplate != null ? new[] { group } : new object[0]).Concat(((IEnumerable)group).Cast<object>()))
+                : base.Items(source);
+        }
+
+        protected override DataTemplate TemplateFor(object item)
+        {
+            return _groups.Contains(item) ? GroupHeaderTemplate : ItemTemplate;
+        }
+
+        /// <summary>Whether the cell is a group's header, bound to the group.</summary>
+        public bool IsGroupHeader(Cell cell)
+        {
+            return _groups.Contains(cell.BindingContext);
         }
 
         private void OnGroupChanged(object sender, NotifyCollectionChangedEventArgs e)

@@ -528,7 +528,8 @@ namespace Xamarin.Forms.Xaml
             {
                 throw Error(element, $"No parameterless constructor for {type.FullName}");
             }
-            if (instance is ElementTemplate template)
+            // a template selector is an ordinary object whose property elements hold its templates
+            if (instance is ElementTemplate template && !(instance is DataTemplateSelector))
             {
                 SetTemplate(template, element);
                 RegisterName(element, instance);
