@@ -240,14 +240,14 @@ namespace Valvadex.Services.Alert
 			// Symmetry
 			{
 				var configs = PreferencesHelper.SymmetryAlertEnabled ? PreferencesHelper.SymmetryConfig : DisabledAlertConfig;
-				_symmetryChecker.SetThresholdChecker(new ExceptThresholdChecker(configs.LowerValue, configs.UpperValue), new ExceptThresholdChecker(configs.LowerValue * 1.2, configs.UpperValue * 0.8));
+				_symmetryChecker.SetThresholdChecker(new ExceptThresholdChecker(configs.LowerValue, configs.UpperValue), new ExceptThresholdChecker(configs.LowerValue * 0.8, configs.UpperValue * 0.8));
 			}
 
 			// Pace
 			{
 				double lower = PreferencesHelper.SlowestPaceAlertEnabled ? PreferencesHelper.SlowestPaceAlertValue : -100000;
 				double upper = PreferencesHelper.FastestPaceAlertEnabled ? PreferencesHelper.FastestPaceAlertValue : 100000;
-				var offset = Math.Abs((upper - lower) * 0.1);
+				var offset = Math.Abs(((PreferencesHelper.FastestPaceAlertEnabled ? upper : 0) - (PreferencesHelper.SlowestPaceAlertEnabled ? lower : 0)) * 0.1);
 				_paceChecker.SetThresholdChecker(new ExceptThresholdChecker(lower, upper), new ExceptThresholdChecker(lower + offset, upper - offset));
 			}
 		}
