@@ -39,6 +39,7 @@ namespace Valvadex.Services.Database
 
         public readonly Subject<SyncState> StateSubject;
         private CompositeDisposable _disposeWith;
+        private int _syncing;
         public SyncState State
         {
             get => _state;
@@ -72,12 +73,13 @@ namespace Valvadex.Services.Database
 
         public async Task StartSynchronization()
         {
-            if (State == SyncState.Synchronizing) return;
+            if (Interlocked.CompareExchange(ref _syncing, 1, 0) != 0) return;
             State = SyncState.Synchronizing;
             if(!http.IsOnNetwork())
             {
                 State = SyncState.Cancelled;
                 State = SyncState.Idle;
+                Interlocked.Exchange(ref _syncing, 0);
                 return;
             }
 
@@ -132,6 +134,7 @@ namespace Valvadex.Services.Database
             catch (Exception e)
             {
                 HandleException(disposeWith, e);
+                tcs.TrySetResult(false);
             }
 
             var result = await tcs.Task;
@@ -148,6 +151,7 @@ namespace Valvadex.Services.Database
             finally
             {
                 disposeWith?.Dispose();
+                Interlocked.Exchange(ref _syncing, 0);
             }
         }
 
@@ -493,7 +497,7 @@ namespace Valvadex.Services.Database
 
         public async Task StartUpload(CompositeDisposable disposeWith)
         {
-            using (var realm = Realm.GetInstance())
+            var realm = Realm.GetInstance();
             {
                 var toBeUploadedRealm = realm
                     .All<RunningRecord>()
@@ -508,6 +512,7 @@ namespace Valvadex.Services.Database
                         Bean = x.ToBeanDetailedRunningRecord(),
                     })
                     .ToList();
+                realm.Dispose();
 
                 var tcs = new TaskCompletionSource<bool>();
                 var totalCount = toBeUploaded.Count;
@@ -789,20 +794,20 @@ namespace Valvadex.Services.Database
                                 LastSyncedTime = DateTimeOffset.UtcNow.ToPosixMill(),
                             };
                             targetRunningRecord.LinkedStrava = linkedStrava;
+                            transaction.Commit();
                             var updatedTime =
                                 http.AddLinkedStrava(uploadingResult.UUID, linkedStrava.ToBeanLinkedStrava()).Result
                                     .UpdatedTime;
-                            targetRunningRecord.UpdatedTime = updatedTime;
-                            transaction.Commit();
+                            realm2.Write(() => targetRunningRecord.UpdatedTime = updatedTime);
 
                         }
                     }, CancellationToken.None, TaskContinuationOptions.AttachedToParent, TaskScheduler.Default);
 
                     tasks.Add(updatingTask);
                 }
-
-                await Task.WhenAll(tasks);
             }
+
+            await Task.WhenAll(tasks);
         }
     }
 }
