@@ -8,6 +8,7 @@ namespace Valvadex.UIComponents
     {
         public MetricChart()
         {
+            InitializeComponent();
         }
     }
 }
