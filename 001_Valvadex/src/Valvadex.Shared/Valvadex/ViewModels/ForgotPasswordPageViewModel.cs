@@ -138,6 +138,14 @@ namespace Valvadex.ViewModels
 
         private void OnException(Exception e)
         {
+            if (e is System.Net.Http.HttpRequestException)
+            {
+                _pageDialogService.ShowNetworkOffAlert();
+            }
+            else
+            {
+                EmailErrorLabel = e.Message;
+            }
         }
 
     }
