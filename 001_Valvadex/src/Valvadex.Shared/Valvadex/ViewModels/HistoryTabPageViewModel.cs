@@ -96,7 +96,7 @@ namespace Valvadex.ViewModels
 
             _repaintSubject.Throttle(TimeSpan.FromSeconds(0.5)).Subscribe(b =>
             {
-                LoadLocalData();
+                MainThread.BeginInvokeOnMainThread(LoadLocalData);
             });
 
             _synchronizer.StateSubject.Subscribe(state =>
