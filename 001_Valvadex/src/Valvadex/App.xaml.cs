@@ -15,6 +15,7 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Application = Prism.DryIoc.PrismApplication;
 using Valvadex.Services.Preferences;
+using Valvadex.Support.Extensions;
 using Valvadex.Theme;
 using Valvadex.TextResources;
 using Valvadex.Views;
@@ -115,7 +116,7 @@ namespace Valvadex
             {
                 HttpConfig.DefaultConfig.UserUuid = JsonConvert
                     .DeserializeObject<JwtPayload>(
-                        Encoding.UTF8.GetString(Convert.FromBase64String(PreferencesHelper.Token.Split('.')[1])))
+                        Encoding.UTF8.GetString(PreferencesHelper.Token.Split('.')[1].FromBase64Url()))
                     .UUID;
             }
 

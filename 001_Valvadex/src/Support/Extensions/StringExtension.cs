@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 
@@ -18,6 +19,15 @@ namespace Valvadex.Support.Extensions
         public static string GetUnsupportedPasswordChars(this string value)
         {
             return new string((value ?? string.Empty).Where(c => c < '!' || c > '~').Distinct().ToArray());
+        }
+
+        /// <summary>
+        /// base64url (토큰의 payload 처럼 '-', '_' 를 쓰고 '=' 패딩이 없는) 문자열을 바이트로 돌려준다
+        /// </summary>
+        public static byte[] FromBase64Url(this string value)
+        {
+            var base64 = value.Replace('-', '+').Replace('_', '/');
+            return Convert.FromBase64String(base64.PadRight(base64.Length + (4 - base64.Length % 4) % 4, '='));
         }
     }
 }
