@@ -137,7 +137,7 @@ namespace Valvadex.Services.Ble
                     }
                 }
 
-                if (connectionTask.IsCompleted)
+                if (connectionTask.Status == TaskStatus.RanToCompletion)
                 {
                     var connectionRequest = connectionTask.Result;
 
