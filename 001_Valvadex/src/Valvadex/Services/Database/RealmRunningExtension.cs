@@ -41,6 +41,7 @@ namespace Valvadex.Services.Database
                     record.Loaded = false;
 
                     transaction.Rollback();
+                    throw;
                 }
             }
         }
@@ -51,12 +52,14 @@ namespace Valvadex.Services.Database
         public static async Task<RunningRecord> AddRunningRecord(this Realm realm, V1RunningInsert runningInsert)
         {
             RunningRecord record = null;
+            long? localIndex = null;
             var keyFactory = PrimaryKeyFactory.GetInstance();
 
             await realm.WriteAsync(_realm =>
             {
                 record = runningInsert.Record;
                 record.LocalIndex = keyFactory.NextKey(record, _realm);
+                localIndex = record.LocalIndex;
                 record.Finished = true;
                 record.Uploaded = true;
 
@@ -75,7 +78,7 @@ namespace Valvadex.Services.Database
                 }
             });
 
-            return record;
+            return realm.Find<RunningRecord>(localIndex);
         }
 
         #endregion

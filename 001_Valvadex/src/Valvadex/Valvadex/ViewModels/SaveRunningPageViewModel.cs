@@ -143,15 +143,24 @@ namespace Valvadex.ViewModels
 
             using (UserDialogs.Instance.Loading())
             {
-                await Task.Run(async () =>
+                try
                 {
-                    using (var realm = await Realm.GetInstanceAsync())
+                    await Task.Run(async () =>
                     {
-                        var runningSigleRecord = realm.Find<TempRunningRecord>(TempRunningIndex);
-                        realm.AddRunningRecord(runningSigleRecord, HistoryCardViewModal.RunningTitle, (byte)IsOutdoor);
-                        realm.DeleteTempRecord(TempRunningIndex);
-                    }
-                });
+                        using (var realm = await Realm.GetInstanceAsync())
+                        {
+                            var runningSigleRecord = realm.Find<TempRunningRecord>(TempRunningIndex);
+                            realm.AddRunningRecord(runningSigleRecord, HistoryCardViewModal.RunningTitle, (byte)IsOutdoor);
+                            realm.DeleteTempRecord(TempRunningIndex);
+                        }
+                    });
+                }
+                catch (Exception e)
+                {
+                    await _dialogService.DisplayAlertAsync(null, e.Message, TextResource.Common_DialogClose);
+                    _isBusy = false;
+                    return;
+                }
                 var param = new NavigationParameters();
                 param.Add("SelectTab", "HistoryTabPage");
                 await _navigationService.GoBackAsync(param, useModalNavigation : true);
