@@ -27,7 +27,7 @@ namespace Valvadex.UIComponents
     public MetricImageView()
     {
       InitializeComponent();
-      this.BindingContext = this;
+      Content.BindingContext = this;
     }
   }
 }
