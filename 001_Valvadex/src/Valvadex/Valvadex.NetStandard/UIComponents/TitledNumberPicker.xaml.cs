@@ -11,14 +11,14 @@ namespace Valvadex.UIComponents
             returnType: typeof(string),
             declaringType: typeof(TitledNumberPicker),
             defaultValue: default(string),
-            defaultBindingMode: BindingMode.OneWayToSource);
+            defaultBindingMode: BindingMode.OneWay);
 
         public static readonly BindableProperty PlaceholderProperty = BindableProperty.Create(
             propertyName: "Placeholder",
             returnType: typeof(string),
             declaringType: typeof(TitledNumberPicker),
             defaultValue: default(string),
-            defaultBindingMode: BindingMode.OneWayToSource);
+            defaultBindingMode: BindingMode.OneWay);
 
         public static readonly BindableProperty NumberValueProperty = BindableProperty.Create(
             propertyName: "NumberValue",
@@ -32,14 +32,14 @@ namespace Valvadex.UIComponents
             returnType: typeof(int),
             declaringType: typeof(TitledNumberPicker),
             defaultValue: null,
-            defaultBindingMode: BindingMode.OneWayToSource);
+            defaultBindingMode: BindingMode.OneWay);
 
         public static readonly BindableProperty MaxProperty = BindableProperty.Create(
             propertyName: "Max",
             returnType: typeof(int),
             declaringType: typeof(TitledNumberPicker),
             defaultValue: null,
-            defaultBindingMode: BindingMode.OneWayToSource);
+            defaultBindingMode: BindingMode.OneWay);
 
         public string Title
         {
