@@ -4,6 +4,7 @@ using Xamarin.Forms.Xaml;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
 using System.Threading.Tasks;
+using System.Linq;
 
 namespace Valvadex.UIComponents.PopupPages
 {
@@ -81,7 +82,10 @@ namespace Valvadex.UIComponents.PopupPages
 	    private async void ToastDelay(int millis)
 	    {
 	        await Task.Delay(millis);
-	        CloseCommand();
+	        if (PopupNavigation.Instance.PopupStack.Contains(this))
+	        {
+	            await PopupNavigation.Instance.RemovePageAsync(this, true);
+	        }
 	    }
 
 	    protected override async void OnAppearingAnimationEnd()
