@@ -117,6 +117,10 @@ namespace Valvadex.UIComponents
             }
             else if (TimeSpanPicker.MaxTimeSpan.Minutes == Pickernewvalue+ TimeSpanPicker.MinTimeSpan.Minutes)
             {
+                if (Pickeroldvalue + TimeSpanPicker.MinTimeSpan.Minutes == TimeSpanPicker.MinTimeSpan.Minutes)
+                {
+                    TimeSpanPicker.Seconds = TimeSpanPicker.Seconds + TimeSpanPicker.MinTimeSpan.Seconds;
+                }
                 if (TimeSpanPicker.MaxTimeSpan.Seconds < TimeSpanPicker.Seconds)
                 {
                     TimeSpanPicker.Seconds = TimeSpanPicker.MaxTimeSpan.Seconds;
