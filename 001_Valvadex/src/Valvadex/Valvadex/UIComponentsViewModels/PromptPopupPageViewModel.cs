@@ -108,6 +108,7 @@ namespace Valvadex.UIComponentsViewModels
                             }
                             else {
                                 record.UpdatedTime = DateTime.UtcNow.ToPosixMill();
+                                RunningTitle = Text;
                             }
                             record.Title = record.Uploaded.Value ? RunningTitle : Text;
                             transaction.Commit();
