@@ -162,7 +162,7 @@ namespace Valvadex.UserControls
         {
             DisplayInfo displayInfo = DeviceDisplay.MainDisplayInfo;
             
-            var canvasWidth = (float)displayInfo.Width - 32;
+            var canvasWidth = (float)(displayInfo.Width / displayInfo.Density) - 32;
 
             WidthRequest = canvasWidth;
             HeightRequest = canvasWidth;
@@ -321,6 +321,12 @@ namespace Valvadex.UserControls
             {
                 Console.WriteLine("GeoPathImage Exception : " + ex);
                 throw;
+            }
+            finally
+            {
+                surface?.Dispose();
+                stream?.Dispose();
+                backStream?.Dispose();
             }
         }
 
