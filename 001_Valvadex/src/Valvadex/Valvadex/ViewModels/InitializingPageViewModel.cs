@@ -188,7 +188,7 @@ namespace Valvadex.ViewModels
                             if (user?.UUID == null)
                             {
                                 var beanUser = await http.GetUser(CancellationToken.None);
-                                realm.Write(() => user = beanUser.ToUser());
+                                realm.SaveUser(beanUser.ToUser());
                             }
                         }
 
@@ -260,7 +260,7 @@ namespace Valvadex.ViewModels
             using (var http = new HttpManager())
             {
                 var token = PreferencesHelper.Token;
-                var jwtPayload = JsonConvert.DeserializeObject<JwtPayload>(Encoding.UTF8.GetString(System.Convert.FromBase64String(token.Split('.')[1])));
+                var jwtPayload = JsonConvert.DeserializeObject<JwtPayload>(Encoding.UTF8.GetString(token.Split('.')[1].FromBase64Url()));
                 var exp = jwtPayload.Exp;
 
                 var now = DateTimeOffset.UtcNow.ToPosixMill();
