@@ -109,7 +109,7 @@ namespace Valvadex.ViewModels
         {
             RaisePropertyChanged("SelectedLedModeString");
 
-            if (_connection.State == BleConnectionState.Connected)
+            if (_connection?.State == BleConnectionState.Connected)
             {
                 switch (SelectedLedModeIndex)
                 {
@@ -176,10 +176,10 @@ namespace Valvadex.ViewModels
                 {
                     MainThread.BeginInvokeOnMainThread(async () =>
                     {
-                        while (SelectedLedModeIndex == -1)
+                        while (SelectedLedModeIndex == -1 && _isDestroying == false)
                         {
                             await Task.Delay(2000);
-                            if (SelectedLedModeIndex != -1) break;
+                            if (SelectedLedModeIndex != -1 || _isDestroying) break;
                             _connection.SendLedStateMessage();
                         }
                     });
@@ -221,13 +221,18 @@ namespace Valvadex.ViewModels
 
         public void OnNavigatingTo(INavigationParameters parameters)
         {
+            if (_connection == null)
+            {
+                OnConnected(this, ConnectResult.ErrorOccured);
+                return;
+            }
             _userDialog.ShowLoading("", MaskType.Black);
             _connection.Connect(false);
         }
 
         public bool CanNavigate(INavigationParameters parameters)
         {
-            return _connection.State == BleConnectionState.Connected || _connection.State == BleConnectionState.Disconnected;
+            return _connection == null || _connection.State == BleConnectionState.Connected || _connection.State == BleConnectionState.Disconnected;
         }
 
         #endregion
