@@ -385,8 +385,8 @@ namespace Valvadex.ViewModels.Popups
                         BranoLia.Bean.Pair.BeanDevice device = new BranoLia.Bean.Pair.BeanDevice()
                         {
                             UUID = targetDevice.DeviceId.ToString(),
-                            Model = targetDevice.HardwareInfo.ModelNo,
-                            Firmware = targetDevice.HardwareInfo.FirmwareCode.ToString(),
+                            Model = targetDevice.HardwareInfo?.ModelNo ?? (targetDevice.DisplayName.ToLower().Contains(("JVC").ToLower()) ? 101 : 100),
+                            Firmware = (targetDevice.HardwareInfo?.FirmwareCode ?? 'A').ToString(),
                             AdjustHeadAngle = headAngleAdjustment,
                             Registered = true,
                         };
