@@ -84,7 +84,7 @@ namespace Valvadex.ViewModels
 
                 using (var realm = Realm.GetInstance())
                 {
-                    var latestNotice = realm.All<Notice>()?.OrderByDescending(x => x.CreatedAt).First();
+                    var latestNotice = realm.All<Notice>()?.OrderByDescending(x => x.CreatedAt).FirstOrDefault();
 
                     if (latestNotice != null)
                     {
