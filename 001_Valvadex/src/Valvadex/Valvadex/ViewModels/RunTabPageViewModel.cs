@@ -406,6 +406,7 @@ namespace Valvadex.ViewModels
                 }
                 catch (Exception)
                 {
+                    location = null;
                 }
 
                 if (location != null)
