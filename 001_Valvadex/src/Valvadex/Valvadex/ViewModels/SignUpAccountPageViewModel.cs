@@ -280,10 +280,12 @@ namespace Valvadex.ViewModels
 
             if (e.ErrorCode == ErrorCode.NotAllowAuthOperationError)
             {
+                await _pageDialogService.DisplayAlertAsync(null, e.Message, TextResource.Common_DialogClose);
             }
 
             if (e.ErrorCode == ErrorCode.UnknownError)
             {
+                await _pageDialogService.DisplayAlertAsync(null, e.Message, TextResource.Common_DialogClose);
             }
         }
 
@@ -291,6 +293,11 @@ namespace Valvadex.ViewModels
         {
             if (e is HttpRequestException)
             {
+                _pageDialogService.ShowNetworkOffAlert();
+            }
+            else
+            {
+                _pageDialogService.DisplayAlertAsync(null, e.Message, TextResource.Common_DialogClose);
             }
         }
 
