@@ -222,16 +222,18 @@ namespace Valvadex.ViewModels
 
             if (e.ErrorCode == ErrorCode.NotAllowAuthOperationError)
             {
+                await _pageDialogService.DisplayAlertAsync(null, e.Message, TextResource.Common_DialogClose);
             }
 
             if (e.ErrorCode == ErrorCode.UnknownError)
             {
+                await _pageDialogService.DisplayAlertAsync(null, e.Message, TextResource.Common_DialogClose);
             }
         }
 
         private void OnException(Exception e)
         {
-
+            _pageDialogService.DisplayAlertAsync(null, e.Message, TextResource.Common_DialogClose);
         }
     }
 }
