@@ -122,6 +122,7 @@ namespace Valvadex.ViewModels
                     // 不明
                     break;
             }
+            _pageDialogService.DisplayAlertAsync(TextResource.Common_DialogDeleteAccountTitle, e.Message, TextResource.Common_DialogClose);
         }
 
         private void OnException(Exception e)
@@ -130,6 +131,7 @@ namespace Valvadex.ViewModels
             {
                 // Httpレスポンスエラー
             }
+            _pageDialogService.DisplayAlertAsync(TextResource.Common_DialogDeleteAccountTitle, e.Message, TextResource.Common_DialogClose);
         }
     }
 }
