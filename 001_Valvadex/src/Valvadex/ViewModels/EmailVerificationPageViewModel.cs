@@ -118,7 +118,7 @@ namespace Valvadex.ViewModels
                 }
                 catch
                 {
-                    _timer.Stop();
+                    return;
                 }
             }
 
@@ -151,10 +151,12 @@ namespace Valvadex.ViewModels
                     catch (ApiException e)
                     {
                         OnApiException(e);
+                        return;
                     }
                     catch (Exception e)
                     {
                         OnException(e);
+                        return;
                     }
                 }
                 await PopupNavigation.PushAsync(toast);
