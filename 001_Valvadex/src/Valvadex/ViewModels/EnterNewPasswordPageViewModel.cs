@@ -141,6 +141,7 @@ namespace Valvadex.ViewModels
 
         private void OnApiException(ApiException e)
         {
+            _pageDialogService.DisplayAlertAsync(null, e.Message, TextResource.Common_DialogClose);
             switch (e.ErrorCode)
             {
                 case ErrorCode.ResError:
@@ -154,7 +155,11 @@ namespace Valvadex.ViewModels
         {
             if (e is HttpRequestException)
             {
-
+                _pageDialogService.ShowNetworkOffAlert();
+            }
+            else
+            {
+                _pageDialogService.DisplayAlertAsync(null, e.Message, TextResource.Common_DialogClose);
             }
         }
 
