@@ -234,7 +234,13 @@ namespace Valvadex.ViewModels
                 _isComplete = true;
                 
                 Interlocked.Exchange(ref _cts, new CancellationTokenSource())?.Dispose();
-                await TextToSpeech.SpeakAsync(TextResource.CalibrationOverlayPage_LabelSuccess, _cts.Token);
+                try
+                {
+                    await TextToSpeech.SpeakAsync(TextResource.CalibrationOverlayPage_LabelSuccess, _cts.Token);
+                }
+                catch (OperationCanceledException)
+                {
+                }
 
                 using (var realm = Realm.GetInstance())
                 using (var transaction = realm.BeginWrite())
@@ -276,7 +282,8 @@ namespace Valvadex.ViewModels
             }
             else
             {
-                HandleFailure();
+                if (e.Success)
+                    HandleFailure();
                 _isComplete = false;
             }
         }
