@@ -159,7 +159,7 @@ namespace Valvadex.ViewModels
                 }
                 else
                 {
-                    using var http = new HttpManager();
+                    var http = new HttpManager();
                     SignIn(http, http.SignIn(Email, Password), e =>
                     {
                         switch (e.ErrorCode)
@@ -219,7 +219,7 @@ namespace Valvadex.ViewModels
             var accessToken = query["access_token"];
             var id = query["sub"];  // 请求Google API的ID都是叫`sub`喔(恶寒~~
             
-            using var http = new HttpManager();
+            var http = new HttpManager();
             SignIn(http, http.SignInWithGoogle(email, accessToken, id), async e =>
             {
                 switch (e.ErrorCode)
@@ -259,7 +259,7 @@ namespace Valvadex.ViewModels
             var accessToken = query["access_token"];
             var id = query["id"];
             
-            using var http = new HttpManager();
+            var http = new HttpManager();
             SignIn(http, http.SignInWithFacebook(email, accessToken, id), async e =>
             {
                 switch (e.ErrorCode)
@@ -298,7 +298,7 @@ namespace Valvadex.ViewModels
             var accessToken = query["access_token"];
             var refreshToken = query["refresh_token"];
             
-            using var http = new HttpManager();
+            var http = new HttpManager();
             SignIn(http, http.SignInWithApple(accessToken, refreshToken, id), async e =>
             {
                 switch (e.ErrorCode)
@@ -323,6 +323,7 @@ namespace Valvadex.ViewModels
 
         private async void SignIn(HttpManager http, Task<BeanAccessInfo> signInFunction, Action<ApiException> onApiException)
         {
+            using var httpScope = http;
             using var realm = Realm.GetInstance();
             if (!http.IsOnNetwork())
             {
@@ -350,11 +351,12 @@ namespace Valvadex.ViewModels
                     var serverUpdatedTime =     beanUser.ServerUpdatedTime ?? 0;
 
                     // 如果UUID不等于，将Realm全清掉
-                    if (user.UUID != beanUser.UUID)
+                    var isOtherUser =           user.UUID != beanUser.UUID;
+                    if (isOtherUser)
                         realm.Write(() => { realm.RemoveAll(); });
                     
-                    // 如果Server UpdateTime较新，更新Realm
-                    if (localUpdateTime < serverUpdatedTime)
+                    // 如果是其他用户或Server UpdateTime较新，更新Realm
+                    if (isOtherUser || localUpdateTime < serverUpdatedTime)
                         realm.SaveUser(beanUser.ToUser());
 
                     // 如果是临时登入
