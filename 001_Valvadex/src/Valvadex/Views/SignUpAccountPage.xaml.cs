@@ -20,7 +20,7 @@ namespace Valvadex.Views
 
         private void InvokeCountryPicker(object sender, EventArgs tapEventArgs)
         {
-            if (!this.CountryPicker.IsFocused)
+            if (this.CountryPicker.IsFocused)
             {
                 this.CountryPicker.Unfocus();
             }
