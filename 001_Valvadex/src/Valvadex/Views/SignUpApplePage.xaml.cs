@@ -17,7 +17,7 @@ namespace Valvadex.Views
 
         private void InvokeCountryPicker(object sender, System.EventArgs tapEventArgs)
         {
-            if (!CountryPicker.IsFocused)
+            if (CountryPicker.IsFocused)
             {
                 CountryPicker.Unfocus();
             }
