@@ -193,6 +193,11 @@ namespace Valvadex.ViewModels
 
                             _isScanning = false;
 
+                            if (State != StateUploading)
+                            {
+                                return;
+                            }
+
                             if (isDeviceFound && isFirmwareUpdated)
                             {
                                 OnFinishEvent(null, true);
@@ -344,10 +349,15 @@ namespace Valvadex.ViewModels
                     if (PreferencesHelper.BleAdapterState != EnabledDisabledState.Enabled ||
                  _moduleStatusChecker.GetGpsModuleStatus() != GpsModuleStatus.Available)
                     {
+                        State = StateFinishedFailed;
                         return;
                     }
 
-                    if (_isScanning) return;
+                    if (_isScanning)
+                    {
+                        State = StateFinishedFailed;
+                        return;
+                    }
 
                     _isScanning = true;
                     ScanSettings setting = new ScanSettings
