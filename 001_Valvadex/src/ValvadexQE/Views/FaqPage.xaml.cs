@@ -47,7 +47,7 @@ namespace Valvadex.Views
         {
             this._l.Log($"Hardware back button clicked.", Category.Info, Priority.Medium);
             AnalyticsService.TrackButtonEvent("Faq:Exit");
-            return true;
+            return base.OnBackButtonPressed();
         }
 
         private DataTemplate CreateVoiceCoachingAndSoundContent3Template()
