@@ -365,6 +365,7 @@ namespace Valvadex.ViewModels
 
             if (e.ErrorCode == ErrorCode.SystemError)
             {
+                _pageDialogService.DisplayAlertAsync(null, e.Message, TextResource.Common_DialogClose);
             }
         }
 
@@ -372,6 +373,7 @@ namespace Valvadex.ViewModels
         {
             if (e is System.Net.Http.HttpRequestException)
             {
+                _pageDialogService.ShowNetworkOffAlert();
             }
         }
     }
