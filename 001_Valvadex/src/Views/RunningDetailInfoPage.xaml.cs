@@ -33,7 +33,7 @@ namespace Valvadex.Views
         {
             base.OnAppearing();
 
-            if (DeviceInfo.Platform == DevicePlatform.iOS)
+            if (DeviceInfo.Platform == DevicePlatform.iOS && collection.Count == 0)
             {
                 collection.Add(_activityView);
                 collection.Add(new RunningFormView());
