@@ -32,6 +32,10 @@ namespace Valvadex.UserControls
             switch (TrueAspect)
             {
                 case AspectEx.Uniform:
+                    if (request.Request.Width <= 0 || request.Request.Height <= 0)
+                    {
+                        break;
+                    }
                     double v1 = request.Request.Width / request.Request.Height;
                     if (double.IsInfinity(heightConstraint))
                     {
