@@ -522,7 +522,7 @@ namespace Valvadex.Core.ViewModels
             else
             {
                 IsStarted = false;
-                IsRestartingFinished = false;
+                IsRestartingFinished = true;
             }
         }
 
