@@ -148,6 +148,7 @@ namespace Valvadex.Core.Services.Ble.Impl
                 var message = Message.Parser.ParseDelimitedFrom(_memoryStream);
                 HandleMessage(message);
                 _lastReadPosition = _memoryStream.Position;
+                _memoryStream.Position = endPosition;
             }
             catch (Exception)
             {
