@@ -56,7 +56,7 @@ namespace Valvadex.Core {
             resources.Add("InjuryRiskPageTitleColor", new Color(0.05098039284348488, 0.6078431606292725, 0.4588235318660736, 1));
             resources.Add("SplitPageTitleColor", new Color(0.5882353186607361, 0.05098039284348488, 0.6078431606292725, 1));
             resources.Add("SettingPageListHeaderColor", new Color(0.3333333432674408, 0.16470588743686676, 0.7372549176216125, 1));
-            resources.Add("SettingPageListHeaderTextColor", new Color(-1, -1, -1, -1));
+            resources.Add("SettingPageListHeaderTextColor", Color.Default);
             resources.Add("SettingPageListColor", new Color(0.4000000059604645, 0.125490203499794, 1, 1));
             resources.Add("SettingPageListSeperatorColor", new Color(0.7372549176216125, 0.7333333492279053, 0.7568627595901489, 0.6666666865348816));
             resources.Add("SettingPageNavigationBarColor", new Color(0, 0, 0, 0.6980392336845398));
