@@ -124,7 +124,7 @@ namespace Valvadex.Core.ViewModels
 
             cancellationTokenSource.CancelAfter(7000);
 
-            if(!await _taskCompletionSource.Task)
+            if(!await _taskCompletionSource.Task && cancellationTokenSource.IsCancellationRequested)
             {
                 if(Device.RuntimePlatform == Device.Android)
                 {
@@ -216,6 +216,7 @@ namespace Valvadex.Core.ViewModels
 
         public override void Destroy()
         {
+            _taskCompletionSource?.TrySetResult(true);
             var connection = Interlocked.Exchange(ref _connection, null);
             if(connection != null)
             {
