@@ -99,6 +99,11 @@ namespace Valvadex.Core.ViewModels
                     IsBusy = false;
                     NavigateToSignInPage();
                 }
+                else
+                {
+                    IsBusy = false;
+                    ErrorMessage = AppResources.LabelPasswordResetPageKeyExpired;
+                }
             }
             catch (Exception)
             {
