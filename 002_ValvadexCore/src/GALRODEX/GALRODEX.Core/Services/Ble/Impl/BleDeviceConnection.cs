@@ -161,11 +161,14 @@ namespace Valvadex.Core.Services.Ble.Impl
 			var currentPosition = _memoryStream.Position;
 
 			try {
-				_memoryStream.Position = _lastReadPosition;
-				var message = Message.Parser.ParseDelimitedFrom ( _memoryStream );
-				HandleMessage ( message );
+				while ( _lastReadPosition < currentPosition ) {
+					_memoryStream.Position = _lastReadPosition;
+					var message = Message.Parser.ParseDelimitedFrom ( _memoryStream );
+					HandleMessage ( message );
 
-				_lastReadPosition = _memoryStream.Position;
+					_lastReadPosition = _memoryStream.Position;
+				}
+				_memoryStream.Position = currentPosition;
 			}
 			catch ( Exception ignored ) {
 				// restore position if no enough data
