@@ -56,6 +56,7 @@ namespace Valvadex.Core.Database
             }
             catch (Exception e)
             {
+                this._isSynching = false;
 
                 System.Console.WriteLine("ERROR : " + e.Message);
             }
@@ -86,6 +87,7 @@ namespace Valvadex.Core.Database
             }
             catch (Exception e)
             {
+                this._isSynching = false;
 
                 System.Console.WriteLine("ERROR : " + e.Message);
             }
