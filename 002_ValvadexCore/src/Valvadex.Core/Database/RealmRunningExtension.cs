@@ -31,6 +31,7 @@ namespace Valvadex.Core.Database
                 catch
                 {
                     transaction.Rollback();
+                    throw;
                 }
             }
         }
