@@ -299,7 +299,7 @@ namespace Valvadex.Core.ViewModels
                             return;
                         }
 
-                        SplitItemList.Clear();
+                        var splitItems = new List<SplitItemViewModel>();
 
                         RunningTitle = runningRecord.Title;
                         RegisteredTime = runningRecord.RegisteredTime.FromPosixMill().ToLocalTime().ToString("MMMM dd    h:mmtt", new System.Globalization.CultureInfo("en-US"));
@@ -383,7 +383,7 @@ namespace Valvadex.Core.ViewModels
                                 var metricGap = Math.Min(180, Math.Max(-180, Pace.TotalSeconds - groupedPace.TotalSeconds));
                                 var barPercentage = (float)(0.6f + metricGap * 0.4 / 180.0);
 
-                                SplitItemList.Add(new SplitItemViewModel()
+                                splitItems.Add(new SplitItemViewModel()
                                 {
                                     SplitIndex = (int)(groupedLocation.First.Distance.Value / 1000) + 1,
                                     Pace = groupedPace,
@@ -395,13 +395,22 @@ namespace Valvadex.Core.ViewModels
                         }
                         else
                         {
-                            SplitItemList.Add(new SplitItemViewModel()
+                            splitItems.Add(new SplitItemViewModel()
                             {
                                 SplitIndex = 1,
                                 Pace = Pace,
                                 BarPercentage = 0.6f,
                             });
                         }
+
+                        Device.BeginInvokeOnMainThread(() =>
+                        {
+                            SplitItemList.Clear();
+                            foreach(var splitItem in splitItems)
+                            {
+                                SplitItemList.Add(splitItem);
+                            }
+                        });
 
                         GpsList = locations.Where(location => location.Latitude != null && location.Longitude != null).Select(location => new Xamarin.Forms.Point(location.Latitude.Value, location.Longitude.Value)).ToList();
                     }
@@ -420,6 +429,7 @@ namespace Valvadex.Core.ViewModels
             if(param?.RunningRecordIndex != null)
             {
                 this.IsBusy = true;
+                var previousTitle = this.RunningTitle;
                 using(var realm = Realm.GetInstance())
                 {
                     using(var transaction = realm.BeginWrite())
@@ -440,6 +450,7 @@ namespace Valvadex.Core.ViewModels
                         catch(Exception ex)
                         {
                             transaction.Rollback();
+                            this.RunningTitle = previousTitle;
                         }
                     }
                 }
