@@ -168,6 +168,12 @@ namespace Valvadex.Core.ViewModels
                     user = await _http.SignIn(UserName, Password, "VALVADEX");
                 }
 
+                if (user == null)
+                {
+                    IsBusy = false;
+                    return;
+                }
+
                 /* Success */
                 OnSignUpSuccess(user);
             }
