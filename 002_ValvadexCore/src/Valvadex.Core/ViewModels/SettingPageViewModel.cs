@@ -106,6 +106,8 @@ namespace Valvadex.Core.ViewModels
 
                     SetUserProfile();
 
+                    V1UserUpdate pendingUpdate = null;
+                    string pendingUuid = null;
                     using (Realm realm = Realm.GetInstance())
                     {
                         //Update user
@@ -116,26 +118,32 @@ namespace Valvadex.Core.ViewModels
 
                         if (localUpdatedTime > serverUpdatedTime)
                         {
-                            try
+                            pendingUpdate = new V1UserUpdate()
                             {
-                                Models.Domains.User user = await _http.UpdateUser(new V1UserUpdate()
-                                {
-                                    Index = localUser.Index,
-                                    Name = localUser.Name,
-                                    Age = localUser.Age,
-                                    DateOfBirth = localUser.DateOfBirth,
-                                    Height = localUser.Height,
-                                    Weight = localUser.Weight,
-                                    Gender = localUser.Gender,
-                                    Country = localUser.Country,
-                                    City = localUser.City
-                                }, localUser.UUID);
+                                Index = localUser.Index,
+                                Name = localUser.Name,
+                                Age = localUser.Age,
+                                DateOfBirth = localUser.DateOfBirth,
+                                Height = localUser.Height,
+                                Weight = localUser.Weight,
+                                Gender = localUser.Gender,
+                                Country = localUser.Country,
+                                City = localUser.City
+                            };
+                            pendingUuid = localUser.UUID;
+                        }
+                    }
 
-                                OnUserUpdateSuccess(user);
-                            }
-                            catch (Exception)
-                            {
-                            }
+                    if (pendingUpdate != null)
+                    {
+                        try
+                        {
+                            Models.Domains.User user = await _http.UpdateUser(pendingUpdate, pendingUuid);
+
+                            OnUserUpdateSuccess(user);
+                        }
+                        catch (Exception)
+                        {
                         }
                     }
                 }
@@ -201,6 +209,7 @@ namespace Valvadex.Core.ViewModels
             catch (Exception)
             {
                 OnSignOutFail();
+                IsBusy = false;
             }
         }
 
