@@ -61,7 +61,7 @@ namespace Valvadex.Core.ViewModels
 
         #endregion Constructor
 
-        private async void OnSignInSuccess(User user)
+        private async Task OnSignInSuccess(User user)
         {
             long localUpdatedTime;
             long serverUpdatedTime;
@@ -140,7 +140,7 @@ namespace Valvadex.Core.ViewModels
             {
                 User user = await _http.SignIn(UserName, Password, "VALVADEX");
 
-                OnSignInSuccess(user);
+                await OnSignInSuccess(user);
             }
             catch (Exception e)
             {
