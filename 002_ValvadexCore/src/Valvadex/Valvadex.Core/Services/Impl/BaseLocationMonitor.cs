@@ -132,7 +132,8 @@ namespace Valvadex.Core.Services.Impl
                         slower.Speed != null &&
                         faster.Cadence != null &&
                         slower.Cadence != null &&
-                        (faster.Speed.Value - slower.Speed.Value) / faster.Speed.Value <= 0.2)
+                        (faster.Speed.Value - slower.Speed.Value) / faster.Speed.Value <= 0.2 &&
+                        faster.Cadence.Value != slower.Cadence.Value)
                     {
                         IsAvailableDdvs = true;
                         var speeds = new[] { faster.Speed.Value, slower.Speed.Value };
