@@ -151,8 +151,9 @@ namespace Valvadex.Core.ViewModels
                         throw new AccountNotFoundedException("Failed to delete account from server.");
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    await _dialogService.DisplayAlertAsync(AppResources.AlertMessageDeleteAccountTitle, ex.Message, AppResources.AlertMessageClose);
                 }
                 finally
                 {
