@@ -156,10 +156,13 @@ namespace Valvadex.Core.ViewModels
 		
 		protected override Task LoadDataAsync(BaseNavigationParam param)
 		{
-			return Task.Run(() =>
+			var completion = new TaskCompletionSource<bool>();
+			Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
 			{
 				LoadGroupedHistoryList();
+				completion.SetResult(true);
 			});
+			return completion.Task;
 		}
 
 		public override void Destroy()
