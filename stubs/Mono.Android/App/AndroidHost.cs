@@ -37,6 +37,9 @@ namespace Android.App
             }
         }
 
+        // The running app's package: the assembly of its Application class.
+        public static string PackageName => Application.GetType().Assembly.GetName().Name;
+
         public static Activity CurrentActivity
         {
             get
@@ -113,7 +116,7 @@ namespace Android.App
         // Launches the assembly's [Activity(MainLauncher = true)] class, as the launcher icon (or a deep link with data) does.
         public static Activity LaunchMainActivity(Assembly assembly, Android.Net.Uri data = null)
         {
-            var type = assembly.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>(false)?.MainLauncher == true);
+            var type = MainLauncher(assembly);
             var intent = data == null ? new Intent(null, type) : new Intent(Intent.ActionView, data, null, type);
             lock (_startedIntents)
             {
@@ -184,6 +187,12 @@ namespace Android.App
             {
                 Handler.PostToMain(() => Launch(intent), 0);
             }
+        }
+
+        // The assembly's [Activity(MainLauncher = true)] class.
+        internal static Type MainLauncher(Assembly assembly)
+        {
+            return assembly.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>(false)?.MainLauncher == true);
         }
 
         internal static bool IsTaskRoot(Activity activity)

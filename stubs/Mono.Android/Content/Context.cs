@@ -27,6 +27,10 @@ namespace Android.Content
 
         public virtual Resources Resources => Resources.Shared;
 
+        public virtual string PackageName => AndroidHost.PackageName;
+
+        public virtual Android.Content.PM.PackageManager PackageManager { get; } = new Android.Content.PM.PackageManager();
+
         public virtual void StartActivity(Intent intent)
         {
             AndroidHost.StartActivity(intent);
@@ -136,6 +140,15 @@ namespace Android.Content
 
 namespace Android.Content.PM
 {
+    public class PackageManager : Java.Lang.Object
+    {
+        // The launcher's intent of the running app (its MainLauncher activity); null for another package.
+        public virtual Intent GetLaunchIntentForPackage(string packageName)
+        {
+            return packageName == AndroidHost.PackageName ? new Intent(null, AndroidHost.MainLauncher(AndroidHost.Application.GetType().Assembly)) : null;
+        }
+    }
+
     public enum ScreenOrientation
     {
         Portrait = 1

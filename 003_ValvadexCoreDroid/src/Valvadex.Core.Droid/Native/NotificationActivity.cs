@@ -11,7 +11,7 @@ namespace Valvadex.Core.Droid.Native
 
             if (IsTaskRoot)
             {
-                var intent = new Android.Content.Intent(this, CrossCurrentActivity.Current.Activity.GetType());
+                var intent = PackageManager.GetLaunchIntentForPackage(PackageName);
                 intent.SetFlags(Android.Content.ActivityFlags.NewTask);
                 if (Intent?.Extras != null)
                     intent.PutExtras(Intent.Extras);
