@@ -131,7 +131,7 @@ namespace Valvadex.Droid.Services.Tts
             lock (_speakingQueue)
             {
                 // break up the message
-                foreach (var messagePart in message?.Split('.') ?? new string[0])
+                foreach (var messagePart in message?.Split(new[] { '.' }, StringSplitOptions.RemoveEmptyEntries) ?? new string[0])
                 {
                     // split the message into parts and enqueue it
                     _speakingQueue.Enqueue(messagePart);
