@@ -30,7 +30,7 @@ namespace BranoLia.ThirdParty
                 new KeyValuePair<string, string>("type", "Run"),
                 new KeyValuePair<string, string>("start_date_local", System.DateTimeOffset.FromUnixTimeMilliseconds((long)beanRunningRecord.RegisteredTime).LocalDateTime.ToString("yyyy-MM-dd'T'HH:mm:ss'Z'")),
                 new KeyValuePair<string, string>("elapsed_time", (beanRunningRecord.TotalTime / 1000).ToString()),
-                new KeyValuePair<string, string>("distance", beanRunningRecord.Distance.ToString()),
+                new KeyValuePair<string, string>("distance", FormattableString.Invariant($"{beanRunningRecord.Distance}")),
             };
 
             var json = JObject.Parse(await Post<string>(host, subUrl, headers, param));
@@ -104,13 +104,13 @@ namespace BranoLia.ThirdParty
                     continue;
                 }
                 var trkpt = "";
-                trkpt += $@"<trkpt lat=""{l.Latitude}"" lon=""{l.Longitude}"">";
+                trkpt += FormattableString.Invariant($@"<trkpt lat=""{l.Latitude}"" lon=""{l.Longitude}"">");
                 trkpt += $"<time>{System.DateTimeOffset.FromUnixTimeMilliseconds((long)l.RegisteredTime).ToString("yyyy-MM-dd'T'HH:mm:ss'Z'")}</time>";
                 trkpt += $"</trkpt>";
                 locationTrkpts.Add(trkpt);
             }
 
-            tracks = tracks.Replace(hookHook, locationTrkpts.Aggregate((a,b)=>a+b));
+            tracks = tracks.Replace(hookHook, string.Concat(locationTrkpts));
 
             return Encoding.UTF8.GetBytes(header
                 + body
