@@ -77,15 +77,8 @@ namespace Valvadex.Phone
                             Tap(rest);
                             break;
                         case "type":
-                            // the field is named by its placeholder or x:Name, which may hold spaces
-                            var input = All<InputView>(CurrentPage()).Select(v => (View: v, Name: new[] { (v as Entry)?.Placeholder, v.StyleId }
-                                    .FirstOrDefault(n => n != null && rest.StartsWith(n + " ", StringComparison.OrdinalIgnoreCase))))
-                                .Where(f => f.Name != null).OrderByDescending(f => f.Name.Length).FirstOrDefault();
-                            if (input.View == null)
-                            {
-                                throw new InvalidOperationException("no field named like that on this page");
-                            }
-                            input.View.Text = rest.Substring(input.Name.Length + 1);
+                            var (input, typed) = NamedAtStart<InputView>(rest, v => (v as Entry)?.Placeholder, "field");
+                            input.Text = typed;
                             break;
                         case "pick":
                             var pick = rest.Split(' ', 2);
@@ -94,8 +87,8 @@ namespace Valvadex.Phone
                                 date.Date = DateTime.ParseExact(pick[1].Trim(), "yyyy-MM-dd", CultureInfo.InvariantCulture);
                                 break;
                             }
-                            var picker = Find<Picker>(p => Named(p, pick[0], p.Title));
-                            picker.SelectedIndex = picker.Items.IndexOf(picker.Items.First(i => Same(i, pick[1])));
+                            var (picker, item) = NamedAtStart<Picker>(rest, p => p.Title, "Picker");
+                            picker.SelectedIndex = picker.Items.IndexOf(picker.Items.First(i => Same(i, item)));
                             break;
                         case "toggle":
                             // a switch by its name, else the one beside the text (the nearest row holding it)
@@ -376,6 +369,20 @@ namespace Valvadex.Phone
             return found;
         }
 
+        // The view named at the start of the text by its x:Name or other name (a field's placeholder, a picker's title),
+        // which may hold spaces, and the rest of the text.
+        private static (T View, string After) NamedAtStart<T>(string text, Func<T, string> otherName, string kind) where T : Element
+        {
+            var named = All<T>(CurrentPage()).Select(v => (View: v, Name: new[] { otherName(v), v.StyleId }
+                    .FirstOrDefault(n => n != null && text.StartsWith(n + " ", StringComparison.OrdinalIgnoreCase))))
+                .Where(f => f.Name != null).OrderByDescending(f => f.Name.Length).FirstOrDefault();
+            if (named.View == null)
+            {
+                throw new InvalidOperationException($"no {kind} named like that on this page");
+            }
+            return (named.View, text.Substring(named.Name.Length + 1));
+        }
+
         private static IEnumerable<T> All<T>(Element element) where T : Element
         {
             if (element is VisualElement visual && !visual.IsVisible)
@@ -394,7 +401,7 @@ namespace Valvadex.Phone
 
         private static IEnumerable<string> Texts(Element element)
         {
-            return All<Label>(element).Select(l => l.Text).Concat(All<Button>(element).Select(b => b.Text)).Where(t => t != null);
+            return All<Label>(element).Select(l => l.Text ?? l.FormattedText?.ToString()).Concat(All<Button>(element).Select(b => b.Text)).Where(t => t != null);
         }
 
         // the x:Names in the view and the files of the images it holds
