@@ -241,10 +241,15 @@ namespace Valvadex.ViewModels
                     TextResource.Common_DialogAlreadyMemberContent, TextResource.Common_DialogClose);
                 await _navigationService.NavigateAsync("../../SignInPage");
             }
+            else
+            {
+                await _pageDialogService.DisplayAlertAsync(null, e.Message, TextResource.Common_DialogClose);
+            }
         }
 
-        private void OnException(Exception e)
+        private async void OnException(Exception e)
         {
+            await _pageDialogService.DisplayAlertAsync(null, e.Message, TextResource.Common_DialogClose);
         }
     }
 }
