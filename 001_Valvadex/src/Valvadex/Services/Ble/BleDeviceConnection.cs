@@ -223,13 +223,17 @@ namespace Valvadex.Services.Ble
 
             try
             {
-                _memoryStream.Position = _lastReadPosition;
+                while (_lastReadPosition < currentPosition)
+                {
+                    _memoryStream.Position = _lastReadPosition;
 
-                var message = Message.Parser.ParseDelimitedFrom(_memoryStream);
+                    var message = Message.Parser.ParseDelimitedFrom(_memoryStream);
 
-                HandleMessage(message);
+                    HandleMessage(message);
 
-                _lastReadPosition = _memoryStream.Position;
+                    _lastReadPosition = _memoryStream.Position;
+                }
+                _memoryStream.Position = currentPosition;
             }
             catch (Exception ex)
             {
