@@ -188,7 +188,8 @@ namespace Valvadex.Services.Monitor
                     var dataSetHigh = dataSetCandidates.First();
                     var dataSetLow = dataSetCandidates.Last();
                     if (!(dataSetHigh.Speed.HasValue && dataSetLow.Speed.HasValue && dataSetHigh.Cadence.HasValue && dataSetLow.Cadence.HasValue)
-                        || (dataSetHigh.Speed.Value - dataSetLow.Speed.Value) / dataSetHigh.Speed.Value <= 0.2)
+                        || (dataSetHigh.Speed.Value - dataSetLow.Speed.Value) / dataSetHigh.Speed.Value <= 0.2
+                        || dataSetHigh.Cadence.Value == dataSetLow.Cadence.Value)
                     {
                         IsAvailableDdvs = false;
                     }
