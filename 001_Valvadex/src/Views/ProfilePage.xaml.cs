@@ -13,7 +13,7 @@ namespace Valvadex.Views
         
         void InvokeDateOfBirthPicker(object sender, EventArgs eventArgs)
         {
-            if (!DateOfBirthPicker.IsFocused)
+            if (DateOfBirthPicker.IsFocused)
             {
                 DateOfBirthPicker.Unfocus();
             }
@@ -23,7 +23,7 @@ namespace Valvadex.Views
 
         void InvokeSexPicker(object sender, EventArgs eventArgs)
         {
-            if (!SexPicker.IsFocused)
+            if (SexPicker.IsFocused)
             {
                 SexPicker.Unfocus();
             }
@@ -33,12 +33,12 @@ namespace Valvadex.Views
 
         void InvokeHeightPicker(object sender, EventArgs eventArgs)
         {
-            if (!HeightCmPicker.IsFocused)
+            if (HeightCmPicker.IsFocused)
             {
                 HeightCmPicker.Unfocus();
             }
             
-            if (!HeightFtPicker.IsFocused)
+            if (HeightFtPicker.IsFocused)
             {
                 HeightFtPicker.Unfocus();
             }
@@ -56,7 +56,7 @@ namespace Valvadex.Views
 
         void InvokeUnitSystemPicker(object sender, EventArgs eventArgs)
         {
-            if (!UnitSystemPicker.IsFocused)
+            if (UnitSystemPicker.IsFocused)
             {
                 UnitSystemPicker.Unfocus();
             }

@@ -13,7 +13,7 @@ namespace Valvadex.Views
 
         void InvokeLedStatusPicker(object sender, System.EventArgs eventArgs)
         {
-            if (!LedStatusPicker.IsFocused)
+            if (LedStatusPicker.IsFocused)
             {
                 LedStatusPicker.Unfocus();
             }

@@ -18,7 +18,7 @@ namespace Valvadex.Views
 
         private void InvokeCountryPicker(object sender, EventArgs tapEventArgs)
         {
-        if (!CountryPicker.IsFocused)
+        if (CountryPicker.IsFocused)
         {
         CountryPicker.Unfocus();
         }

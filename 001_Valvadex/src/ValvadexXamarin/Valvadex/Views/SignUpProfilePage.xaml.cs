@@ -15,7 +15,7 @@ namespace Valvadex.Views
 
         private void InvokeDateOfBirthPicker(object sender, EventArgs eventArgs)
         {
-            if (!DateOfBirthPicker.IsFocused)
+            if (DateOfBirthPicker.IsFocused)
             {
                 DateOfBirthPicker.Unfocus();
             }
@@ -24,7 +24,7 @@ namespace Valvadex.Views
 
         private void InvokeSexPicker(object sender, EventArgs eventArgs)
         {
-            if (!SexPicker.IsFocused)
+            if (SexPicker.IsFocused)
             {
                 SexPicker.Unfocus();
             }
@@ -33,11 +33,11 @@ namespace Valvadex.Views
 
         private void InvokeHeightPicker(object sender, EventArgs eventArgs)
         {
-            if (!HeightCmPicker.IsFocused)
+            if (HeightCmPicker.IsFocused)
             {
                 HeightCmPicker.Unfocus();
             }
-            if (!HeightFtPicker.IsFocused)
+            if (HeightFtPicker.IsFocused)
             {
                 HeightFtPicker.Unfocus();
             }
@@ -54,7 +54,7 @@ namespace Valvadex.Views
 
         private void InvokeUnitSystemPicker(object sender, EventArgs eventArgs)
         {
-            if (!UnitSystemPicker.IsFocused)
+            if (UnitSystemPicker.IsFocused)
             {
                 UnitSystemPicker.Unfocus();
             }
