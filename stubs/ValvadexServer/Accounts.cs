@@ -89,24 +89,14 @@ namespace ValvadexServer
             return CryptographicOperations.FixedTimeEquals(hash, Convert.FromBase64String(parts[1]));
         }
 
-        // The app decodes the payload with a plain base64 decoder, so the payload segment is kept
-        // free of '-', '_' and padding: its JSON length is a multiple of 3 and a nonce is re-rolled.
         public string IssueToken(Account account)
         {
             var header = Base64Url(Encoding.UTF8.GetBytes("{\"alg\":\"HS256\",\"typ\":\"JWT\"}"));
             var iat = NowMillis();
-            string payload;
-            var nonce = 0;
-            do
+            var payload = Base64Url(JsonSerializer.SerializeToUtf8Bytes(new Dictionary<string, object>
             {
-                var json = JsonSerializer.Serialize(new Dictionary<string, object>
-                {
-                    ["uuid"] = account.Uuid, ["iat"] = iat, ["exp"] = iat + 365L * 24 * 3600 * 1000, ["n"] = nonce++
-                });
-                json = json.PadRight(json.Length + (3 - json.Length % 3) % 3);
-                payload = Base64Url(Encoding.UTF8.GetBytes(json));
-            }
-            while (payload.Contains('-') || payload.Contains('_'));
+                ["uuid"] = account.Uuid, ["iat"] = iat, ["exp"] = iat + 365L * 24 * 3600 * 1000
+            }));
             return header + "." + payload + "." + Sign(header + "." + payload);
         }
 
@@ -117,7 +107,8 @@ namespace ValvadexServer
             {
                 return null;
             }
-            using var payload = JsonDocument.Parse(Convert.FromBase64String(parts[1]));
+            var base64 = parts[1].Replace('-', '+').Replace('_', '/');
+            using var payload = JsonDocument.Parse(Convert.FromBase64String(base64.PadRight(base64.Length + (4 - base64.Length % 4) % 4, '=')));
             if (payload.RootElement.GetProperty("exp").GetInt64() < NowMillis())
             {
                 return null;

@@ -6,6 +6,7 @@ using BranoLia.Bean;
 using BranoLia.Bean.Request;
 using BranoLia.Support;
 using Newtonsoft.Json;
+using Valvadex.Support.Extensions;
 using Xunit;
 
 namespace Valvadex.Tests
@@ -28,8 +29,8 @@ namespace Valvadex.Tests
             var access = await http.SignIn(email, "secret-1");
             var user = await http.GetUser();
 
-            // The app reads the uuid out of the token with a plain base64 decoder.
-            var payload = JsonConvert.DeserializeObject<JwtPayload>(Encoding.UTF8.GetString(Convert.FromBase64String(access.Token.Split('.')[1])));
+            // The app reads the uuid out of the token's base64url payload.
+            var payload = JsonConvert.DeserializeObject<JwtPayload>(Encoding.UTF8.GetString(access.Token.Split('.')[1].FromBase64Url()));
             Assert.Equal(access.UUID, payload.UUID);
             Assert.False(access.IsTempSigned);
             Assert.Equal(email, user.Email);
