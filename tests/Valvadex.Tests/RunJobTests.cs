@@ -46,6 +46,19 @@ namespace Valvadex.Tests
         }
 
         [Fact]
+        public void AStrideFavouringOneLegIsSpokenOnceAndNotClearedAtOnce()
+        {
+            using var phone = PhoneWithSensor("run 60 cadence=180 vo=0.08 head=-5 balance=-3.2", outdoor: false);
+            var spoken = TextToSpeech.SpokenTexts.Count;
+            var run = StartRun(phone);
+
+            Assert.True(phone.RunUntil(() => TextToSpeech.SpokenTexts.Skip(spoken).Any(text => text.Contains("favouring"))));
+            phone.RunUntil(() => false, 1); // the next metrics, as uneven
+            Assert.DoesNotContain(TextToSpeech.SpokenTexts.Skip(spoken), text => text.Contains("back to normal"));
+            StopAndSave(phone, run);
+        }
+
+        [Fact]
         public void OutdoorRunFollowsTheTrackAndSavesItsPoints()
         {
             var track = Enumerable.Range(0, 6).Select(i => (Lat: 37.5665, Lon: 126.9780 + i * 0.0001)).ToArray();
