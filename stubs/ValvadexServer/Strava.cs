@@ -182,8 +182,8 @@ namespace ValvadexServer
         private static Dictionary<string, object> FromGpx(object gate, Dictionary<long, Dictionary<string, object>> activities, XDocument gpx, string name)
         {
             var points = gpx.Descendants().Where(e => e.Name.LocalName == "trkpt").Select(p => (
-                Lat: double.Parse(p.Attribute("lat").Value, CultureInfo.InvariantCulture) * Math.PI / 180,
-                Lon: double.Parse(p.Attribute("lon").Value, CultureInfo.InvariantCulture) * Math.PI / 180,
+                Lat: double.Parse(p.Attribute("lat").Value, NumberStyles.Float, CultureInfo.InvariantCulture) * Math.PI / 180,
+                Lon: double.Parse(p.Attribute("lon").Value, NumberStyles.Float, CultureInfo.InvariantCulture) * Math.PI / 180,
                 Time: DateTimeOffset.Parse(p.Elements().First(e => e.Name.LocalName == "time").Value, CultureInfo.InvariantCulture))).ToList();
             if (points.Count == 0)
             {
