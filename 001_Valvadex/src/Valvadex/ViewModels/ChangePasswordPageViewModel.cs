@@ -191,6 +191,9 @@ namespace Valvadex.ViewModels
                 case ErrorCode.EC_1001_AUTHENTICATION_FAILED:
                     OldPasswordErrorLabel = TextResource.ChangePasswordPage_LabelPasswordIsIncorrect;
                     break;
+                default:
+                    _pageDialogService.DisplayAlertAsync(null, e.Message, TextResource.Common_DialogClose);
+                    break;
             }
         }
 
@@ -201,6 +204,11 @@ namespace Valvadex.ViewModels
 #if DEBUG
                 Debug.WriteLine("http error");
 #endif
+                _pageDialogService.ShowNetworkOffAlert();
+            }
+            else
+            {
+                _pageDialogService.DisplayAlertAsync(null, e.Message, TextResource.Common_DialogClose);
             }
         }
 

@@ -353,12 +353,18 @@ namespace Valvadex.ViewModels
             if (e.ErrorCode == ErrorCode.Undefined)
             {
             }
+
+            if (e.ErrorCode == ErrorCode.SystemError)
+            {
+                _pageDialogService.DisplayAlertAsync(null, e.Message, TextResource.Common_DialogClose);
+            }
         }
 
         private void OnException(Exception e)
         {
             if (e is System.Net.Http.HttpRequestException)
             {
+                _pageDialogService.ShowNetworkOffAlert();
             }
         }
     }
