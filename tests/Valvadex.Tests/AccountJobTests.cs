@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Valvadex.Tests
 {
-    // Issue 12: the account jobs through the program's pages and view models, against the replacement server.
+    // The account jobs through the program's pages and view models, against the replacement server.
     public class AccountJobTests : IClassFixture<ServerFixture>
     {
         private readonly ServerFixture _server;

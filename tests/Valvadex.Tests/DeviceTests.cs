@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Valvadex.Tests
 {
-    // The device jobs (J14-J17) with the sensor stand-in in range, as VALVADEX_SENSOR puts it there.
+    // The device jobs with the sensor stand-in in range, as VALVADEX_SENSOR puts it there.
     public class DeviceTests : IClassFixture<ServerFixture>
     {
         private readonly ServerFixture _server;

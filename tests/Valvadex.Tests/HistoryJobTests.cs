@@ -19,7 +19,7 @@ using Xunit;
 
 namespace Valvadex.Tests
 {
-    // Issue 13: history, run detail and notices of a signed-in install against the replacement server.
+    // History, run detail and notices of a signed-in install against the replacement server.
     public class HistoryJobTests : IClassFixture<ServerFixture>
     {
         private readonly ServerFixture _server;

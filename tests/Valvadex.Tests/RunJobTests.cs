@@ -13,7 +13,7 @@ using TextToSpeech = Android.Speech.Tts.TextToSpeech;
 
 namespace Valvadex.Tests
 {
-    // Issue 16: the run jobs (J18, J20-J22) with the sensor stand-in in range; a metric every 50 ms stands for 2 s of the scenario.
+    // The run jobs with the sensor stand-in in range; a metric every 50 ms stands for 2 s of the scenario.
     public class RunJobTests
     {
         [Fact]

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Valvadex.Tests
 {
-    // Issue 11: the history page as the program shows it, through the templates and grouped list of the Forms stand-in.
+    // The history page as the program shows it, through the templates and grouped list of the Forms stand-in.
     public class StandInUseTests
     {
         [Fact]

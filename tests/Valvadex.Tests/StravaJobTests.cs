@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Valvadex.Tests
 {
-    // Issue 14: Strava from Settings → Connected services, against the Strava replacement on the server stand-in.
+    // Strava from Settings → Connected services, against the Strava replacement on the server stand-in.
     public class StravaJobTests : IClassFixture<ServerFixture>
     {
         private readonly ServerFixture _server;
