@@ -1,7 +1,17 @@
 using System;
+using System.Reactive.Subjects;
 using System.Threading.Tasks;
+using System.Timers;
 using Valvadex.ViewModels;
+using FFImageLoading.Forms;
+using Microsoft.AppCenter.Analytics;
 using MR.Gestures;
+using OxyPlot;
+using OxyPlot.Axes;
+using OxyPlot.Series;
+using Plugin.Multilingual;
+using Prism.Commands;
+using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
