@@ -1,9 +1,0 @@
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
-
-namespace Valvadex.Theme
-{
-    public partial class BaseTheme : ResourceDictionary
-    {
-    }
-}

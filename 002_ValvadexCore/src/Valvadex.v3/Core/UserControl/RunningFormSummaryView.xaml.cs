@@ -1,9 +1,0 @@
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
-
-namespace Valvadex.Core.UserControl 
-{
-    public partial class RunningFormSummaryView : ContentView
-    {
-    }
-}
