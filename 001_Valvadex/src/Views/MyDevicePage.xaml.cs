@@ -1,14 +1,19 @@
+using Valvadex.ViewModels;
+using Valvadex.UserControls;
+using Prism.Navigation;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace Valvadex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class MyDevicePage : ContentPage
-    {
-        public MyDevicePage()
-        {
-            InitializeComponent();
-        }
-    }
+	public partial class MyDevicePage : ContentPage
+	{
+		private ExtendedImage DeviceImage;
+
+		public MyDevicePage()
+		{
+			InitializeComponent();
+            DeviceImage.BindingContext = this;
+		}
+	}
 }

@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Valvadex.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class MyDevicePage : ContentPage
+    {
+        public MyDevicePage()
+        {
+            InitializeComponent();
+        }
+    }
+}
