@@ -105,6 +105,26 @@ namespace Valvadex.Tests
         }
 
         [Fact]
+        public void DeletingTheDeviceForgetsItAndShowsNoDeviceOnTheMainThread()
+        {
+            using var phone = PhoneWithSensor("firmware C");
+            phone.RegisterSensor('C');
+            var myDevice = phone.Open<MyDevicePageViewModel>("/RootNavigationPage/StartPage/MyDevicePage");
+            Assert.True(phone.RunUntil(() => myDevice.HasRegisteredDevice));
+            var offMainThread = false;
+            myDevice.PropertyChanged += (sender, e) => offMainThread |= Xamarin.Forms.Device.IsInvokeRequired;
+
+            myDevice.DeleteDeviceCommand.Execute();
+            Assert.True(phone.RunUntil(() => Dialogs.Open.Any()));
+            Dialogs.Open.Single().Answer(TextResource.Common_Delete);
+
+            Assert.True(phone.RunUntil(() => !myDevice.HasRegisteredDevice));
+            Assert.Null(Device());
+            Assert.Equal(TextResource.MyDevicePage_LabelNoDevice, myDevice.RegisteredDevice.DisplayName);
+            Assert.False(offMainThread);
+        }
+
+        [Fact]
         public void TutorialGoesOnOnceMyDeviceOpenedByItIsClosed()
         {
             using var phone = PhoneWithSensor("firmware B");

@@ -247,14 +247,12 @@ namespace Valvadex.ViewModels
                         await realm.WriteAsync(realm1 =>
                         {
                             realm1.RemoveAll<Core.Models.Domains.Preference>();
-                        })
-                        .ContinueWith(task  =>
-                        {
-                            RegisteredDevice = new ScannedDevice(Guid.Empty)
-                            {
-                                DisplayName = TextResource.MyDevicePage_LabelNoDevice
-                            };
                         });
+
+                        RegisteredDevice = new ScannedDevice(Guid.Empty)
+                        {
+                            DisplayName = TextResource.MyDevicePage_LabelNoDevice
+                        };
                     }
                 }
             }
