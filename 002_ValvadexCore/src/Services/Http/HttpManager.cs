@@ -21,7 +21,7 @@ namespace Valvadex.Core.Services.Http
 	public class HttpManager
 	{
 		private Uri _url;
-		private const string BASE_URL = "http://203.0.113.10";
+		private const string BASE_URL = "https://203.0.113.10";
 
 		private static HttpManager _instance;
 		private HttpClient _request;
@@ -108,7 +108,7 @@ namespace Valvadex.Core.Services.Http
 			}
 		}
 
-		public async void SignOut ()
+		public async Task SignOut ()
 		{
 			try {
 				await Get ( "/v1/signout" );
