@@ -194,7 +194,7 @@ namespace Valvadex.Core.ViewModels
             await NavigateAsyncAbsolute(null, "root", "SignInPage");
         }
 
-        private void NavigateToSignInPage()
+        private async void NavigateToSignInPage()
         {
             if (IsBusy)
             {
@@ -203,7 +203,7 @@ namespace Valvadex.Core.ViewModels
             IsBusy = true;
             try
             {
-                _http.SignOut();
+                await _http.SignOut();
                 OnSignOutSuccess();
             }
             catch (Exception)
