@@ -707,10 +707,10 @@ namespace Valvadex.Core.Droid.Native
             if (startResult == StartResult.Success)
             {
                 State = MonitorState.Running;
+                Resume();
+                _tts?.PushTts(new TtsRunningStartedBean());
             }
 
-            Resume();
-            _tts?.PushTts(new TtsRunningStartedBean());
             ResponseRunningMonitorStarted(startResult == StartResult.Success ? CommandResult.Success : CommandResult.Fail);
         }
 
