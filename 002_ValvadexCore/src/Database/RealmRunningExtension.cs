@@ -39,12 +39,14 @@ namespace Valvadex.Core.Database
         public static async Task<RunningRecord> AddRunningRecord(this Realm realm, V1RunningInsert runningInsert)
         {
             RunningRecord record = null;
+            long? localIndex = null;
             PrimaryKeyFactory keyFactory = PrimaryKeyFactory.GetInstance();
 
             await Task.WhenAll(realm.WriteAsync(_realm =>
             {
                 record = runningInsert.Record;
                 record.LocalIndex = keyFactory.NextKey(record, _realm);
+                localIndex = record.LocalIndex;
                 record.Finished = true;
                 record.Uploaded = true;
 
@@ -63,7 +65,7 @@ namespace Valvadex.Core.Database
                 }
             }));
 
-            return record;
+            return realm.Find<RunningRecord>(localIndex);
         }
 
         private static void ValidateRunningRecord(
